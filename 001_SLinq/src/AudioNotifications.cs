@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Power-up and power-down cues share one AudioPlayer, so one cuts off the other.
+/// </summary>
+public class AudioNotifications : MonoBehaviour {
+	
+	public AudioPlayer audioPlayer;
+	
+	public AudioAsset powerUpAsset;
+	public AudioAsset powerDownAsset;
+	
+	public void PlayPowerUp() {
+		audioPlayer.PlayAsset(powerUpAsset);
+	}
+	
+	public void PlayPowerDown() {
+		audioPlayer.PlayAsset(powerDownAsset);
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public static class ButtonUtils
+{
+	/// <summary>
+	/// Scales around the rect's top-left corner by moving it to the origin, scaling, and moving it
+	/// back. The style's text alpha is changed in place.
+	/// </summary>
+	public static void Label(Rect rect, string label, GUIStyle style, float scale = 1.0f, float alpha = 1.0f)
+	{
+		Color c = style.normal.textColor;
+		c.a = alpha;
+		style.normal.textColor = c;
+
+		Matrix4x4 m = Matrix4x4.identity;
+		m.SetTRS(Vector3.zero, Quaternion.identity, new Vector3(scale, scale, 1f));
+
+		Matrix4x4 c1 = Matrix4x4.TRS(-new Vector3(rect.x, rect.y, 0f), Quaternion.identity, Vector3.one);
+		Matrix4x4 c2 = Matrix4x4.TRS(new Vector3(rect.x, rect.y, 0f), Quaternion.identity, Vector3.one);
+
+		Matrix4x4 t = c2 * m * c1;
+		
+		// GUI.matrix is left set, so later GUI calls this frame draw with the same scale.
+		GUI.matrix = t;
+		GUI.Label(rect, label, style);
+	}
+}

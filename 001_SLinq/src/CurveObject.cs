@@ -1,0 +1,190 @@
+using System;
+
+using System.Collections.Generic;
+
+using UnityEngine;
+
+/// <summary>
+/// Manages CurveControlPoints to create compounded curves
+/// </summary>
+[ExecuteInEditMode]
+public class CurveObject : MonoBehaviour
+{
+    public bool drawGizmos;
+    private CompoundedCurve curveSequence;
+    public List<CurveControlPoint> points;
+
+    public int _current;
+
+    public bool circle;
+
+    /// <summary>
+    /// The scale value on the gizmos handles.
+    /// </summary>
+    public float handleScale;
+
+    /// <summary>
+    /// Inserts after the selected point and rebuilds.
+    /// </summary>
+    public CurveControlPoint current
+    {
+        set
+        {
+            points.Insert(_current + 1, value);
+
+            MarkDirty();
+        }
+    }
+
+    public void MarkDirty()
+    {
+        // The last point's out handle is reset to 0.4 each rebuild.
+        points[points.Count - 1].ctrlOut = .4f;
+
+        for (int i = 0; i < points.Count; i++)
+        {
+            UpdateTangents(i);
+        }
+
+        // Dropping the sequence makes Update rebuild it.
+        curveSequence = null;
+        Update();
+    }
+
+    /// <summary>
+    /// Called every frame
+    /// </summary>
+    void Update()
+    {
+        // The curve is built only in play mode, and only once per MarkDirty.
+        if (Application.isPlaying && curveSequence == null)
+        {
+            curveSequence = new CompoundedCurve();
+
+            // Adds the object position to every point on each rebuild, so repeated rebuilds move
+            // the points again.
+            ApplyOffsetToPoints();
+
+            for (int j = 0; j < points.Count - 1; j++)
+            {
+                Curve c;
+                c = new Bezier(points[j].pos, points[j].pos + transform.rotation * new Vector3(0, points[j].ctrlOut, 0), points[j + 1].pos + (transform.rotation * new Vector3(0, points[j + 1].ctrlIn, 0)), points[j + 1].pos);
+
+                // When closed, the last piece uses the incoming tangent so the loop joins
+                // smoothly.
+                if (j == points.Count - 2 && circle)
+                {
+                    Vector3 reachingTangent = points[points.Count - 1].outPos - points[points.Count - 1].pos;
+
+                    c = new Bezier(points[j].pos, points[j].pos
+                        + transform.rotation * new Vector3(0, points[j].ctrlOut, 0)
+                        + transform.rotation * reachingTangent.normalized * (points[j].pos - points[j + 1].pos).magnitude * 0.45f,
+                        points[j + 1].pos, transform.rotation * points[j].pos);
+                }
+
+                // Any point with a nonzero out rotation overrides this piece's curve.
+                foreach (CurveControlPoint pt in points)
+                {
+                    if (pt.outRotation != Quaternion.identity)
+                    {
+                        Debug.Log(pt.outRotation);
+                        c = new Bezier(points[j].pos, points[j].pos + (points[j].rotation*pt.outRotation * new Vector3(0, points[j].ctrlOut, 0)),
+                                       points[j + 1].pos + (new Quaternion(.7f,.7f,.7f,.7f) * new Vector3(0, points[j + 1].ctrlIn, 0)), points[j + 1].pos);
+                    }
+                }
+
+                curveSequence.Add(c);
+            }
+        }
+    }
+
+    public void UpdateTangents(CurveControlPoint pt)
+    {
+        pt.outPos = transform.rotation * new Vector3(0, pt.ctrlOut, 0) + pt.pos;
+        pt.inPos = transform.rotation * new Vector3(0, -pt.ctrlIn, 0) + pt.pos;
+    }
+
+    
+    void UpdateTangents(int index)
+    {
+        if (points.Count == 0)
+            return;
+
+        // In a closed curve the neighbours wrap around; otherwise they are clamped to the ends.
+        int prevIndex = index == 0 ? points.Count - 1 : index - 1;
+        int nextIndex = index == points.Count - 1 ? 0 : index + 1;
+
+        if (points.Count == 1 || !circle)
+        {
+            nextIndex = index + 1 >= points.Count - 1 ? index : index + 1;
+            prevIndex = index - 1 <= 0 ? index : index - 1;
+        }
+
+        UpdateTangents(points[prevIndex], points[index], points[nextIndex]);
+    }
+
+    /// <summary>
+    /// Applies the offset to the control points
+    /// </summary>
+    void ApplyOffsetToPoints()
+    {
+        foreach (CurveControlPoint cp in points)
+        {
+            cp.pos += transform.position;
+            cp.inPos += transform.position;
+            cp.outPos += transform.position;
+        }
+    }
+
+    void UpdateTangents(CurveControlPoint prev, CurveControlPoint mid, CurveControlPoint next)
+    {
+    }
+
+    /// <summary>
+    /// Flips tangent.
+    /// </summary>
+    public void Invert()
+    {
+        foreach (CurveControlPoint pt in points)
+            pt.Invert();
+
+        MarkDirty();
+    }
+
+    public void Center()
+    {
+
+        foreach (CurveControlPoint pt in points)
+            pt.Invert();
+    }
+
+    public void Scale()
+    {
+        foreach (CurveControlPoint pt in points)
+            pt.Invert();
+    }
+ 
+    public void AddAfter(CurveControlPoint cp)
+    {
+        points.Add(cp);
+        MarkDirty();
+    }
+
+    public void Delete(CurveControlPoint cp)
+    {
+        // At least two points are kept, so the curve always has a piece.
+        if (points.Count <= 2)
+            return;
+
+        points.Remove(cp);
+        MarkDirty();
+    }
+
+
+
+    void OnDrawGizmos()
+    {
+        if (curveSequence != null)
+            curveSequence.DrawGizmos(50);
+    }
+}

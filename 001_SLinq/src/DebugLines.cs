@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+/// <summary>
+/// No behaviour.
+/// </summary>
+public class DebugLines : MonoBehaviour
+{
+    public DebugLines()
+    {
+    }
+}

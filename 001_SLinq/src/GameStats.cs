@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GameStats : MonoBehaviour
+{
+    Dictionary<UnitDescriptor.UnitType, Stats> stats;
+    /// <summary>
+    /// Static access goes through the last instance to run Awake.
+    /// </summary>
+    static GameStats instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    void Start()
+    {
+        // Every unit type starts with one counted, so all keys exist before kills or eats are
+        // counted.
+        foreach (UnitDescriptor.UnitType t in Enum.GetValues(typeof(UnitDescriptor.UnitType)))
+        {
+            RegisterStart(t);
+        }
+    }
+
+    /// <summary>
+    /// Called before the null check in RegisterSpawn, so a spawn with no instance throws here.
+    /// </summary>
+    static void RegisterStart(UnitDescriptor.UnitType type)
+    {
+        if (instance.stats == null)
+            instance.stats = new Dictionary<UnitDescriptor.UnitType, Stats>();
+        if (!instance.stats.ContainsKey(type))
+            instance.stats.Add(type, new Stats());
+        // Counts both the Start pass and each spawn, so it is one more than the spawn count per
+        // type.
+        instance.stats[type].amountStarted += 1;
+    }
+
+    public static void RegisterSpawn(UnitDescriptor.UnitType type)
+    {
+        RegisterStart(type);
+        if (instance != null)
+            instance.stats[type].amountSpawned += 1;
+    }
+
+    public static void RegisterKill(UnitDescriptor.UnitType type)
+    {
+        // Keys come from Start; calls before Start throw on a missing key.
+        if (instance != null)
+            instance.stats[type].amountKilled += 1;
+    }
+    public static void RegisterEat(UnitDescriptor.UnitType type)
+    {
+        if (instance != null)
+            instance.stats[type].amountEaten += 1;
+    }
+    public static void RegisterDeath(UnitDescriptor.UnitType type)
+    {
+        if (instance != null)
+            instance.stats[type].amountDestroyed += 1;
+    }
+
+    /// <summary>
+    /// Per-type counters; nothing here reads them.
+    /// </summary>
+    class Stats
+    {
+        public int amountStarted;
+        public int amountSpawned;
+        public int amountKilled;
+        public int amountEaten;
+        public int amountDestroyed;
+    }
+}

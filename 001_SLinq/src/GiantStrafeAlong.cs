@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class GiantStrafeAlong : MonoBehaviour
+{
+	public GiantFollowCurve giantFollowCurve;
+	public GiantMover mover;
+	public PlayerInput playerInput;
+	
+    // Update is called once per frame
+    void Update()
+    {
+    	// Strafing moves this object 8 units per second along its own right axis.
+    	if(playerInput.strafingRight)
+    		transform.position += transform.right * 8f * Time.deltaTime;
+    	else if(playerInput.strafingLeft)
+    		transform.position -= transform.right * 8f * Time.deltaTime;
+
+    	// The curve parameter is found from the root position, then the mover is set beside the
+    	// curve at the distance between this object and the root.
+    	giantFollowCurve.currentT = Hunt.PositionToPoint(giantFollowCurve.rootTransform.position, giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get());
+    	Vector3 _t  = giantFollowCurve.rootTransform.position;
+        Vector3 _dt = giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().GetComponent<CurveObject>().Get().DerivativeAt(giantFollowCurve.currentT);
+		// The mover goes on the opposite side of the curve from its cross-product normal.
+		mover.transform.position = _t - Vector3.Cross(Vector3.up, _dt).normalized * Vector3.Distance(transform.position, _t);
+		mover.transform.rotation = Hunt.PointToRotation(giantFollowCurve.currentT, giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get());
+    }
+
+    void OnDrawGizmos()
+    {
+    	Gizmos.color = Color.green;
+		Gizmos.DrawLine(mover.transform.position, mover.transform.position + mover.transform.rotation * Vector3.forward * 5f);
+    	Gizmos.DrawLine(mover.transform.position, giantFollowCurve.travelPosition);
+    	Gizmos.color = Color.red;
+    	Gizmos.DrawRay(mover.transform.position, Godly.RotationToRight(mover.transform.rotation) * 2f);
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public partial class HorseBehaviour : GridBehaviour
+{
+	/// <summary>
+	/// A cap of 3 on how many target nodes away from the centre this behaviour may go.
+	/// </summary>
+	private const int maxTargetNodesFromCenter = 3;
+
+	private int _targetNodesFromCenter;
+
+	private bool attacker;
+	public float attackChange = 0.5f;
+
+	void Start()
+	{
+		// A horse attacks when the random value is above attackChange, so 0.5 makes it a coin
+		// toss.
+		attacker = (Random.value > attackChange) ? true: false;
+	}
+}

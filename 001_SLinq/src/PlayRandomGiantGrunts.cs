@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections;
+
+public class PlayRandomGiantGrunts: MonoBehaviour {
+	
+	public float minInterval;
+	public float maxInterval;
+	
+	PlayGrunt giant;
+	
+	void Start()
+	{
+		GiantSpawner spawner = GameObject.FindObjectOfType(typeof(GiantSpawner)) as GiantSpawner;
+	
+		if(spawner != null)
+		{
+			// Handles a giant spawned before this Start, as well as any later spawns.
+			if(spawner.instance != null)
+			{
+				OnGiantSpawned(spawner.instance);
+			}
+			
+			spawner.onSpawned += OnGiantSpawned;
+		}
+	}
+	
+	void OnGiantSpawned(GameObject giant)
+	{
+		this.giant = giant.GetComponentInChildren<PlayGrunt>();
+		// Restarting keeps only one grunt loop running.
+		StopCoroutine("Grunt");
+		StartCoroutine("Grunt");
+	}
+	
+	/// <summary>
+	/// Any trigger entry grunts at once, then resumes the random loop after 0.5 s.
+	/// </summary>
+	void OnTriggerEnter()
+	{
+		StopCoroutine("Grunt");
+		StartCoroutine("PushbackGrunt");
+	}
+
+	IEnumerator Grunt()
+	{
+		while(true)
+		{
+			yield return new WaitForSeconds(Random.Range(minInterval,maxInterval)); 
+			giant.PlayGruntAudio();
+		}
+		
+	}
+	IEnumerator PushbackGrunt()
+	{
+		giant.PlayGruntAudio();
+		yield return new WaitForSeconds(0.5f);
+		StartCoroutine("Grunt");
+	}
+	
+	
+}

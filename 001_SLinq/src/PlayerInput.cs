@@ -1,0 +1,148 @@
+using System;
+using UnityEngine;
+
+public class PlayerInput : MonoBehaviour
+{
+	private GiantSpeedProperties _giantSpeedProperties;
+	public Transform rootTransform;
+	private Camera cachedCamera;
+
+	private bool hasClicked;
+	private float absClickedAngle;
+	private AttackDirection attackDirection;
+	private float sweepSign;
+
+	public static bool enableInput = false;
+
+	public Camera mainCamera { private set; get; }
+	public Vector2 mousePosition { private set; get; }
+	public Vector2 giantRootPosition { private set; get; }
+	public bool mouseDown { private set; get; }
+	public float clickedDot { private set; get; }
+	private Vector3 toClickedPosition { set; get; }
+	public Vector3 clickedPosition { private set; get; }
+	public AttackDirection clickedDirection { private set; get; }
+	public float clickedAngle { private set; get; }
+
+	private void Awake()
+	{
+		_giantSpeedProperties = Helpers.FindObjectOfType<GiantSpeedProperties>("Giant");
+	}
+
+	private void Update()
+	{
+		mainCamera = cachedCamera;
+		mousePosition = Input.mousePosition;
+		giantRootPosition = rootTransform.position;
+
+		// A frame only reads input after a click was registered if hasClicked is reset, which this
+		// class never does.
+		if (enableInput && !hasClicked)
+		{
+			GetMouseInput();
+		}
+	}
+
+	private void GetMouseInput()
+	{
+		// The terrain is looked up on every call; without a collider no direction is computed and
+		// an error is logged.
+		Collider terrain = Helpers.FindObjectOfType<Collider>("Terrain");
+
+		Ray r = cachedCamera.ScreenPointToRay(Input.mousePosition);
+
+		RaycastHit hit = new RaycastHit();
+
+		mouseDown = false;
+
+		absClickedAngle = 0f;
+
+		if (terrain != null && terrain.Raycast(r, out hit, 9999.0f))
+		{
+			mouseDown = Input.GetMouseButton(0);
+
+			if (!mouseDown) { return; }
+
+			Vector3 clickWorldPos = hit.point;
+			Vector3 giantPos = rootTransform.position;
+
+			// Forward and click vectors are flattened to the ground plane so height differences do
+			// not skew the angle.
+			Vector3 fwd = rootTransform.forward;
+			fwd.y = 0.0f;
+			fwd.Normalize();
+
+			Vector3 toClick = clickWorldPos - giantPos;
+			toClick.y = 0.0f;
+			toClick.Normalize();
+
+			if (fwd != Vector3.zero && toClick != Vector3.zero && toClick.normalized != Vector3.zero)
+			{
+				// Dot product returns 1.0f for forward directions, 
+				// 0.0f for sub 90 degree turns, 
+				// and -1.0f for exact opposite direction(180 degree turning)
+				float dotProd = toClick.normalized.x * fwd.x + toClick.normalized.z * fwd.z;
+
+				// Invert dot so it feels like our stick
+				dotProd = -dotProd;
+
+				clickedDot = dotProd;
+
+				Vector3 cross = Vector3.Cross(fwd, toClick);
+
+				if(cross.y != 0.0f)
+				{
+					// Atan2 of the inverted dot against the cross's y gives a signed angle. A
+					// click straight ahead gives dot -1 and an angle near -90.
+					float angle = Mathf.Atan2(dotProd, cross.y);
+					angle *= Mathf.Rad2Deg;
+
+					clickedAngle = angle;
+					attackDirection = AttackDirection.front;
+
+					absClickedAngle = Mathf.Abs(clickedAngle);
+
+					{
+						// Bands: up to 45 degrees is front, up to 135 is left or right by sign,
+						// and beyond that is back.
+						if (absClickedAngle <= 45.0f)
+						{
+							attackDirection = AttackDirection.front;
+							clickedDirection = AttackDirection.front;
+						}
+						else if (absClickedAngle <= 135.0f)
+						{
+							if (angle < 0.0f)
+							{
+								attackDirection = AttackDirection.left;
+								clickedDirection = AttackDirection.left;
+							}
+							else
+							{
+								attackDirection = AttackDirection.right;
+								clickedDirection = AttackDirection.right;
+							}
+						}
+						else
+						{
+							attackDirection = AttackDirection.back;
+							clickedDirection = AttackDirection.back;
+						}
+					}
+				}
+			}
+		}
+		else
+		{
+			Debug.LogError("NO TERRAIN FOUND OR TERRAIN HAS NO COLLIDER");
+			mouseDown = false;
+		}
+
+		// Latches the first held click and stores the terrain hit point as clickedPosition.
+		if (Input.GetMouseButton(0) && mouseDown)
+		{
+			hasClicked = true;
+			clickedPosition = hit.point;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public partial struct RectAnimationData
+{
+    /// <summary>
+    /// A struct constructor must assign every field before returning; keep this list complete.
+    /// </summary>
+    public RectAnimationData(string id, Vector2 target, float duration, EasingType easingType)
+    {
+        this.id = id;
+        this.target = target;
+        this.duration = duration;
+        this.easingType = easingType;
+    }
+}

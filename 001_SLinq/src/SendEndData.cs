@@ -1,0 +1,204 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Payload for one achievement; names are kept for the hosting page.
+/// </summary>
+public class AchievementStatus
+{
+    [NotRenamed]
+    public int score;
+    [NotRenamed]
+    public float value;
+    [NotRenamed]
+    public float target;
+    [NotRenamed]
+    public int index;
+
+    public AchievementStatus(int score, float value, float target, int index)
+    {
+        this.score = score;
+        this.value = value;
+        this.target = target;
+        this.index = index;
+    }
+}
+
+public enum EasingType
+{
+    none,
+    easeIn,
+    easeOut,
+    easeInOut,
+    easeInOutMild
+};
+
+public enum AnchorExt
+{
+    UpperLeft,
+    UpperCenter,
+    UpperRight,
+    MiddleLeft,
+    MiddleCenter,
+    MiddleRight,
+    LowerLeft,
+    LowerCenter,
+    LowerRight
+};
+
+/// <summary>
+/// Picks the floater and sound style: Negative is used for word floaters, Positive for soldiers.
+/// </summary>
+public enum ScoreType
+{
+    Negative,
+    Normal,
+    Positive
+}
+
+public enum AttackDirection
+{
+    Front,
+    Left,
+    Right
+}
+
+public enum AspectType
+{
+    scaleWithResolution,
+    keepPixelSize,
+    scaleHeight,
+    scaleWidth,
+    scaleHeightOnly,
+    scaleWidthOnly,
+    scaleSmart,
+};
+
+public enum PivotType
+{
+    none,
+    fixedAlign,
+    freeAlign
+}
+
+public enum CameraCutType
+{
+    crossfade,
+    hardcut
+}
+
+public enum Direction
+{
+    N,
+    NE,
+    E,
+    SE,
+    S,
+    SW,
+    W,
+    NW
+}
+
+/// <summary>
+/// Common interface for path curves; the iterations counts control accuracy.
+/// </summary>
+public interface Curve
+{
+    float length { get; }
+    float Reparameterize(float time, int iterations);
+    Bounds Boundingbox(int iterations);
+    Curve Flipped();
+    void DrawGizmos(int density);
+}
+
+public partial class SendEndData : MonoBehaviour
+{
+    /// <summary>
+    /// Assigned in the editor; not read in the code here.
+    /// </summary>
+    public GameStats stats; //set in script in the editor
+    public Scoring scoring; //set in script in the editor
+    public UnitDescriptor.UnitType[] targets;
+    public UnitDescriptor.UnitType[] animals;
+    public UnitDescriptor.UnitType[] buildings;
+    public Achievement[] achievements;
+
+    void Start()
+    {
+    }
+    void OnDestroy()
+    {
+    }
+    
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Runs when ResultScreenAnim broadcasts GameOver.
+    /// </summary>
+    void OnGameOver()
+    {
+        // Exactly four achievements must be set, or indexing throws.
+        GameResult result = new GameResult(scoring.score, 0, 0, 0, 
+            GetAchievementStatusFor(achievements[0]),
+            GetAchievementStatusFor(achievements[1]),
+            GetAchievementStatusFor(achievements[2]),
+            GetAchievementStatusFor(achievements[3]));
+
+        // A null or empty category list leaves its count at zero.
+        if (targets != null && targets.Length > 0)
+        {
+            result.targets = GetAmountFor(targets);
+        }
+        if (animals != null && animals.Length > 0)
+        {
+            result.animals = GetAmountFor(animals);
+        }
+        if(buildings != null && buildings.Length > 0)
+        {
+            result.buildings = GetAmountFor(buildings);
+        }
+
+        // Sends the result from a coroutine after all fields are filled.
+        StartCoroutine(SendEndDataToVG(result));
+    }
+
+    [Serializable]
+    public class Achievement
+    {
+        /// <summary>
+        /// Picks which counter an achievement tests.
+        /// </summary>
+        public enum TriggerType
+        {
+            Killed,
+            Destroyed,
+            Eaten
+        }
+        public enum ValueType
+        {
+            Value,
+            Percent
+        }
+        public enum ConditionType
+        {
+            MoreThanOrEqual,
+            /// <summary>
+            /// Lets an achievement require staying at or under a limit.
+            /// </summary>
+            LessThenOrEqual
+        }
+
+        public int index;
+        public UnitDescriptor.UnitType[] types;
+        public TriggerType triggerType;
+        public ConditionType conditionType;
+        public float triggerValue;
+        /// <summary>
+        /// Value compares raw counts; Percent treats the trigger value as a share.
+        /// </summary>
+        public ValueType valueType;
+        public int score;
+    }
+}

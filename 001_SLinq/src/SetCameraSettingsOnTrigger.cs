@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class SetCameraSettingsOnTrigger : MonoBehaviour
+{
+    public CameraFollowGiantCurve.CameraSettings settings;
+    private CameraFollowGiantCurve giantCam;
+    
+    private void Start()
+    {
+    }
+
+    /// <summary>
+    /// Blends the giant camera to these settings whenever any collider enters.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        giantCam.SetCameraSettings(settings);
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+using System.Collections;
+
+public class TriggerChangeMaxOffset : MonoBehaviour
+{
+    private GiantFollowCurve _gifocu;
+    public float targetOffset;
+    public float duration;
+
+    private float cachedOffset;
+
+    void OnTriggerEnter(Collider other)
+    {
+        // The first collider found is kept, so later entries blend that same giant.
+        if (_gifocu == null)
+            _gifocu = other.GetComponentInChildren<GiantFollowCurve>();
+
+        if (_gifocu != null)
+            StartCoroutine(Transit());
+    }
+
+    /// <summary>
+    /// Blends maxOffset from its value at entry to targetOffset over duration, then sets the exact
+    /// target.
+    /// </summary>
+    IEnumerator Transit()
+    {
+        Timer t = new Timer(true, duration);
+        cachedOffset = _gifocu.maxOffset;
+        while (t.isNotFinished)
+        {
+            _gifocu.maxOffset = Mathf.Lerp(cachedOffset, targetOffset, t.time / t.duration);
+            yield return null;
+        }
+        _gifocu.maxOffset = targetOffset;
+
+        yield break;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WaterSimple : MonoBehaviour
+{
+	/// <summary>
+	/// Unity still invokes this empty Update every frame while enabled.
+	/// </summary>
+	private void Update()
+	{
+	}
+}
