@@ -17,4 +17,15 @@ public class AudioNotifications : MonoBehaviour {
 	public void PlayPowerDown() {
 		audioPlayer.PlayAsset(powerDownAsset);
 	}
+	
+	/// <summary>
+	/// The cue for a score: Positive plays the power-up, Negative the power-down, Normal none.
+	/// </summary>
+	public void Post(ScoreType type) {
+		if(type == ScoreType.Positive) {
+			PlayPowerUp();
+		} else if(type == ScoreType.Negative) {
+			PlayPowerDown();
+		}
+	}
 }

@@ -9,7 +9,7 @@ public class AudioPlayer : MonoBehaviour {
 	
 	AudioAsset currentAsset;
 	
-	float desiredVolume;
+	public float desiredVolume;
 	
 	AudioSource _source;
 	Transform _trans;
@@ -22,6 +22,17 @@ public class AudioPlayer : MonoBehaviour {
 	/// </summary>
 	void OnChannelVolumeChanged(float channelVolume) {
 		_source.volume = desiredVolume * channelVolume;
+	}
+	
+	/// <summary>
+	/// The volume the source plays at now.
+	/// </summary>
+	public float currentVolume {
+		get { return _source.volume; }
+	}
+	
+	public void Play(AudioAsset asset) {
+		PlayAsset(asset);
 	}
 	
 	public void PlayAsset(AudioAsset asset) {
@@ -78,6 +89,50 @@ public class AudioPlayer : MonoBehaviour {
 			this.targetValue = targetValue;
 			this.duration = duration;
 		}
+	}
+	
+	/// <summary>
+	/// Plays the asset on its channel after delay seconds of real time, so it also plays while the
+	/// game is paused; with a duration it is stopped that many seconds later.
+	/// </summary>
+	public void PlayDelayed(AudioAsset asset, AudioAsset.Channel channel, float delay) {
+		PlayDelayed(asset, channel, delay, 0f);
+	}
+	
+	public void PlayDelayed(AudioAsset asset, AudioAsset.Channel channel, float delay, float duration) {
+		StartCoroutine(PlayDelayedCoroutine(asset, channel, delay, duration));
+	}
+	
+	IEnumerator PlayDelayedCoroutine(AudioAsset asset, AudioAsset.Channel channel, float delay, float duration)
+	{
+		Timer wait = new Timer(false, delay);
+		while(wait.isNotFinished)
+		{
+			yield return null;
+		}
+		
+		asset.Play(channel);
+		
+		if(duration <= 0f)
+		{
+			yield break;
+		}
+		
+		Timer play = new Timer(false, duration);
+		while(play.isNotFinished)
+		{
+			yield return null;
+		}
+		
+		asset.Stop();
+	}
+	
+	/// <summary>
+	/// Drops the plays still waiting.
+	/// </summary>
+	public void Reset()
+	{
+		StopAllCoroutines();
 	}
 	
 	public void Pause()

@@ -27,15 +27,44 @@ public partial class CameraLayer
     }
 
     /// <summary>
-    /// Hard cut: stops the old script, starts the new one and gives the layer full weight, even
-    /// when c is null.
+    /// How far the running crossfade has come, 0 to 1; 0 while none runs.
+    /// </summary>
+    public float currentCrossfadeValue { get { return fading ? crossfadeFrac : 0; } }
+
+    /// <summary>
+    /// Moves the layer to c: a hard cut when duration is 0 or less, otherwise a crossfade over
+    /// duration seconds (game time when useTimeScale is set, else real time) eased by easingType.
+    /// </summary>
+    public void CutTo(CameraScript c, float duration, bool useTimeScale, EasingType easingType)
+    {
+        coroutineRunner.StartCoroutine(CameraTransitionCoroutine(c, duration, useTimeScale, easingType));
+    }
+
+    /// <summary>
+    /// One step of a crossfade: records the blend script and how far it has come, and raises the
+    /// layer's weight with it. The transition counts as fading until its coroutine ends.
+    /// </summary>
+    private void CrossFade(CameraScript script, float frac, bool startMoving)
+    {
+        if (startMoving && script != null)
+            script.StartMoving();
+
+        crossFadeScript = script;
+        crossfadeFrac = frac;
+        weight = Mathf.Max(weight, frac);
+        fading = true;
+    }
+
+    /// <summary>
+    /// Hard cut: stops the old script, starts the new one and gives the layer full weight; a cut
+    /// to null gives it none, so the camera drops back to what lies below.
     /// </summary>
     private void ForceTo(CameraScript c)
     {
         if (current != null)
             current.StopMoving();
         current = c;
-        weight = 1;
+        weight = c == null ? 0 : 1;
         crossfadeFrac = 0;
         if (current != null)
             current.StartMoving();

@@ -14,6 +14,47 @@ public class CameraShaker : AdditiveCameraScript
     // number of times shook to ze left and right
     public int shocks = 10;
     private float shakeMagnitude = 0;
+
+    public static CameraShaker instance;
+
+    /// <summary>
+    /// Whether a shake is running.
+    /// </summary>
+    public bool isPlaying { get; private set; }
+
+    private float _intensity;
+
+    /// <summary>
+    /// Setting a power above 0 shakes the camera once with it.
+    /// </summary>
+    public float intensity
+    {
+        get { return _intensity; }
+        set
+        {
+            _intensity = value;
+            if (value > 0)
+                Shake(value);
+        }
+    }
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// One shake of power with about shocks swings, lasting fadeInTime + fadeOutTime; a running
+    /// shake is replaced only when restart is set.
+    /// </summary>
+    public void ShakeOnce(float power, float shocks, float fadeInTime, float fadeOutTime, bool restart)
+    {
+        if (isPlaying && !restart)
+            return;
+
+        Shake(power, Mathf.RoundToInt(shocks), fadeInTime + fadeOutTime);
+    }
+
     public void Shake(float power)
     {
         // A new shake restarts from the beginning and replaces any running shake instead of adding
@@ -37,6 +78,7 @@ public class CameraShaker : AdditiveCameraScript
     IEnumerator ShakeCoroutine(float power, int shocks, float shakeDuration)
     {
         Timer shakeTimer = new Timer(true, shakeDuration);
+        isPlaying = true;
 
         while (shakeTimer.isNotFinished)
         {
@@ -49,6 +91,7 @@ public class CameraShaker : AdditiveCameraScript
 
         // Resets to 0 so that no offset stays once the shake ends.
         shakeMagnitude = 0;
+        isPlaying = false;
         yield break;
     }
 

@@ -39,6 +39,13 @@ public class CompoundedCurve : Curve
     private List<CurveSegment> curves = new List<CurveSegment>();
     private float len;
 
+    public ControlPoints points { get; private set; }
+
+    public float length
+    {
+        get { return len; }
+    }
+
     public static int boundingSpherePrecision = 0;
 
     /// <summary>
@@ -84,6 +91,101 @@ public class CompoundedCurve : Curve
                 curves[j] = new CurveSegment(l, curves[j].radius);
             }
         }
+    }
+
+    /// <summary>
+    /// Each piece holds the share of t from its start time to the next piece's, so equal steps of t
+    /// at the joins are equal shares of the length.
+    /// </summary>
+    private int PieceAt(float t, out float localT, out float span)
+    {
+        int k = curves.Count - 1;
+
+        while (k > 0 && curves[k].startTime >= t)
+            k--;
+
+        span = (k + 1 < curves.Count ? curves[k + 1].startTime : 1f) - curves[k].startTime;
+        localT = Mathf.Clamp01((t - curves[k].startTime) / span);
+        return k;
+    }
+
+    public Vector3 GetPositionAlongCurve(float t)
+    {
+        float localT, span;
+        int k = PieceAt(t, out localT, out span);
+        return curves[k].curve.GetPositionAlongCurve(localT);
+    }
+
+    public Vector3 DerivativeAt(float t)
+    {
+        float localT, span;
+        int k = PieceAt(t, out localT, out span);
+        return curves[k].curve.DerivativeAt(localT) / span;
+    }
+
+    /// <summary>
+    /// Adds up the pieces, each measured when it was built, and sets each piece's start time to its
+    /// share of the length before it.
+    /// </summary>
+    private float CalculateLength(float precision)
+    {
+        float sum = 0;
+
+        foreach (CurveSegment segment in curves)
+        {
+            segment.startTime = sum;
+            sum += segment.curve.length;
+        }
+
+        foreach (CurveSegment segment in curves)
+            segment.startTime /= sum;
+
+        return sum;
+    }
+
+    /// <summary>
+    /// Finds the piece that holds the share of the length, and asks the piece for its own t.
+    /// </summary>
+    public float Reparameterize(float time, int iterations)
+    {
+        float localShare, span;
+        int k = PieceAt(time, out localShare, out span);
+        return curves[k].startTime + curves[k].curve.Reparameterize(localShare, iterations) * span;
+    }
+
+    public Bounds Boundingbox(int iterations)
+    {
+        Bounds box = curves[0].curve.Boundingbox(iterations);
+
+        foreach (CurveSegment segment in curves)
+            box.Encapsulate(segment.curve.Boundingbox(iterations));
+
+        return box;
+    }
+
+    /// <summary>
+    /// The pieces in reverse order, each flipped.
+    /// </summary>
+    public Curve Flipped()
+    {
+        CompoundedCurve flipped = new CompoundedCurve();
+
+        for (int j = curves.Count - 1; j >= 0; j--)
+            flipped.Add(curves[j].curve.Flipped());
+
+        return flipped;
+    }
+
+    /// <summary>
+    /// Moves the end of the last piece onto the next curve's start, as Add joins pieces.
+    /// </summary>
+    public void ResolveConnection(CurveObject next)
+    {
+        if (next == null)
+            return;
+
+        points.destination = next.Get().points.origin;
+        curves[curves.Count - 1].curve.points.destination = points.destination;
     }
 
     public void DrawGizmos(int density)

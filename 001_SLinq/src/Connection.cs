@@ -10,6 +10,19 @@ public class Connection
     public bool available;
     public Direction direction;
 
+    /// <summary>
+    /// Stands for the neighbour of a connection that has none.
+    /// </summary>
+    static readonly Node nullNode = new Node(Vector3.zero, Vector2.zero) { isNull = true };
+
+    /// <summary>
+    /// The node this connection leads to, in the navigators' grid.
+    /// </summary>
+    public Node current
+    {
+        get { return target >= 0 ? GridNavigator.grid.nodes[target] : nullNode; }
+    }
+
     public Connection(int target, Direction direction)
     {
         this.target = target;

@@ -14,6 +14,16 @@ public partial class CurveControlPoint
     public float ctrlIn;
     public float ctrlOut;
 
+    public Vector3 pos;
+    public Vector3 inPos;
+    public Vector3 outPos;
+
+    /// <summary>
+    /// Turn the out handle when outRotation is set; identity leaves the handles as they are.
+    /// </summary>
+    public Quaternion rotation = Quaternion.identity;
+    public Quaternion outRotation = Quaternion.identity;
+
     public CurveControlPoint(Vector3 pos, Vector3 tangent)
     {
         // The given position and tangent are not stored; both handle lengths start at 0.4.

@@ -19,6 +19,11 @@ public class CurveObject : MonoBehaviour
     public bool circle;
 
     /// <summary>
+    /// The curve object that follows this one along the level; null at the end.
+    /// </summary>
+    public CurveObject connection;
+
+    /// <summary>
     /// The scale value on the gizmos handles.
     /// </summary>
     public float handleScale;
@@ -96,6 +101,17 @@ public class CurveObject : MonoBehaviour
                 curveSequence.Add(c);
             }
         }
+    }
+
+    /// <summary>
+    /// The compounded curve through the points, built now if Update has not built it yet.
+    /// </summary>
+    public Curve Get()
+    {
+        if (curveSequence == null)
+            Update();
+
+        return curveSequence;
     }
 
     public void UpdateTangents(CurveControlPoint pt)

@@ -8,6 +8,18 @@ public class DamageOnKaput : MonoBehaviour {
 	Transform _trans;
 	Health _health;
 	
+	/// <summary>
+	/// Broken by a hit volume, this object hurts whoever the volume belongs to.
+	/// </summary>
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.GetComponent<HitInfo>())
+		{
+			_health = other.transform.root.GetComponent<Health>();
+			DoDamage();
+		}
+	}
+	
 	public void DoDamage()
 	{
 		// Does nothing while _health is null.

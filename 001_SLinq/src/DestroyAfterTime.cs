@@ -12,7 +12,7 @@ public class DestroyAfterTime : MonoBehaviour {
       Timer timer    = new Timer( destroyAfterSeconds );
       // First tick starts the countdown before waiting frames until expiry.
       timer.Tick();
-      while( !timer.Expired() ) yield return null;
+      while( !timer.Expired ) yield return null;
       // Removes the whole object, not just this component.
       Destroy( gameObject );
    }

@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class GamePhase : LevelPhase
 {
+    /// <summary>
+    /// Marks the phase as shown in a preview shot.
+    /// </summary>
+    public bool isPreviewShot;
+
     public void Complete()
     {
         ingamePhaseComplete = true;

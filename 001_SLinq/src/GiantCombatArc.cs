@@ -1,7 +1,26 @@
 using UnityEngine;
 
-public class GiantCombatArc : MonoBehaviour
+public partial class GiantCombatArc : MonoBehaviour
 {
+	/// <summary>
+	/// Where a sweep goes: from start to end, reaching reach units. A sweep whose end lies above its
+	/// start is a jump sweep, any other an attack sweep.
+	/// </summary>
+	public partial struct GiantSweepRange
+	{
+		public const int SweepAttackRange = 0;
+		public const int SweepJumpRange = 1;
+
+		public Vector3 start;
+		public Vector3 end;
+		public float reach;
+
+		public static implicit operator int(GiantSweepRange range)
+		{
+			return range.end.y > range.start.y ? SweepJumpRange : SweepAttackRange;
+		}
+	}
+
 	public PlayerInput playerInput;
 	public GiantFollowCurve giantCurve;
 	public GiantCombat giantCombat;
@@ -12,6 +31,15 @@ public class GiantCombatArc : MonoBehaviour
 	public float clubRange;
 
 	private AttackDirection currentDir;
+
+	/// <summary>
+	/// The arc arms the giant's combat; a sweep disarms it while it lasts.
+	/// </summary>
+	public bool arming
+	{
+		get { return giantCombat.arming; }
+		set { giantCombat.arming = value; }
+	}
 
 	private void Update()
 	{

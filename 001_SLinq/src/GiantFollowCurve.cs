@@ -9,6 +9,12 @@ public class GiantFollowCurve : MonoBehaviour
 {
 	public System.Action<LevelSegment> onSegmentLeave = delegate { };
 
+	public delegate void CameraMove(ref Vector3 pos, ref Vector3 fwd, ref Vector3 up);
+	/// <summary>
+	/// Camera scripts that follow this giant hook their pose in here.
+	/// </summary>
+	public event CameraMove onCameraMove = delegate { };
+
 	private float distanceFromCurve;
 	public GiantCombat giantCombat;
 	public LevelSegment currentSegment;
@@ -20,6 +26,38 @@ public class GiantFollowCurve : MonoBehaviour
 	public float maxCurveOffset = 10f;
 	public float keyStrafeMultiplier = 1f;
 	public float progress = 0f;
+
+	/// <summary>
+	/// How far the giant has walked along the curve chain, and how its travel position moved in the
+	/// last frame.
+	/// </summary>
+	public float distance { get; private set; }
+	public Vector3 deltaPosition { get; private set; }
+	private int curveIndex;
+
+	public float maxOffset
+	{
+		get { return maxCurveOffset; }
+		set { maxCurveOffset = value; }
+	}
+
+	/// <summary>
+	/// The share of the curve chain walked so far; 0 until Start has gathered the curves.
+	/// </summary>
+	public float normalizedProgress
+	{
+		get
+		{
+			if (curves == null)
+				return 0;
+
+			float total = 0;
+			foreach (Curve c in curves)
+				total += c.length;
+
+			return Mathf.Clamp01(distance / total);
+		}
+	}
 
 	List<Curve> curves;
 	Grid grid;
@@ -71,6 +109,7 @@ public class GiantFollowCurve : MonoBehaviour
     	
     	giantCombat.arming = true;
     	
+    	Travel();
     	MoveSideways();
 		// The offset is along world right, not along the curve normal, so on a bend it does not
 		// point straight out from the curve.
@@ -96,6 +135,105 @@ public class GiantFollowCurve : MonoBehaviour
     	// Mathf.Sign gives 1 for zero input, so with no input the giant sits at +maxCurveOffset
     	// rather than on the curve.
     	distanceFromCurve = Mathf.Sign(playerInput.horzMove) * maxCurveOffset;
+    }
+
+    /// <summary>
+    /// Walks the curve chain at the giant's speed; each curve passed leaves the current segment for
+    /// the next.
+    /// </summary>
+    void Travel()
+    {
+		distance += giantSpeedProperties.speed * Time.deltaTime;
+
+		float t;
+		int index = CurveAt(distance, out t);
+
+		for (; curveIndex < index; curveIndex++)
+		{
+			prevSegment = currentSegment;
+			currentSegment = currentSegment.nextSegment;
+			onSegmentLeave(prevSegment);
+		}
+
+		Vector3 lastPosition = travelPosition;
+		currentT = t;
+		travelPosition = curves[index].GetPositionAlongCurve(t);
+		travelDerivative = curves[index].DerivativeAt(t);
+		deltaPosition = travelPosition - lastPosition;
+    }
+
+    /// <summary>
+    /// The curve of the chain that holds the distance from the chain's start, and t on it; a
+    /// distance past the end stays at the end of the last curve.
+    /// </summary>
+    int CurveAt(float dist, out float t)
+    {
+		int i = 0;
+
+		while (i < curves.Count - 1 && dist > curves[i].length)
+		{
+			dist -= curves[i].length;
+			i++;
+		}
+
+		t = curves[i].Reparameterize(Mathf.Clamp01(dist / curves[i].length), 4);
+		return i;
+    }
+
+    /// <summary>
+    /// The point ahead units further along the curve chain than the giant, and the curve's direction
+    /// there; until Start has gathered the curves, the travel position and world forward.
+    /// </summary>
+    public void GetLookputAt(float ahead, out Vector3 pos, out Vector3 fwd)
+    {
+		pos = travelPosition;
+		fwd = Vector3.forward;
+
+		if (curves == null)
+			return;
+
+		float t;
+		Curve c = curves[CurveAt(distance + ahead, out t)];
+		pos = c.GetPositionAlongCurve(t);
+		fwd = c.DerivativeAt(t).normalized;
+    }
+
+    /// <summary>
+    /// How far along the curve chain the point nearest to position lies; t on a curve counts as that
+    /// share of its length. 0 until Start has gathered the curves.
+    /// </summary>
+    public float CalculateU(Vector3 position, int iterations)
+    {
+		float u = 0;
+		float before = 0;
+		float nearest = float.MaxValue;
+
+		if (curves == null)
+			return 0;
+
+		foreach (Curve c in curves)
+		{
+			float t = Hunt.PositionToPoint(position, c, iterations);
+			float d = (c.GetPositionAlongCurve(t) - position).sqrMagnitude;
+
+			if (d < nearest)
+			{
+				nearest = d;
+				u = before + t * c.length;
+			}
+
+			before += c.length;
+		}
+
+		return u;
+    }
+
+    /// <summary>
+    /// dir turned by angle degrees about the up axis.
+    /// </summary>
+    public Vector3 Rotate(Vector3 dir, float angle)
+    {
+		return Quaternion.AngleAxis(angle, Vector3.up) * dir;
     }
 
     public void SetPosition(Vector3 pos, float offset)

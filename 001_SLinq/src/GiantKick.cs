@@ -63,6 +63,7 @@ public partial class GiantKick : GiantCombatAction
         else if(playerInput.shiftRight == playerInput.horzSnapRight)
             footwork.Set(Footwork.Type.Attacking);
 
+        animator.CrossFade(clipToPlay);
         StartCoroutine(StartCoolDown());
     }
 

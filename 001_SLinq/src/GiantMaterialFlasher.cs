@@ -78,6 +78,42 @@ public class GiantMaterialFlasher : MonoBehaviour
     }
 
     /// <summary>
+    /// One hit flash on the damage materials: the highlight rises to full at inSpeed and falls
+    /// back to none at outSpeed (per second), then the original materials return. Example: 6 and 4
+    /// take 1/6 s up and 1/4 s down.
+    /// </summary>
+    public IEnumerator FlashRoutine(float inSpeed, float outSpeed)
+    {
+        Material[] mats = mainRenderer.materials;
+        for (int i = 0; i < mats.Length; i++)
+            mats[i] = damageMats[i];
+
+        mainRenderer.materials = mats;
+
+        float amount = 0;
+        while (amount < 1)
+        {
+            amount = Mathf.Min(1, amount + inSpeed * Time.deltaTime);
+            for (int i = 0; i < mats.Length; i++)
+                mats[i].SetFloat("_HighlightAmount", amount);
+            yield return null;
+        }
+
+        while (amount > 0)
+        {
+            amount = Mathf.Max(0, amount - outSpeed * Time.deltaTime);
+            for (int i = 0; i < mats.Length; i++)
+                mats[i].SetFloat("_HighlightAmount", amount);
+            yield return null;
+        }
+
+        for (int i = 0; i < mats.Length; i++)
+            mats[i] = originalMats[i];
+
+        mainRenderer.materials = mats;
+    }
+
+    /// <summary>
     /// rageMats must have at least as many entries as the renderer has materials, or indexing
     /// fails.
     /// </summary>

@@ -10,6 +10,16 @@ public class GiantSpawner : MonoBehaviour
     // this needed, because giant - gouge system will only work properly when it's initialized by the first LevelSegment
     public LevelSegment firstSegment;
 
+    /// <summary>
+    /// Whether the giant may come back once more; a restart of the game allows it again.
+    /// </summary>
+    public static bool canRevive = true;
+
+    /// <summary>
+    /// When set, the spawner spawns by itself in Start; otherwise it waits for BeginSpawn.
+    /// </summary>
+    public bool spawnOnStart;
+
     private Action<GameObject> _onSpawned;
 
     // onSpawned(giant)
@@ -24,6 +34,32 @@ public class GiantSpawner : MonoBehaviour
     {
         get;
         private set;
+    }
+
+    /// <summary>
+    /// Raised when the spawned giant leaves a level segment; handlers go to the current giant's
+    /// GiantFollowCurve, so the giant must be spawned first.
+    /// </summary>
+    public event Action<LevelSegment> SegmentLeft
+    {
+        add { instance.GetComponentInChildren<GiantFollowCurve>().onSegmentLeave += value; }
+        remove { instance.GetComponentInChildren<GiantFollowCurve>().onSegmentLeave -= value; }
+    }
+
+    void Start()
+    {
+        if (spawnOnStart)
+            BeginSpawn();
+    }
+
+    /// <summary>
+    /// Spawns prefab at position, moved offset units along rotation's right, under parent.
+    /// </summary>
+    public GameObject Spawn(GameObject prefab, Vector3 position, float offset, Quaternion rotation, Transform parent)
+    {
+        GameObject spawned = (GameObject)Instantiate(prefab, position + rotation * Vector3.right * offset, rotation);
+        spawned.transform.parent = parent;
+        return spawned;
     }
 
     /// <summary>

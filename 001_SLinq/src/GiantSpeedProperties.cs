@@ -24,6 +24,75 @@ public class GiantSpeedProperties : MonoBehaviour
     }
     private float _currentSpeed;
 
+    /// <summary>
+    /// The speed reached so far; setting it jumps there without a ramp.
+    /// </summary>
+    public float speed
+    {
+        get { return currentSpeed; }
+        set { currentSpeed = value; }
+    }
+
+    public float MaxSpeed
+    {
+        get { return RUN_SPEED; }
+    }
+
+    /// <summary>
+    /// Slowing down softly falls back from running to walking.
+    /// </summary>
+    public float SoftStopSpeed
+    {
+        get { return WALK_SPEED; }
+    }
+
+    /// <summary>
+    /// A speed profile used in aiming at the giant; its top speed is the run speed.
+    /// </summary>
+    public static class onePointFive
+    {
+        public const float maxSpeed = RUN_SPEED;
+    }
+
+    /// <summary>
+    /// Minimum is standing still.
+    /// </summary>
+    public enum Type
+    {
+        Minimum,
+        Walk,
+        Maximum
+    }
+
+    public float GetSpeed(Type type)
+    {
+        switch (type)
+        {
+            case Type.Walk:
+                return WALK_SPEED;
+            case Type.Maximum:
+                return RUN_SPEED;
+            default:
+                return 0f;
+        }
+    }
+
+    /// <summary>
+    /// Every ramp takes DEFAULT_LERP_TIME, whatever the speeds; equal speeds need none.
+    /// </summary>
+    public float GetTransitionDurationBetween(float fromSpeed, float toSpeed)
+    {
+        return fromSpeed == toSpeed ? 0f : DEFAULT_LERP_TIME;
+    }
+
+    /// <summary>
+    /// The ramp is linear, so the distance covered is the mean speed times its duration.
+    /// </summary>
+    public float GetDistanceBetween(float fromSpeed, float toSpeed)
+    {
+        return (fromSpeed + toSpeed) * 0.5f * GetTransitionDurationBetween(fromSpeed, toSpeed);
+    }
+
     private AnimationProperties animationProperties;
 
     private enum SpeedStates

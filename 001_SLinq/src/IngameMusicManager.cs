@@ -5,6 +5,28 @@ public class IngameMusicManager : MonoBehaviour {
 	
 	PlayMusic playMusic;
 	
+	public static IngameMusicManager instance;
+	
+	void Awake() {
+		instance = this;
+	}
+	
+	/// <summary>
+	/// Switches the music to song index of PlayMusic's assets and fades it in.
+	/// </summary>
+	public void StartSong(int index) {
+		playMusic = GetComponent<PlayMusic>();
+		
+		StopCoroutine("FadeInMusicAfterWaiting");
+		playMusic.Stop();
+		
+		audio.clip = playMusic.assets[index].clip;
+		audio.loop = true;
+		audio.volume = 0;
+		
+		playMusic.FadeIn(playMusic.assets[index].volume, playMusic.fadeDuration);
+	}
+	
 	public void StartMusic() {
 		// The null check makes StartMusic run only once; later calls do nothing.
 		if(playMusic == null)

@@ -13,6 +13,20 @@ public partial class IntroCutscenePhase : LevelPhase
 
     public KeyCode[] interruptKeys;
 
+    /// <summary>
+    /// The longest shot of the cutscene, in seconds.
+    /// </summary>
+    float MaxShotDuration
+    {
+        get
+        {
+            float max = 0;
+            for (int i = 0; i < cutscene.shots.Count; i++)
+                max = Mathf.Max(max, cutscene.shots[i].shotDuration);
+            return max;
+        }
+    }
+
     void Awake()
     {
         // Runs in Awake, before the phase is activated.

@@ -14,6 +14,14 @@ public abstract class KaputOnImpact : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A collision passed on from another object counts as one on this object.
+	/// </summary>
+	public void OnRigidBodyEnter(Collider other)
+	{
+		OnTriggerEnter(other);
+	}
+
 	protected void OnKilled(HitInfo info)
 	{
 		// Remembers a kick so a later OnWasEaten is ignored.

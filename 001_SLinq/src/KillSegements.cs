@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Collections.Generic;
+
 using UnityEngine;
 
 public partial class KillSegements : MonoBehaviour
@@ -30,5 +33,36 @@ public partial class KillSegements : MonoBehaviour
         // The copy must not spawn at once, or two giants would exist while the old one winds down.
         inst.GetComponent<GiantSpawner>().spawnOnStart = false;
         spawner.SegmentLeft -= OnLeaveSegment;
+    }
+
+    /// <summary>
+    /// Destroys every level segment that is not on the chain from the segment named firstSegmentName
+    /// on, so a new giant starts on a fresh level.
+    /// </summary>
+    public void Kill(string firstSegmentName)
+    {
+        LevelSegment[] segments = FindObjectsOfType<LevelSegment>();
+        List<LevelSegment> keep = new List<LevelSegment>();
+
+        foreach (LevelSegment segment in segments)
+        {
+            if (segment.name != firstSegmentName)
+                continue;
+
+            for (LevelSegment s = segment; s != null && !keep.Contains(s); s = s.nextSegment)
+                keep.Add(s);
+        }
+
+        foreach (LevelSegment segment in segments)
+        {
+            if (!keep.Contains(segment))
+                Destroy(segment.gameObject);
+        }
+    }
+
+    IEnumerator DestroyAfterSpecifiedTime(float time, GameObject target)
+    {
+        yield return new WaitForSeconds(time);
+        Destroy(target);
     }
 }

@@ -19,6 +19,11 @@ public abstract partial class LevelPhase : MonoBehaviour
 
     public bool running { get { return _running; } private set { _running = value; } }
 
+    /// <summary>
+    /// Set by a phase once its goal is reached; the phase's next Update completes it.
+    /// </summary>
+    protected bool ingamePhaseComplete;
+
     void UpdateRunning()
     {
         if (_completed || _failed)
@@ -70,6 +75,12 @@ public abstract partial class LevelPhase : MonoBehaviour
 
     void Start()
     {
+    }
+
+    void Update()
+    {
+        if (ingamePhaseComplete)
+            Complete();
     }
 
     /// <summary>

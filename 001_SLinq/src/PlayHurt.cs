@@ -9,6 +9,13 @@ public class PlayHurt : MonoBehaviour {
 		oneShot = this.GetComponent<PlayRandom>();
 		}
 		
+	/// <summary>
+	/// The hurt yell; the same as PlayHurtAudio.
+	/// </summary>
+	public void Yahling(){
+		PlayHurtAudio();
+	}
+		
 	public void PlayHurtAudio(){
 		// Plays only when the grandparent is tagged Player or Giant.
 		if(transform.parent.parent.CompareTag("Player") || transform.parent.parent.CompareTag("Giant")){

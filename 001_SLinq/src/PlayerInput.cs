@@ -24,9 +24,36 @@ public class PlayerInput : MonoBehaviour
 	public AttackDirection clickedDirection { private set; get; }
 	public float clickedAngle { private set; get; }
 
+	public float horzMove { private set; get; }
+	public float vertMove { private set; get; }
+	/// <summary>
+	/// The side the horizontal input last pointed to; it stays when the input is let go.
+	/// </summary>
+	public Side horzSnap { private set; get; }
+	public bool horzSnapRight { get { return horzSnap == Side.Right; } }
+	/// <summary>
+	/// Right shift held: the right foot kicks, otherwise the left.
+	/// </summary>
+	public bool shiftRight { private set; get; }
+	/// <summary>
+	/// The angle the legs face, that of the last click.
+	/// </summary>
+	public float angle { get { return clickedAngle; } }
+
+	/// <summary>
+	/// Set by the actions and the control scheme while they last.
+	/// </summary>
+	public bool kicking;
+	public bool animationTesting;
+	public bool squatting;
+	public bool hasOption;
+	public bool option1;
+	public bool group4;
+
 	private void Awake()
 	{
 		_giantSpeedProperties = Helpers.FindObjectOfType<GiantSpeedProperties>("Giant");
+		cachedCamera = Camera.main;
 	}
 
 	private void Update()
@@ -34,9 +61,21 @@ public class PlayerInput : MonoBehaviour
 		mainCamera = cachedCamera;
 		mousePosition = Input.mousePosition;
 		giantRootPosition = rootTransform.position;
+		horzMove = Input.GetAxis("Horizontal");
+		vertMove = Input.GetAxis("Vertical");
+		shiftRight = Input.GetKey(KeyCode.RightShift);
 
-		// A frame only reads input after a click was registered if hasClicked is reset, which this
-		// class never does.
+		if (horzMove < -0.1f)
+			horzSnap = Side.Left;
+		else if (horzMove > 0.1f)
+			horzSnap = Side.Right;
+
+		// A click is latched while the button is held, so no input is read until it is released.
+		if (!Input.GetMouseButton(0))
+		{
+			hasClicked = false;
+		}
+
 		if (enableInput && !hasClicked)
 		{
 			GetMouseInput();
@@ -92,9 +131,9 @@ public class PlayerInput : MonoBehaviour
 
 				if(cross.y != 0.0f)
 				{
-					// Atan2 of the inverted dot against the cross's y gives a signed angle. A
-					// click straight ahead gives dot -1 and an angle near -90.
-					float angle = Mathf.Atan2(dotProd, cross.y);
+					// Atan2 of the cross's y against the forward dot gives a signed angle: near 0
+					// straight ahead, negative to the left and positive to the right.
+					float angle = Mathf.Atan2(cross.y, -dotProd);
 					angle *= Mathf.Rad2Deg;
 
 					clickedAngle = angle;

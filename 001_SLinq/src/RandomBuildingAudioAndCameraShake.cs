@@ -37,6 +37,7 @@ public class RandomBuildingAudioAndCameraShake : MonoBehaviour
     /// </summary>
     IEnumerator CameraShake()
     {
+        cameraShaker = CameraShaker.instance;
         cameraShaker.intensity = Random.Range(minInt, maxInt);
         while (cameraShaker.isPlaying)
             yield return null;

@@ -34,5 +34,15 @@ public class Scoring : MonoBehaviour
         onScoreAdded(sc, scoreType, unitType, position, _rage.raging);
     }
 
+    /// <summary>
+    /// Damage taken costs as much score; listeners get it as a negative amount.
+    /// </summary>
+    public void OnTakenDamage(float damage, UnitDescriptor.UnitType unitType)
+    {
+        int sc = -(int)damage;
+        this.score += sc;
+        onScoreAdded(sc, ScoreType.Negative, unitType, transform.position, _rage.raging);
+    }
+
     public event Action<int, ScoreType, UnitDescriptor.UnitType, Vector3, bool> onScoreAdded = delegate { };
 }

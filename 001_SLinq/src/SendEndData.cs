@@ -30,7 +30,9 @@ public enum EasingType
     easeIn,
     easeOut,
     easeInOut,
-    easeInOutMild
+    easeInOutMild,
+    Linear = none,
+    SlowInOut = easeInOut
 };
 
 public enum AnchorExt
@@ -60,7 +62,11 @@ public enum AttackDirection
 {
     Front,
     Left,
-    Right
+    Right,
+    back,
+    front = Front,
+    left = Left,
+    right = Right
 }
 
 public enum AspectType
@@ -96,7 +102,9 @@ public enum Direction
     S,
     SW,
     W,
-    NW
+    NW,
+    East = E,
+    West = W
 }
 
 /// <summary>
@@ -104,7 +112,14 @@ public enum Direction
 /// </summary>
 public interface Curve
 {
+    ControlPoints points { get; }
     float length { get; }
+    Vector3 GetPositionAlongCurve(float t);
+    Vector3 DerivativeAt(float t);
+    /// <summary>
+    /// Joins this curve's end to the start of the next curve object's curve; null leaves it open.
+    /// </summary>
+    void ResolveConnection(CurveObject next);
     float Reparameterize(float time, int iterations);
     Bounds Boundingbox(int iterations);
     Curve Flipped();

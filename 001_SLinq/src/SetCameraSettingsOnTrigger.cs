@@ -8,6 +8,7 @@ public class SetCameraSettingsOnTrigger : MonoBehaviour
     
     private void Start()
     {
+        giantCam = FindObjectOfType<CameraFollowGiantCurve>();
     }
 
     /// <summary>

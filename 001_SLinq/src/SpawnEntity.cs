@@ -9,4 +9,13 @@ public class SpawnEntity
 	public GameObject prefab;
 	public float spawnInterval;
 	public float spawnDist;
+
+	/// <summary>
+	/// The entity holds its unit's prefab itself.
+	/// </summary>
+	public SpawnEntity unitInfo { get { return this; } }
+	/// <summary>
+	/// The wait after this entity is spawned.
+	/// </summary>
+	public float delay { get { return spawnInterval; } }
 }

@@ -13,7 +13,7 @@ public class SpawnManager : MonoBehaviour {
 	public GiantSpawner spawner;
 
 	private Grid grid;
-	private List<Curve> curves;
+	private List<LevelSegment> curves;
 	private GiantFollowCurve gfc;
 
 	/// <summary>
@@ -30,6 +30,17 @@ public class SpawnManager : MonoBehaviour {
 		grid.onSegmentLeave += OnSegmentLeave;
 		
 		SetSegment(firstSegment);
+	}
+
+	/// <summary>
+	/// Stops the spawning under way and stops listening for segments being left.
+	/// </summary>
+	public void Clear()
+	{
+		StopAllCoroutines();
+
+		if (grid != null)
+			grid.onSegmentLeave -= OnSegmentLeave;
 	}
 
 	private void OnSegmentLeave(LevelSegment segment)
@@ -51,7 +62,7 @@ public class SpawnManager : MonoBehaviour {
 	/// </summary>
 	IEnumerator SetSegmentCR(LevelSegment segment)
 	{
-		foreach (Curve curve in curves)
+		foreach (LevelSegment curve in curves)
 		{
 			foreach (SpawnEntity entity in curve.entities)
 			{
@@ -65,11 +76,11 @@ public class SpawnManager : MonoBehaviour {
 	{
 		// Curves are sorted by name so spawn order does not depend on the order FindObjectsOfType
 		// returns them in.
-		curves = new List<Curve>(FindObjectsOfType<Curve>());
+		curves = new List<LevelSegment>(FindObjectsOfType<LevelSegment>());
 
 		curves.Sort((lhs, rhs) => { return lhs.name.CompareTo(rhs.name); });
 
-		foreach (Curve c in curves)
+		foreach (LevelSegment c in curves)
 		{
 			c.Init();
 

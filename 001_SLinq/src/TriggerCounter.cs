@@ -10,6 +10,13 @@ public class TriggerCounter : MonoBehaviour
     private BoxCollider _myCollider;
     private List<GameObject> _insiders;
 
+    private void Awake()
+    {
+        _trans = transform;
+        _myCollider = GetComponent<BoxCollider>();
+        _insiders = new List<GameObject>();
+    }
+
     private void OnTriggerEnter(Collider other)
     {
         // Stops a second damage hit while the object stays inside.
@@ -34,15 +41,27 @@ public class TriggerCounter : MonoBehaviour
 
     private void Update()
     {
-        // Equivalent to enabled == rageModeOn, so the state flips every frame when not in rage and
-        // stays put in rage.
-        _myCollider.enabled = !(_myCollider.enabled ^ modeSwitcher.rageModeOn);
+        // The trigger catches what enters it on its own only in rage; otherwise the action running
+        // it checks the insiders.
+        _myCollider.enabled = modeSwitcher.rageModeOn;
+    }
+
+    /// <summary>
+    /// Counts in each collider now overlapping the box, whether or not the trigger itself is on;
+    /// those of the object the box belongs to are left out.
+    /// </summary>
+    public void CheckInsiders()
+    {
+        foreach (Collider other in FindObjectsOfType<Collider>())
+        {
+            if (other.transform.root != _trans.root && other.bounds.Intersects(_myCollider.bounds))
+                OnTriggerEnter(other);
+        }
     }
 
     public void DrawGizmos(float alpha)
     {
-        // The fields are set up lazily only here, so the trigger callbacks need DrawGizmos to have
-        // run first.
+        // In the editor Awake has not run, so the fields are set up here.
         if (_myCollider == null)
         {
             _trans = transform;

@@ -34,6 +34,15 @@ public class UnitDescriptor : MonoBehaviour
     }
 
     public UnitType unitType = UnitType.GenericProp; //set in script in the editor
+    public GameObject materializationEffect;
+
+    /// <summary>
+    /// The effect this unit appears with, spawned at that place.
+    /// </summary>
+    public GameObject SpawnMaterializationEffect(Vector3 position, Quaternion rotation)
+    {
+        return (GameObject)Instantiate(materializationEffect, position, rotation);
+    }
 
     /// <summary>
     /// Finds the giant's score for this type and sends it to other scripts on this object.

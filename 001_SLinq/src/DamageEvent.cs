@@ -1,0 +1,7 @@
+/// <summary>
+/// The events a Unit reacts to through Do.
+/// </summary>
+public enum DamageEvent
+{
+	DAMAGE
+}
