@@ -5,21 +5,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode
-	{
-		Default, Once, Loop
-	}
-
 	public enum AnimationBlendMode
 	{
 		Blend, Additive
 	}
 
-	/// A clip's length (seconds, 1 by default) and wrap mode are set by whoever makes it.
+	/// A clip's length (seconds, 1 by default) is set by whoever makes it.
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public WrapMode wrapMode;
 	}
 
 	public class AnimationState
@@ -89,11 +83,6 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return _states.Exists(o => o.enabled); } }
 
-		public bool IsPlaying(string name)
-		{
-			return this[name].enabled;
-		}
-
 		/// Plays the state, stopping the others of its layer; a finished state starts over.
 		public bool Play(string name)
 		{
@@ -118,7 +107,7 @@ namespace UnityEngine
 		public void Blend(string name, float targetWeight = 1f, float fadeLength = 0.3f)
 		{
 			AnimationState s = this[name];
-			if (s.time >= s.length && s.clip.wrapMode != WrapMode.Loop)
+			if (s.time >= s.length)
 				s.time = 0f;
 			s.enabled = true;
 			s.weight = targetWeight;
@@ -133,14 +122,14 @@ namespace UnityEngine
 			}
 		}
 
-		/// For the frame loop: playing states advance; one that does not loop stops at its end.
+		/// For the frame loop: playing states advance and stop at their end.
 		internal void Advance()
 		{
 			foreach (AnimationState s in _states)
 				if (s.enabled)
 				{
 					s.time += Time.deltaTime * s.speed;
-					if (s.time >= s.length && s.clip.wrapMode != WrapMode.Loop)
+					if (s.time >= s.length)
 					{
 						s.time = s.length;
 						s.enabled = false;

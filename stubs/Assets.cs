@@ -50,30 +50,12 @@ namespace UnityEngine
 		public int height = 64;
 	}
 
-	/// Blank pixels are opaque white.
 	public class Texture2D : Texture
 	{
-		Dictionary<int, Color> _pixels = new Dictionary<int, Color>();
-
-		public Texture2D()
-		{
-		}
-
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-
+		/// A placeholder's pixels are blank: opaque white.
 		public Color GetPixel(int x, int y)
 		{
-			Color c;
-			return _pixels.TryGetValue(y * width + x, out c) ? c : Color.white;
-		}
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			_pixels[y * width + x] = color;
+			return Color.white;
 		}
 	}
 
@@ -98,6 +80,8 @@ namespace UnityEngine
 
 		public Shader shader;
 		public Vector2 mainTextureOffset;
+		/// The renderer this material is the own copy of, if any.
+		internal Renderer _owner;
 
 		Material() : this(new Shader())
 		{
@@ -109,7 +93,7 @@ namespace UnityEngine
 		}
 
 		/// A copy with the same shader and properties.
-		public Material(Material source)
+		internal Material(Material source)
 		{
 			name = source.name;
 			shader = source.shader;
@@ -134,50 +118,40 @@ namespace UnityEngine
 		public void SetTexture(string name, Texture value) { _properties[name] = value; }
 	}
 
-	/// Reading material or materials gives this renderer its own copies of the shared materials
+	/// Reading material or materials gives this renderer its own copies of the materials assigned
 	/// (made once); assigning them sets what it uses.
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material[] sharedMaterials = new Material[0];
-		HashSet<Material> _own = new HashSet<Material>();
-
-		public Material sharedMaterial
-		{
-			get { return sharedMaterials.Length > 0 ? sharedMaterials[0] : null; }
-			set { sharedMaterials = new[] { value }; }
-		}
+		Material[] _materials = new Material[0];
 
 		public Material[] materials
 		{
 			get
 			{
-				for (int i = 0; i < sharedMaterials.Length; i++)
+				for (int i = 0; i < _materials.Length; i++)
 					Own(i);
-				return (Material[])sharedMaterials.Clone();
+				return (Material[])_materials.Clone();
 			}
-			set { sharedMaterials = (Material[])value.Clone(); }
+			set { _materials = (Material[])value.Clone(); }
 		}
 
 		public Material material
 		{
-			get { return sharedMaterials.Length > 0 ? Own(0) : null; }
+			get { return _materials.Length > 0 ? Own(0) : null; }
 			set
 			{
-				if (sharedMaterials.Length == 0)
-					sharedMaterials = new Material[1];
-				sharedMaterials[0] = value;
+				if (_materials.Length == 0)
+					_materials = new Material[1];
+				_materials[0] = value;
 			}
 		}
 
 		Material Own(int i)
 		{
-			Material m = sharedMaterials[i];
-			if (m != null && !_own.Contains(m))
-			{
-				m = sharedMaterials[i] = new Material(m) { name = m.name + " (Instance)" };
-				_own.Add(m);
-			}
+			Material m = _materials[i];
+			if (m != null && m._owner != this)
+				m = _materials[i] = new Material(m) { name = m.name + " (Instance)", _owner = this };
 			return m;
 		}
 	}

@@ -1,6 +1,5 @@
-// Stand-in for the engine's script attributes. They only mark code; the frame loop reads
-// RequireComponent (AddComponent adds the required component first) and SerializeField (Instantiate
-// copies the field).
+// Stand-in for the engine's script attributes. They only mark code, but for RequireComponent:
+// AddComponent adds the required component first.
 using System;
 
 namespace UnityEngine
@@ -14,11 +13,6 @@ namespace UnityEngine
 		{
 			requiredType = requiredComponent;
 		}
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute
-	{
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -1,7 +1,5 @@
 // Stand-in for the engine's audio: nothing is heard, but a source plays its clip for the clip's
 // length over its pitch (in real time), so the scripts and the host see what is playing.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
 	public enum AudioRolloffMode
@@ -32,10 +30,8 @@ namespace UnityEngine
 
 		bool _playing, _paused;
 		float _delay;
-		/// Real seconds left of each one-shot playing.
-		List<float> _oneShots = new List<float>();
 
-		public bool isPlaying { get { return _playing && !_paused || _oneShots.Count > 0; } }
+		public bool isPlaying { get { return _playing && !_paused; } }
 
 		/// Plays the clip from its time (a finished clip from the start).
 		public void Play()
@@ -51,17 +47,10 @@ namespace UnityEngine
 			_delay = delay;
 		}
 
-		/// Plays a clip over whatever this source plays.
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-		{
-			_oneShots.Add(clip.length / pitch);
-		}
-
 		public void Stop()
 		{
 			_playing = _paused = false;
 			time = 0f;
-			_oneShots.Clear();
 		}
 
 		public void Pause()
@@ -86,9 +75,6 @@ namespace UnityEngine
 		internal void Advance()
 		{
 			float dt = Time.unscaledDeltaTime;
-			for (int i = _oneShots.Count - 1; i >= 0; i--)
-				if ((_oneShots[i] -= dt) <= 0f)
-					_oneShots.RemoveAt(i);
 			if (!_playing || _paused)
 				return;
 			if (_delay > 0f)

@@ -18,6 +18,23 @@ namespace UnityEngine
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
+		/// Grows the box to hold the point.
+		public void Encapsulate(Vector3 point)
+		{
+			Vector3 lo = min, hi = max;
+			lo = new Vector3(Math.Min(lo.x, point.x), Math.Min(lo.y, point.y), Math.Min(lo.z, point.z));
+			hi = new Vector3(Math.Max(hi.x, point.x), Math.Max(hi.y, point.y), Math.Max(hi.z, point.z));
+			center = (lo + hi) * 0.5f;
+			extents = (hi - lo) * 0.5f;
+		}
+
+		/// Grows the box to hold the other box.
+		public void Encapsulate(Bounds other)
+		{
+			Encapsulate(other.min);
+			Encapsulate(other.max);
+		}
+
 		public bool Contains(Vector3 p)
 		{
 			Vector3 lo = min, hi = max;
@@ -54,17 +71,6 @@ namespace UnityEngine
 			}
 			distance = tMin;
 			return true;
-		}
-
-		public bool IntersectRay(Ray ray)
-		{
-			float distance;
-			return IntersectRay(ray, out distance);
-		}
-
-		public override string ToString()
-		{
-			return "Center: " + center + ", Extents: " + extents;
 		}
 	}
 }

@@ -4,10 +4,9 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
+		const float nearClipPlane = 0.3f;
+
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
 
 		/// The first enabled camera on an active object tagged MainCamera.
 		public static Camera main
@@ -25,12 +24,12 @@ namespace UnityEngine
 			}
 		}
 
-		public float aspect { get { return Screen.width / (float)Screen.height; } }
+		float aspect { get { return Screen.width / (float)Screen.height; } }
 
 		float tanHalfFov { get { return (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
 
 		/// A viewport point (0..1 across, z = distance in front of the camera) in world space.
-		public Vector3 ViewportToWorldPoint(Vector3 v)
+		Vector3 ViewportToWorldPoint(Vector3 v)
 		{
 			float t = tanHalfFov;
 			Vector3 local = new Vector3((v.x * 2f - 1f) * t * aspect * v.z, (v.y * 2f - 1f) * t * v.z, v.z);

@@ -11,26 +11,20 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _go; } }
 		public Transform transform { get { return _go.transform; } }
 		public override string name { get { return _go.name; } set { _go.name = value; } }
-		public string tag { get { return _go.tag; } set { _go.tag = value; } }
 
 		public Animation animation { get { return _go.GetComponent<Animation>(); } }
 		public AudioSource audio { get { return _go.GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return _go.GetComponent<Rigidbody>(); } }
-		public Renderer renderer { get { return _go.GetComponent<Renderer>(); } }
-		public Collider collider { get { return _go.GetComponent<Collider>(); } }
-		public Camera camera { get { return _go.GetComponent<Camera>(); } }
-		public ParticleEmitter particleEmitter { get { return _go.GetComponent<ParticleEmitter>(); } }
 
 		public bool CompareTag(string tag) { return _go.CompareTag(tag); }
 		public Component GetComponent(System.Type type) { return _go.GetComponent(type); }
 		public T GetComponent<T>() { return _go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return _go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _go.GetComponentsInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return _go.GetComponentsInChildren<T>(); }
 		public T GetComponentInParent<T>() { return _go.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName, object value = null) { _go.SendMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, object parameter = null) { _go.BroadcastMessage(methodName, parameter); }
-		public void SendMessageUpwards(string methodName, object value = null) { _go.SendMessageUpwards(methodName, value); }
 
 		/// OnDisable and OnDestroy for a script that had them due, then it leaves its object.
 		internal void DestroyNow()

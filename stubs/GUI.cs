@@ -69,14 +69,16 @@ namespace UnityEngine
 			GUILayout.ResetLayout();
 		}
 
+		/// A point in the open group moved out of it (before the matrix).
+		internal static Vector2 Unclip(Vector2 p)
+		{
+			return _groups.Count > 0 ? p + _groups.Peek() : p;
+		}
+
 		/// The rect in screen GUI coordinates: moved by the open groups, then through the matrix.
 		static Rect ToScreen(Rect r)
 		{
-			if (_groups.Count > 0)
-			{
-				r.x += _groups.Peek().x;
-				r.y += _groups.Peek().y;
-			}
+			r.position = Unclip(r.position);
 			Vector3 a = matrix.MultiplyPoint3x4(new Vector3(r.xMin, r.yMin, 0f)), b = matrix.MultiplyPoint3x4(new Vector3(r.xMax, r.yMin, 0f));
 			Vector3 c = matrix.MultiplyPoint3x4(new Vector3(r.xMin, r.yMax, 0f)), d = matrix.MultiplyPoint3x4(new Vector3(r.xMax, r.yMax, 0f));
 			float xMin = Mathf.Min(Mathf.Min(a.x, b.x), Mathf.Min(c.x, d.x)), yMin = Mathf.Min(Mathf.Min(a.y, b.y), Mathf.Min(c.y, d.y));
@@ -103,24 +105,20 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static void Label(Rect position, string text) { Record("label", position, text, null); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("label", position, text, null); }
 		public static void Label(Rect position, Texture image) { Record("label", position, null, image); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Record("label", position, content.text, content.image); }
 
 		public static void Box(Rect position, string text, GUIStyle style) { Record("box", position, text, null); }
 
-		public static bool Button(Rect position, string text) { return RecordButton(position, text, null); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return RecordButton(position, text, null); }
 		public static bool Button(Rect position, Texture image) { return RecordButton(position, null, image); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return RecordButton(position, null, image); }
 
 		public static void DrawTexture(Rect position, Texture image)
 		{
 			Record("texture", position, null, image);
 		}
 
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend = true, float imageAspect = 0f)
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect)
 		{
 			Record("texture", position, null, image);
 		}
@@ -219,13 +217,13 @@ namespace UnityEngine
 			_layout.Pop();
 		}
 
-		public static void BeginHorizontal(params GUILayoutOption[] options)
+		public static void BeginHorizontal()
 		{
 			Group parent = _layout.Count > 0 ? _layout.Peek() : Begin(false, new Vector2(0f, 0f));
 			Begin(true, parent.cursor);
 		}
 
-		public static void BeginVertical(params GUILayoutOption[] options)
+		public static void BeginVertical()
 		{
 			Group parent = _layout.Count > 0 ? _layout.Peek() : Begin(false, new Vector2(0f, 0f));
 			Begin(false, parent.cursor);
@@ -252,11 +250,6 @@ namespace UnityEngine
 				Next(0f, pixels);
 		}
 
-		public static void Label(string text, params GUILayoutOption[] options)
-		{
-			GUI.Record("label", Next(new GUIContent(text), GUI.skin.label, options), text, null);
-		}
-
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options)
 		{
 			GUI.Record("label", Next(new GUIContent(text), style, options), text, null);
@@ -266,37 +259,21 @@ namespace UnityEngine
 		{
 			GUI.Record("box", Next(new GUIContent(text), style, options), text, null);
 		}
-
-		public static bool Button(string text, params GUILayoutOption[] options)
-		{
-			return GUI.RecordButton(Next(new GUIContent(text), GUI.skin.button, options), text, null);
-		}
 	}
 
 	public class GUIContent
 	{
-		public string text = "";
-		public Texture image;
-
-		public GUIContent()
-		{
-		}
+		public string text;
 
 		public GUIContent(string text)
 		{
 			this.text = text;
-		}
-
-		public GUIContent(Texture image)
-		{
-			this.image = image;
 		}
 	}
 
 	public class GUIStyleState
 	{
 		public Color textColor = Color.black;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
@@ -305,33 +282,24 @@ namespace UnityEngine
 		const int defaultFontSize = 12;
 
 		public string name = "";
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState();
 		public int fontSize;
 		public TextAnchor alignment;
-		public bool wordWrap;
 		public float fixedWidth, fixedHeight;
 
 		public GUIStyle()
 		{
 		}
 
-		/// A copy; its states are copies too, so changing them leaves the original alone.
+		/// A copy; its state is a copy too, so changing it leaves the original alone.
 		public GUIStyle(GUIStyle other)
 		{
 			name = other.name;
-			normal = Copy(other.normal);
-			hover = Copy(other.hover);
-			active = Copy(other.active);
+			normal = new GUIStyleState { textColor = other.normal.textColor };
 			fontSize = other.fontSize;
 			alignment = other.alignment;
-			wordWrap = other.wordWrap;
 			fixedWidth = other.fixedWidth;
 			fixedHeight = other.fixedHeight;
-		}
-
-		static GUIStyleState Copy(GUIStyleState s)
-		{
-			return new GUIStyleState { textColor = s.textColor, background = s.background };
 		}
 
 		/// A style named by a string is looked up in the current skin.
@@ -340,8 +308,8 @@ namespace UnityEngine
 			return GUI.skin.GetStyle(name);
 		}
 
-		/// Size of the content on one line: half the font size a character, 1.2 font sizes a line
-		/// (an image counts at its own size); a fixed width or height wins.
+		/// Size of the text without wrapping: half the font size a character of its longest line,
+		/// 1.2 font sizes a line; a fixed width or height wins.
 		public Vector2 CalcSize(GUIContent content)
 		{
 			float size = fontSize > 0 ? fontSize : defaultFontSize;
@@ -349,12 +317,7 @@ namespace UnityEngine
 			int longest = 0;
 			foreach (string line in lines)
 				longest = Mathf.Max(longest, line.Length);
-			float w = longest * size * 0.5f, h = content.text != null && content.text.Length > 0 ? lines.Length * size * 1.2f : 0f;
-			if (content.image != null)
-			{
-				w += content.image.width;
-				h = Mathf.Max(h, content.image.height);
-			}
+			float w = longest * size * 0.5f, h = string.IsNullOrEmpty(content.text) ? 0f : lines.Length * size * 1.2f;
 			return new Vector2(fixedWidth > 0f ? fixedWidth : w, fixedHeight > 0f ? fixedHeight : h);
 		}
 	}
@@ -362,13 +325,12 @@ namespace UnityEngine
 	public class GUISkin
 	{
 		public GUIStyle label = new GUIStyle { name = "label" };
-		public GUIStyle button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter };
-		public GUIStyle box = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter };
+		public GUIStyle box = new GUIStyle { name = "box" };
 
 		/// The skin's style of that name, or a new plain one named so.
 		public GUIStyle GetStyle(string name)
 		{
-			foreach (GUIStyle s in new[] { label, button, box })
+			foreach (GUIStyle s in new[] { label, box })
 				if (string.Equals(s.name, name, System.StringComparison.OrdinalIgnoreCase))
 					return s;
 			return new GUIStyle { name = name };
@@ -377,10 +339,10 @@ namespace UnityEngine
 
 	public static class GUIUtility
 	{
-		/// Scales what is drawn next by scale around pivot (a GUI point).
+		/// Scales what is drawn next by scale around pivot (a GUI point in the open group).
 		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivot)
 		{
-			Vector3 p = new Vector3(pivot.x, pivot.y, 0f);
+			Vector3 p = GUI.Unclip(pivot);
 			GUI.matrix = Matrix4x4.TRS(p, Quaternion.identity, new Vector3(scale.x, scale.y, 1f)) * Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one) * GUI.matrix;
 		}
 	}

@@ -29,9 +29,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return _transform; } }
-		public GameObject gameObject { get { return this; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public bool activeSelf { get { return _activeSelf; } }
 
 		/// Active itself and all its parents (a prefab asset is never active in the scene).
 		public bool activeInHierarchy
@@ -124,20 +122,21 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		/// On this object and its active children, depth first.
+		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();
-			Collect(this, found, includeInactive);
+			Collect(this, found);
 			return found.ToArray();
 		}
 
-		static void Collect<T>(GameObject go, List<T> found, bool includeInactive)
+		static void Collect<T>(GameObject go, List<T> found)
 		{
-			if (!includeInactive && !go.activeInHierarchy)
+			if (!go.activeInHierarchy)
 				return;
 			found.AddRange(go.GetComponents<T>());
 			foreach (Transform child in go._transform._children)
-				Collect(child.gameObject, found, includeInactive);
+				Collect(child.gameObject, found);
 		}
 
 		/// On this object or one of its parents.
@@ -170,13 +169,6 @@ namespace UnityEngine
 				child.gameObject.BroadcastMessage(methodName, parameter);
 		}
 
-		/// SendMessage on this object and each of its parents.
-		public void SendMessageUpwards(string methodName, object value = null)
-		{
-			for (Transform t = _transform; t != null; t = t.parent)
-				t.gameObject.SendMessage(methodName, value);
-		}
-
 		/// An active object by name, or by path from a root object ("A/B").
 		public static GameObject Find(string name)
 		{
@@ -201,24 +193,13 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// The first active object with that tag.
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
 			foreach (GameObject go in Host._objects)
 				if (go.activeInHierarchy && go.tag == tag)
-					found.Add(go);
-			return found.ToArray();
+					return go;
+			return null;
 		}
 
 		/// Children first, then this object's components (OnDisable, OnDestroy), then it leaves its

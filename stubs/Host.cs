@@ -99,8 +99,8 @@ namespace UnityEngine
 			SceneManager.EndOfFrame();
 		}
 
-		/// Destroys every object at once (OnDestroy runs) and starts the clock, input, GUI record
-		/// and PlayerPrefs anew; the scenes' registry stays.
+		/// Destroys every object at once (OnDestroy runs) and starts the clock, input, listener
+		/// volume, GUI record and PlayerPrefs anew; the scenes' registry stays.
 		public static void Reset()
 		{
 			foreach (GameObject go in _objects.ToArray())
@@ -116,6 +116,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Input.Reset();
+			AudioListener.volume = 1f;
 			GUI.BeginPass();
 			PlayerPrefs._values.Clear();
 			errors.Clear();

@@ -24,14 +24,6 @@ namespace UnityEngine
 			if (Host.logDebug)
 				Console.Error.WriteLine("Error: " + message);
 		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
-		{
-		}
 	}
 
 	public static class Gizmos
@@ -48,15 +40,12 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		internal static Dictionary<string, object> _values = new Dictionary<string, object>();
+		internal static Dictionary<string, int> _values = new Dictionary<string, int>();
 
-		public static bool HasKey(string key) { return _values.ContainsKey(key); }
-		public static int GetInt(string key, int defaultValue = 0) { object v; return _values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		public static int GetInt(string key, int defaultValue = 0) { int v; return _values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { _values[key] = value; }
-		public static float GetFloat(string key, float defaultValue = 0f) { object v; return _values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static void SetFloat(string key, float value) { _values[key] = value; }
-		public static string GetString(string key, string defaultValue = "") { object v; return _values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetString(string key, string value) { _values[key] = value; }
+
+		/// Nothing to write: the values live in memory.
 		public static void Save() { }
 	}
 }

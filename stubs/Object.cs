@@ -31,11 +31,6 @@ namespace UnityEngine
 			return o != null;
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().Name + ")";
-		}
-
 		/// Destroyed at the end of the frame (OnDisable, OnDestroy).
 		public static void Destroy(Object obj)
 		{
@@ -49,7 +44,8 @@ namespace UnityEngine
 				Host._destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
-		public static void DestroyImmediate(Object obj)
+		/// Destroys at once (for the end of the frame and the host).
+		internal static void DestroyImmediate(Object obj)
 		{
 			if (obj is GameObject)
 				((GameObject)obj).DestroyNow();
@@ -70,12 +66,8 @@ namespace UnityEngine
 		/// The first component of that type on an active object.
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Host._objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go._components)
-						if (type.IsInstanceOfType(c))
-							return c;
-			return null;
+			Object[] all = FindObjectsOfType(type);
+			return all.Length > 0 ? all[0] : null;
 		}
 
 		public static T FindObjectOfType<T>()
@@ -83,7 +75,8 @@ namespace UnityEngine
 			return (T)(object)FindObjectOfType(typeof(T));
 		}
 
-		public static Object[] FindObjectsOfType(Type type)
+		/// The components of that type (a class or an interface) on active objects.
+		static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in Host._objects)
@@ -170,7 +163,7 @@ namespace UnityEngine
 		}
 
 		/// Copies the fields the engine would keep: for the stand-in's own types all of them, for the
-		/// game's types the public and [SerializeField] ones of serializable types.
+		/// game's types the public ones of serializable types.
 		static void CopyFields(object from, object to, Type type, Dictionary<Object, Object> map, int depth = 0)
 		{
 			if (type == typeof(MonoBehaviour) || type == typeof(Behaviour))
@@ -181,7 +174,7 @@ namespace UnityEngine
 			bool own = type.Assembly == typeof(Object).Assembly;
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (!own && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || !Serialized(f.FieldType)))
+				if (!own && (f.IsInitOnly || !f.IsPublic || !Serialized(f.FieldType)))
 					continue;
 				f.SetValue(to, CloneValue(f.GetValue(from), map, own, depth));
 			}

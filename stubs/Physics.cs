@@ -25,14 +25,11 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool isKinematic;
 	}
 
 	public abstract class Collider : Component
@@ -160,7 +157,7 @@ namespace UnityEngine
 			return all;
 		}
 
-		/// For the frame loop: rigidbodies that are not kinematic move by their velocity; then each
+		/// For the frame loop: rigidbodies move by their velocity; then each
 		/// pair of overlapping colliders, one a trigger and one with a rigidbody, gets
 		/// OnTriggerEnter, OnTriggerStay while it lasts, and OnTriggerExit.
 		internal static void Step()
@@ -168,7 +165,7 @@ namespace UnityEngine
 			foreach (GameObject go in Host._objects.ToArray())
 			{
 				Rigidbody rb = go.activeInHierarchy ? go.GetComponent<Rigidbody>() : null;
-				if (rb != null && !rb.isKinematic)
+				if (rb != null)
 					go.transform.position += rb.velocity * Time.deltaTime;
 			}
 			List<Collider> all = Colliders();

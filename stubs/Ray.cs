@@ -4,24 +4,17 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin;
-		Vector3 _direction;
+		public Vector3 direction;
 
 		public Ray(Vector3 origin, Vector3 direction)
 		{
 			this.origin = origin;
-			_direction = direction.normalized;
+			this.direction = direction.normalized;
 		}
-
-		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
 
 		public Vector3 GetPoint(float distance)
 		{
-			return origin + _direction * distance;
-		}
-
-		public override string ToString()
-		{
-			return "Origin: " + origin + ", Dir: " + _direction;
+			return origin + direction * distance;
 		}
 	}
 }

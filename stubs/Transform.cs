@@ -5,11 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space
-	{
-		World, Self
-	}
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform _parent;
@@ -67,7 +62,7 @@ namespace UnityEngine
 		}
 
 		/// The scales multiplied down the parents (exact without rotated, non-uniform parents).
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return _parent == null ? localScale : Mul(_parent.lossyScale, localScale); }
 		}
@@ -76,12 +71,6 @@ namespace UnityEngine
 		{
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 forward
@@ -143,29 +132,10 @@ namespace UnityEngine
 			return rotation * d;
 		}
 
-		public Vector3 InverseTransformDirection(Vector3 d)
+		/// Turns about its own axes.
+		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * Quaternion.Euler(eulerAngles);
-			else
-				rotation = Quaternion.Euler(eulerAngles) * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
+			localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 		}
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -177,11 +147,6 @@ namespace UnityEngine
 		public void LookAt(Vector3 worldPosition)
 		{
 			LookAt(worldPosition, Vector3.up);
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
 		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for the engine's maths: a 2D vector (also GUI points and sizes).
-using System;
-
 namespace UnityEngine
 {
 	public struct Vector2
@@ -12,28 +10,13 @@ namespace UnityEngine
 			this.x = x; this.y = y;
 		}
 
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-
-		public override bool Equals(object other)
-		{
-			return other is Vector2 && x == ((Vector2)other).x && y == ((Vector2)other).y;
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(x, y);
-		}
 
 		public override string ToString()
 		{

@@ -45,17 +45,17 @@ public class ActivateOnGiantInRange : MonoBehaviour
 		Node node = GridNavigator.grid.GetClosestNode(giant.transform.position);
 		// Connection 0 is used when progress is at least 0 and 1 otherwise; if that node is null,
 		// the next index is used.
-		GameObject center = node.connections[giant.progress >= 0 ? 0 : 1].current.isNull ? node.connections[(giant.progress >= 0 ? 0 : 1) + 1].current.gameObject : node.connections[giant.progress >= 0 ? 0 : 1].current.gameObject;
+		Node center = node.connections[giant.progress >= 0 ? 0 : 1].current.isNull ? node.connections[(giant.progress >= 0 ? 0 : 1) + 1].current : node.connections[giant.progress >= 0 ? 0 : 1].current;
 		
 		// nodeRange is compared as a world distance even though it is an int.
-		if(Vector3.Distance(center.transform.position, giant.transform.position) > nodeRange)
+		if(Vector3.Distance(center.position, giant.transform.position) > nodeRange)
 			return;
 		
 		GameObject g = new GameObject("NAV" + node.connections[0].target);
 		g.transform.localScale = Vector3.one * 5f;
 
 		navigator = g.AddComponent<GridNavigator>();
-		navigator.startingTargets = node.connections[giant.progress >= 0 ? 0 : 1].current.isNull ? new List<Node>(node.connections[(giant.progress >= 0 ? 0 : 1) + 1].current.connections) : new List<Node>(node.connections[giant.progress >= 0 ? 0 : 1].current.connections);
+		navigator.startingTargets = node.connections[giant.progress >= 0 ? 0 : 1].current.isNull ? node.connections[(giant.progress >= 0 ? 0 : 1) + 1].current.connections : node.connections[giant.progress >= 0 ? 0 : 1].current.connections;
 		navigator.behaviour = g.AddComponent<RandomGridBehaviour>();
 		// The home side comes from the previous segment, so prevSegment must already be set.
 		navigator.Initialize(node, giant.prevSegment.useEast ? Grid.Side.East : Grid.Side.West);

@@ -108,6 +108,20 @@ public partial class AnimationDebugger : MonoBehaviour
     }
 
     /// <summary>
+    /// Draws one state's bar: its name and value, as wide as the weight or the time in the
+    /// current loop, on a background of backgroundAlpha (0 to 255).
+    /// </summary>
+    private void DrawAnimation(AnimationState state)
+    {
+        float value = mode == Mode.Weight ? state.weight : state.normalizedTime % 1f;
+
+        Color c = GUI.color;
+        GUI.color = new Color(c.r, c.g, c.b, backgroundAlpha / 255f);
+        GUILayout.Box(state.name + " " + value.ToString("0.00"), GUI.skin.box, GUILayout.Width(64f + value * 200f));
+        GUI.color = c;
+    }
+
+    /// <summary>
     /// Monitors all states.
     /// </summary>
     public void MonitorAllStates()

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Marks a giant that breathes audibly; its score floaters then come with sound.
+/// Marks the giant that breathes audibly; ScoreEventListener shows the score floaters of a giant
+/// with it as titles.
 /// </summary>
 public class BreathingSoundEffects : MonoBehaviour
 {

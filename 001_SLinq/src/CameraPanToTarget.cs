@@ -125,9 +125,7 @@ public class CameraPanToTarget : TargetedCameraScript
             Vector3 c = v1 + target.position;
 
             Vector3 dest = c;
-            // forward is the negated world position, not the direction to the target; it is
-            // replaced below only when the lift is applied.
-            forward = -c;
+            forward = -v1;
             up = new Vector3(0, 1, 0);
 
             if (!forceWorldUp)

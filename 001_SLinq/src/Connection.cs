@@ -13,7 +13,7 @@ public class Connection
     /// <summary>
     /// Stands for the neighbour of a connection that has none.
     /// </summary>
-    static readonly Node nullNode = new Node(Vector3.zero, Vector2.zero) { isNull = true };
+    static readonly Node nullNode = new Node(Vector3.zero, new Vector2(0f, 0f)) { isNull = true };
 
     /// <summary>
     /// The node this connection leads to, in the navigators' grid.

@@ -14,10 +14,13 @@ public class FadeOutAfterTime : MonoBehaviour {
 	
 	public FadeOutAfterTime() {}
 	
-	void Start() {
+	IEnumerator Start() {
 		_trans = transform;
 		// Collects the renderers under the parent, so the fade covers siblings as well.
 		objects = _trans.parent.GetComponentsInChildren<MeshRenderer>();
+		// The fade begins once lifeTime has passed.
+		yield return new WaitForSeconds(lifeTime);
+		StartCoroutine(Fade(fadeTime));
 	}
 	IEnumerator Fade(float fadeTime) {
 		Timer timer = new Timer(fadeTime);

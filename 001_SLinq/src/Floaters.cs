@@ -29,6 +29,24 @@ public class Floaters : MonoBehaviour
 		Create(text, position, color, speed, scale, textFloaterPrefab);
 	}
 	
+	/// <summary>
+	/// A floater at a world position, coloured by the score type (Negative red, Normal white,
+	/// Positive green), from the title prefab when title is set, else the text prefab.
+	/// </summary>
+	public void Spawn(Vector3 position, string text, float scale, bool title, ScoreType scoreType)
+	{
+		Color color = scoreType == ScoreType.Negative ? Color.red : (scoreType == ScoreType.Positive ? Color.green : Color.white);
+		Create(text, position, color, defaultFloaterSpeed, scale, title == true ? titleFloaterPrefab : textFloaterPrefab);
+	}
+	
+	/// <summary>
+	/// A title floater at this object's place.
+	/// </summary>
+	public void Spawn(string text)
+	{
+		Spawn(transform.position, text, 1.0f, true, ScoreType.Normal);
+	}
+	
 	void Create(string text, Vector3 position, Color? color, float speed, float scale, GameObject prefab) {
 		// The world position is converted to screen coordinates before the floater is made.
 		Create(text, (Vector2)UI3DCoordinates.World3DPositionOnScreen(position), color, speed, scale, prefab);

@@ -8,4 +8,12 @@ public partial class FollowRoadBehaviour : GridBehaviour
 	private const int maxTargetNodesFromCenter = 3;
 
 	private int _targetNodesFromCenter;
+
+	/// <summary>
+	/// Keeps on along the road, as straight as the grid allows.
+	/// </summary>
+	public override Connection ChooseNextNode(Node current, Node lastNode)
+	{
+		return Straightest(Choices(current, lastNode), current, lastNode);
+	}
 }

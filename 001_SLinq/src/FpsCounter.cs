@@ -13,6 +13,11 @@ public class FpsCounter : MonoBehaviour
     private float[] fps;
     private int fpsIndex = 0;
 
+    /// <summary>
+    /// Seconds between readings after the first.
+    /// </summary>
+    public float updateInterval = 0.4f;
+
     public static FpsCounter instance;
     public GUIStyle textStyle, resultStyle;
 
@@ -34,6 +39,7 @@ public class FpsCounter : MonoBehaviour
 
     void Start()
     {
+        instance = this;
         frameRate = new List<float>();
         // At least one slot, so a smoothingSteps of 0 does not create an empty array.
         fps = new float[Mathf.Max(1, smoothingSteps)];
@@ -42,14 +48,18 @@ public class FpsCounter : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes one sample after half a second; there is no loop, so only one reading is recorded.
+    /// Takes the first sample after half a second, then one every updateInterval.
     /// </summary>
     IEnumerator MeasureFps()
     {
         yield return new WaitForSeconds(.5f);
         
-        frameRate.Add(1 / Time.deltaTime);
-        StoreFps(1 / Time.deltaTime);
+        while (true)
+        {
+            frameRate.Add(1 / Time.deltaTime);
+            StoreFps(1 / Time.deltaTime);
+            yield return new WaitForSeconds(updateInterval);
+        }
     }
     
     void StoreFps(float frames)

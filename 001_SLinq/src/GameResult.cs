@@ -37,4 +37,49 @@ public class GameResult
         this.achievement3 = achievement3;
         this.achievement4 = achievement4;
     }
+
+    /// <summary>
+    /// Whether the footprints were found and the fruit eaten in this game; nothing sets them yet.
+    /// </summary>
+    public bool footprintsPlayed;
+    public bool fruitEaten;
+
+    /// <summary>
+    /// The counts per category, in the order of Statistic.
+    /// </summary>
+    public int[] statistics { get { return new int[] { targets, animals, buildings }; } }
+
+    /// <summary>
+    /// A statistic is shown when its count is above zero.
+    /// </summary>
+    public bool[] statisticIsActive { get { return new bool[] { targets > 0, animals > 0, buildings > 0 }; } }
+
+    public AchievementStatus[] achievements { get { return new AchievementStatus[] { achievement1, achievement2, achievement3, achievement4 }; } }
+
+    /// <summary>
+    /// The score with the scores of the achievements earned.
+    /// </summary>
+    public int TotalScore()
+    {
+        int total = score;
+        foreach (AchievementStatus a in achievements)
+        {
+            if (a != null) { total += a.score; }
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// The stars of the result: one for each achievement earned (an earned achievement has its
+    /// score).
+    /// </summary>
+    public int Ranked()
+    {
+        int stars = 0;
+        foreach (AchievementStatus a in achievements)
+        {
+            if (a != null && a.score > 0) { ++stars; }
+        }
+        return stars;
+    }
 }

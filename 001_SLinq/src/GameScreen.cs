@@ -5,7 +5,16 @@ public partial class GameScreen : InterfaceScreen
 	public Texture2D pauseIcon;
 	public AudioAsset clickSound;
 	
-	private bool paused;
+	/// <summary>
+	/// Pausing opens the pause screen, or the game over screen once the game is over.
+	/// </summary>
+	private bool paused
+	{
+		set
+		{
+			if (value) { ScreenManager.currentScreenType = GameState.GameOver ? Screens.GameOver : Screens.pause; }
+		}
+	}
 	private float buttonScale;
 
 	/// <summary>

@@ -64,7 +64,31 @@ public class GameStats : MonoBehaviour
     }
 
     /// <summary>
-    /// Per-type counters; nothing here reads them.
+    /// How many of a type were killed, destroyed or eaten; 0 before Start or without an instance.
+    /// </summary>
+    public static int Count(UnitDescriptor.UnitType type, SendEndData.Achievement.TriggerType trigger)
+    {
+        Stats s;
+        if (instance == null || instance.stats == null || !instance.stats.TryGetValue(type, out s))
+            return 0;
+        switch (trigger)
+        {
+            case SendEndData.Achievement.TriggerType.Killed: return s.amountKilled;
+            case SendEndData.Achievement.TriggerType.Destroyed: return s.amountDestroyed;
+            default: return s.amountEaten;
+        }
+    }
+
+    public static int Spawned(UnitDescriptor.UnitType type)
+    {
+        Stats s;
+        if (instance == null || instance.stats == null || !instance.stats.TryGetValue(type, out s))
+            return 0;
+        return s.amountSpawned;
+    }
+
+    /// <summary>
+    /// Per-type counters, read through Count and Spawned.
     /// </summary>
     class Stats
     {

@@ -74,7 +74,8 @@ public class GiantCombat : MonoBehaviour
 
 	/// <summary>
 	/// Plays the current weapon's clip for the direction (back attacks swing to the front) and
-	/// sweeps reach units that way; the next attack waits for the clip to end.
+	/// sweeps reach units that way: the sweep box is set halfway along, facing out. The next attack
+	/// waits for the clip to end.
 	/// </summary>
 	public void Attack(AttackDirection direction)
 	{
@@ -91,7 +92,11 @@ public class GiantCombat : MonoBehaviour
 		attackTimeLeft = animator[currentClip].length;
 
 		Vector3 dir = _trans.TransformDirection(direction.dir);
-		sweepCollider.StartSweep(new GiantCombatArc.GiantSweepRange(_trans.position, _trans.position + dir * reach, reach));
+		GiantCombatArc.GiantSweepRange range = new GiantCombatArc.GiantSweepRange(_trans.position, _trans.position + dir * reach, reach);
+
+		sweepCollider.transform.position = (range.start + range.end) * 0.5f;
+		sweepCollider.transform.rotation = Quaternion.LookRotation(dir);
+		sweepCollider.StartSweep(range);
 	}
 
 	/// <summary>

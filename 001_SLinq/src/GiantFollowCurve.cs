@@ -199,8 +199,8 @@ public class GiantFollowCurve : MonoBehaviour
     }
 
     /// <summary>
-    /// How far along the curve chain the point nearest to position lies; t on a curve counts as that
-    /// share of its length. 0 until Start has gathered the curves.
+    /// How far along the curve chain the point nearest to position lies, measured in 50 straight steps
+    /// up to it on its curve; 0 until Start has gathered the curves.
     /// </summary>
     public float CalculateU(Vector3 position, int iterations)
     {
@@ -219,7 +219,10 @@ public class GiantFollowCurve : MonoBehaviour
 			if (d < nearest)
 			{
 				nearest = d;
-				u = before + t * c.length;
+				u = before;
+
+				for (int i = 1; i <= 50; i++)
+					u += (c.GetPositionAlongCurve(t * i / 50) - c.GetPositionAlongCurve(t * (i - 1) / 50)).magnitude;
 			}
 
 			before += c.length;

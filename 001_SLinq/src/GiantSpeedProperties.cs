@@ -117,8 +117,17 @@ public class GiantSpeedProperties : MonoBehaviour
         SwitchSpeedState(SpeedStates.Stopped, time);
     }
 
+    private SpeedStates _speedState;
+
     private void SwitchSpeedState(SpeedStates speedState, float time)
     {
+        // Asking again for the state already reached or ramped to keeps that ramp going; restarting
+        // it each frame would hold the speed where it is.
+        if (speedState == _speedState)
+            return;
+
+        _speedState = speedState;
+
         switch (speedState)
         {
             case SpeedStates.Stopped:

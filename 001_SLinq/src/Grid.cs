@@ -9,6 +9,53 @@ public class Grid : MonoBehaviour
     
     #endregion
 
+    #region Lookup
+
+    /// <summary>
+    /// The segments the giant leaves, handed on from its curve follower.
+    /// </summary>
+    public event System.Action<LevelSegment> onSegmentLeave
+    {
+        add { FindObjectOfType<GiantFollowCurve>().onSegmentLeave += value; }
+        remove
+        {
+            GiantFollowCurve giant = FindObjectOfType<GiantFollowCurve>();
+            if (giant != null)
+                giant.onSegmentLeave -= value;
+        }
+    }
+
+    /// <summary>
+    /// The live node nearest to a world position.
+    /// </summary>
+    public Node GetClosestNode(Vector3 position)
+    {
+        Node closest = null;
+        float closestDistance = float.MaxValue;
+
+        foreach (Node node in nodes)
+        {
+            float distance = (node.position - position).sqrMagnitude;
+            if (!node.isNull && distance < closestDistance)
+            {
+                closest = node;
+                closestDistance = distance;
+            }
+        }
+
+        return closest;
+    }
+
+    /// <summary>
+    /// The node where a danger at a position in the grid's own space is.
+    /// </summary>
+    public Node FindDanger(Vector3 localPosition)
+    {
+        return GetClosestNode(transform.TransformPoint(localPosition));
+    }
+
+    #endregion
+
     #region Debug Properties
 
     public List<Node> nodes;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,6 +18,25 @@ public class GridNavigator : MonoBehaviour
 
     public static Grid grid { get; private set; }
 
+    /// <summary>
+    /// Setting the node to head for first makes it the only starting target and sets the navigator
+    /// moving.
+    /// </summary>
+    public Node nextTarget
+    {
+        get { return target; }
+        set
+        {
+            startingTargets = new List<Node> { value };
+            moving = true;
+        }
+    }
+
+    /// <summary>
+    /// The node where the danger this unit came from is.
+    /// </summary>
+    public Node danger;
+
     #endregion
 
     #region Speed
@@ -29,6 +49,17 @@ public class GridNavigator : MonoBehaviour
     #region Bool Properties
 
     public bool moving;
+
+    /// <summary>
+    /// Flags that spawners set on a unit they place; the navigator does not read them.
+    /// </summary>
+    public bool dynamic;
+    public bool step;
+
+    /// <summary>
+    /// While on, the unit keeps facing the giant.
+    /// </summary>
+    public bool autoRotate;
 
     public List<Node> startingTargets;
 
@@ -128,6 +159,56 @@ public class GridNavigator : MonoBehaviour
         // On destroy, frees the link from the target back to the last node.
         if (lastNode != null)
             SetAvailability(target, lastNode, true); 
+    }
+
+    #endregion
+
+    #region Giant
+
+    private Transform _giant;
+
+    /// <summary>
+    /// Hands on the giants the scene's spawner spawns; a giant already spawned is handed on at once.
+    /// </summary>
+    public event Action<GameObject> onGiantSpawned
+    {
+        add
+        {
+            GiantSpawner spawner = FindObjectOfType<GiantSpawner>();
+            if (spawner == null)
+                return;
+
+            spawner.onSpawned += value;
+            if (spawner.instance != null)
+                value(spawner.instance);
+        }
+        remove
+        {
+            GiantSpawner spawner = FindObjectOfType<GiantSpawner>();
+            if (spawner != null)
+                spawner.onSpawned -= value;
+        }
+    }
+
+    void OnEnable()
+    {
+        onGiantSpawned += OnGiantSpawned;
+    }
+
+    void OnDisable()
+    {
+        onGiantSpawned -= OnGiantSpawned;
+    }
+
+    void OnGiantSpawned(GameObject giant)
+    {
+        _giant = giant.transform;
+    }
+
+    void LateUpdate()
+    {
+        if (autoRotate && _giant != null)
+            transform.LookAt(new Vector3(_giant.position.x, transform.position.y, _giant.position.z));
     }
 
     #endregion

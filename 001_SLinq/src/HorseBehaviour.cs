@@ -18,4 +18,14 @@ public partial class HorseBehaviour : GridBehaviour
 		// toss.
 		attacker = (Random.value > attackChange) ? true: false;
 	}
+
+	/// <summary>
+	/// An attacker rides at the giant; the others ride on along their way.
+	/// </summary>
+	public override Connection ChooseNextNode(Node current, Node lastNode)
+	{
+		var choices = Choices(current, lastNode);
+
+		return attacker ? ByGiant(choices, false) : Straightest(choices, current, lastNode);
+	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public abstract class InterfaceScreen : MonoBehaviour
@@ -9,7 +10,7 @@ public abstract class InterfaceScreen : MonoBehaviour
 	public ScreenTransition transition;
 	protected Dictionary<string, float> animProgress = new Dictionary<string, float>();
 
-	public abstract float deactivateDelay { get; }
+	public float deactivateDelay { get { return transition.onDeactivate; } }
 
 	public virtual void Activate() { }
 	public virtual void Deactivate() { }
@@ -18,8 +19,8 @@ public abstract class InterfaceScreen : MonoBehaviour
 	public abstract void Draw();
 
 	/// <summary>
-	/// Writes eased values into animProgress[id]. The named fields such as buttonAlpha are not
-	/// updated by this.
+	/// Writes eased values into animProgress[id], and into the screen's float field of that name
+	/// (such as buttonAlpha) where there is one; it ends at the to value.
 	/// </summary>
 	protected IEnumerator Animator(string id, float from, float to, float duration, Action onStart = null, 
 		Action onEnd = null, float waitTime = 0f)
@@ -31,11 +32,17 @@ public abstract class InterfaceScreen : MonoBehaviour
 
 		Timer time = new Timer(duration);
 
+		FieldInfo field = GetType().GetField(id, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
 		while (time.normalized < 1f) 
 		{
 			animProgress[id] = Mathf.SmoothStep(from, to, time.normalized);
+			if (field != null) { field.SetValue(this, animProgress[id]); }
 			yield return null;
 		}
+
+		animProgress[id] = to;
+		if (field != null) { field.SetValue(this, to); }
 
 		if (onEnd != null) { onEnd(); }
 	}

@@ -53,6 +53,36 @@ public partial class Notifications : MonoBehaviour
         messages.Add(_ShowTimedNotification(info));
     }
 
+    /// <summary>
+    /// Shows the message: the banner grows in over animInTime, stays for the message's time and
+    /// shrinks away over animOutTime.
+    /// </summary>
+    private IEnumerator _ShowTimedNotification(MessageInfo info)
+    {
+        currentMessage = info;
+
+        Timer t = new Timer(animInTime);
+        while (!t.complete)
+        {
+            progress = t.normalized;
+            yield return null;
+        }
+
+        progress = 1f;
+        t = new Timer(info.time);
+        while (!t.complete) { yield return null; }
+
+        t = new Timer(animOutTime);
+        while (!t.complete)
+        {
+            progress = 1f - t.normalized;
+            yield return null;
+        }
+
+        progress = 0f;
+        currentMessage = null;
+    }
+
     private void OnGUI()
     {
         // OnGUI runs several times per frame, so each routine is stepped once per GUI event, not

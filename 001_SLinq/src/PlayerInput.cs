@@ -31,10 +31,12 @@ public class PlayerInput : MonoBehaviour
 	/// </summary>
 	public Side horzSnap { private set; get; }
 	public bool horzSnapRight { get { return horzSnap == Side.Right; } }
+	public bool strafingRight { get { return horzMove > 0.1f; } }
+	public bool strafingLeft { get { return horzMove < -0.1f; } }
 	/// <summary>
-	/// Right shift held: the right foot kicks, otherwise the left.
+	/// Shifting to the right, the right foot kicks, otherwise the left.
 	/// </summary>
-	public bool shiftRight { private set; get; }
+	public bool shiftRight { get { return strafingRight; } }
 	/// <summary>
 	/// The angle the legs face, that of the last click.
 	/// </summary>
@@ -63,11 +65,10 @@ public class PlayerInput : MonoBehaviour
 		giantRootPosition = rootTransform.position;
 		horzMove = Input.GetAxis("Horizontal");
 		vertMove = Input.GetAxis("Vertical");
-		shiftRight = Input.GetKey(KeyCode.RightShift);
 
-		if (horzMove < -0.1f)
+		if (strafingLeft)
 			horzSnap = Side.Left;
-		else if (horzMove > 0.1f)
+		else if (strafingRight)
 			horzSnap = Side.Right;
 
 		// A click is latched while the button is held, so no input is read until it is released.

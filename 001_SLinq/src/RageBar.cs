@@ -104,6 +104,10 @@ public class RageBar : MonoBehaviour {
 		// While FadeGlow adds deltaTime each frame, this decay holds glow near 0.5, where the two
 		// balance.
 		glow = Mathf.Lerp(glow,0,Time.deltaTime*2.0f);
+		
+		if(rage != null) {
+			UpdateProgres();
+		}
 	}
 	
 	void UpdateProgres () {	

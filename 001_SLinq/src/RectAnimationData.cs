@@ -2,6 +2,11 @@ using UnityEngine;
 
 public partial struct RectAnimationData
 {
+    public string id;
+    public Vector2 target;
+    public float duration;
+    public EasingType easingType;
+
     /// <summary>
     /// A struct constructor must assign every field before returning; keep this list complete.
     /// </summary>

@@ -32,9 +32,8 @@ public class RemoveOnFallBehind : MonoBehaviour
         {
             // This object's position along the giant's curve, found with 10 iterations.
             float u = giant.CalculateU(transform.position, 10);
-            // Removed once the giant has passed the threshold built from total length, this
-            // position and the margin.
-            if (giant.distance > navigator.totalDistance - (u - destroyBelow))
+            // Removed once the giant has passed this position by more than the margin.
+            if (giant.distance > u + destroyBelow)
             {
                 Destroy(gameObject);
             }

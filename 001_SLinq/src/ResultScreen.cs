@@ -89,6 +89,10 @@ public partial class ResultScreen : InterfaceScreen
 	{
 		GUIPositions.Label(new Rect(Screen.width * 0.5f, GUIPositions.Pos(6), 0.0f, 0.0f), "Result", titleStyle.style, true, frameAlpha);
 
+		// The score rolls up to the result's total over the rolling sound's length, in real time
+		// since the game is stopped.
+		if (currentScore < scoreToAdd) { currentScore = Mathf.Min(scoreToAdd, currentScore + Mathf.CeilToInt(scoreToAdd * Time.unscaledDeltaTime / scoreRollingSound.source.clip.length)); }
+
 		Rect scoreFrameRect = new Rect((Screen.width - 1080.0f) * 0.5f, GUIPositions.Pos(8), 1080.0f, 400.0f);
 		GUIPositions.Draw(32, dialogBackground, 1080.0f, 400.0f, scoreFrameRect, dialogBackground.GetAlphaOfPixel(540, Mathf.RoundToInt(GUIPositions.Pos(12)) + 52));
 

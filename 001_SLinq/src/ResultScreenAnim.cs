@@ -18,6 +18,18 @@ public partial class ResultScreenAnim : MonoBehaviour
     }
 
     /// <summary>
+    /// Starts each thrower's show, one a frame.
+    /// </summary>
+    System.Collections.IEnumerator Throw()
+    {
+        foreach (BodyThrowers thrower in throwers)
+        {
+            thrower.BeginShow();
+            yield return null;
+        }
+    }
+
+    /// <summary>
     /// Tells children to bring their sounds back when the result screen goes away.
     /// </summary>
     void OnDestroy()

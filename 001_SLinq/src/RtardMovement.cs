@@ -40,8 +40,7 @@ public class RtardMovement : MonoBehaviour {
 		// Subtracting the negated axis is the same as adding it.
 		trailerPosition.x -= -Input.GetAxis("Horizontal") * 140f;
 		trailerPosition.z += Input.GetAxis("Vertical") * 140;
-		// The height is added again on top of the grounded y, so y doubles each frame.
-		transform.position = trailerPosition + Vector3.up * trans.position.y;
+		transform.position = trailerPosition;
 
 		if (Input.GetKey(KeyCode.Q))
 		{

@@ -6,6 +6,10 @@ public class Scoring : MonoBehaviour
     public int rageMultiplier;
     public int clubbedModifier;
     public int score { get; private set; }
+    /// <summary>
+    /// The score as it stands now.
+    /// </summary>
+    public Scoring current { get { return this; } }
 
     private Rage _rage;
     private GiantCombat _giantCombat;

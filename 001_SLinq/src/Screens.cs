@@ -9,5 +9,14 @@ public enum Screens
     loading,
     game,
     pause,
-    resultScreen
+    resultScreen,
+    /// <summary>
+    /// No screen; the type a scene starts from.
+    /// </summary>
+    Void,
+    /// <summary>
+    /// The screen shown when the game is over, without Activate.
+    /// </summary>
+    GameOver,
+    Result = resultScreen
 }

@@ -22,6 +22,12 @@ public class AchievementStatus
         this.target = target;
         this.index = index;
     }
+
+    /// <summary>
+    /// What the result screen shows an achievement as.
+    /// </summary>
+    public static readonly AchievementStatus NotAchieved = new AchievementStatus(0, 0f, 1f, -1);
+    public static readonly AchievementStatus Achieved = new AchievementStatus(0, 1f, 1f, -1);
 }
 
 public enum EasingType
@@ -177,6 +183,65 @@ public partial class SendEndData : MonoBehaviour
 
         // Sends the result from a coroutine after all fields are filled.
         StartCoroutine(SendEndDataToVG(result));
+    }
+
+    /// <summary>
+    /// The name ResultScreenAnim broadcasts.
+    /// </summary>
+    void GameOver() { OnGameOver(); }
+
+    /// <summary>
+    /// Hands the result on: it becomes the last game's result, waits to be saved, and is raised
+    /// to the result screen.
+    /// </summary>
+    System.Collections.IEnumerator SendEndDataToVG(GameResult result)
+    {
+        ResultManagerInstance.gameResult = result;
+        ResultManager.preSavedResult = result;
+        GameState.OnGameResult(result);
+        yield break;
+    }
+
+    /// <summary>
+    /// How many units of these types were killed, destroyed or eaten.
+    /// </summary>
+    int GetAmountFor(UnitDescriptor.UnitType[] types)
+    {
+        int amount = 0;
+        foreach (UnitDescriptor.UnitType type in types)
+        {
+            amount += GameStats.Count(type, Achievement.TriggerType.Killed)
+                + GameStats.Count(type, Achievement.TriggerType.Destroyed)
+                + GameStats.Count(type, Achievement.TriggerType.Eaten);
+        }
+        return amount;
+    }
+
+    /// <summary>
+    /// Tests an achievement's rule against the counts: the value is the count of its trigger over
+    /// its types, as a percentage of those spawned for Percent. An achievement met carries its score,
+    /// one not met a score of 0.
+    /// </summary>
+    AchievementStatus GetAchievementStatusFor(Achievement achievement)
+    {
+        float value = 0f;
+        float spawned = 0f;
+        foreach (UnitDescriptor.UnitType type in achievement.types)
+        {
+            value += GameStats.Count(type, achievement.triggerType);
+            spawned += GameStats.Spawned(type);
+        }
+
+        if (achievement.valueType == Achievement.ValueType.Percent)
+        {
+            value = spawned > 0f ? value / spawned * 100f : 0f;
+        }
+
+        bool met = achievement.conditionType == Achievement.ConditionType.MoreThanOrEqual
+            ? value >= achievement.triggerValue
+            : value <= achievement.triggerValue;
+
+        return new AchievementStatus(met ? achievement.score : 0, value, achievement.triggerValue, achievement.index);
     }
 
     [Serializable]

@@ -9,4 +9,12 @@ public partial class SouthKnightBehaviour : GridBehaviour
 		navigator.startingTargets = navigator.target.connections[0].current.isNull ? navigator.target.connections[1].current.connections : navigator.target.connections[0].current.connections;
 		navigator.behaviour = GetComponent<SingleCrossHorizontalBehaviour>();
 	}
+
+	/// <summary>
+	/// Until the crossing behaviour takes over, rides on straight.
+	/// </summary>
+	public override Connection ChooseNextNode(Node current, Node lastNode)
+	{
+		return Straightest(Choices(current, lastNode), current, lastNode);
+	}
 }

@@ -48,6 +48,17 @@ public class SpawnOnKaput : MonoBehaviour
         }
     }
 
+    private int _next;
+
+    /// <summary>
+    /// Spawns one unit, of each spawn type in turn.
+    /// </summary>
+    public void SpawnNext()
+    {
+        Spawn(spawnTypes[_next % spawnTypes.Count].prefab);
+        _next++;
+    }
+
     private void Spawn(GameObject prefab)
     {
         // Placed five units ahead along this object's forward, matching the gizmo.
@@ -59,10 +70,9 @@ public class SpawnOnKaput : MonoBehaviour
         if (startingTargets.Count > 0)
         {
             nav.nextTarget = startingTargets[Random.Range(0, startingTargets.Count)];
-            nav.grid = _grid;
             nav.dynamic = false;
             // Danger is looked up at this object's position in grid-local space.
-            nav.danger = nav.grid.FindDanger(nav.grid.transform.InverseTransformPoint(transform.position));
+            nav.danger = _grid.FindDanger(_grid.transform.InverseTransformPoint(transform.position));
             nav.step = false;
         }
     }

@@ -22,14 +22,8 @@ public class SpawnOnTrigger : MonoBehaviour
 
         while (t.isNotFinished)
         {
-            if (t.time > spawnInterval)
-            {
-                // Waits for the time past the interval, then moves the timer by the same amount.
-                yield return new WaitForSeconds(t.time - spawnInterval);
-                t.AddOffset(t.time - spawnInterval);
-            }
-            // Spawns without yielding between spawns, so the timer must be moved by the branch
-            // above for the loop to end.
+            // One spawn per interval until spawnTime has passed.
+            yield return new WaitForSeconds(spawnInterval);
             spawner.SpawnNext();
         }
         yield break;
