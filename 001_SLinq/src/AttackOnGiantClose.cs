@@ -80,8 +80,8 @@ public class AttackOnGiantClose : MonoBehaviour {
 				}	
 			}
 		} else {
-			if (Time.time - animation[attackAnimation].normalizedTime * animation[attackAnimation].length > 0.5f 
-				&& Time.time - animation[attackAnimation].normalizedTime * animation[attackAnimation].length < 1.0f
+			if (animation[attackAnimation].normalizedTime * animation[attackAnimation].length > 0.5f 
+				&& animation[attackAnimation].normalizedTime * animation[attackAnimation].length < 1.0f
 				&& animation[attackAnimation].enabled == true) {
 				navigator.autoRotate = false;
 				HitGiantScoreDeduct();

@@ -23,6 +23,10 @@ public class GiantHealth : MonoBehaviour
 	{
 		instance = this;
 		health = maxHealth;
+	}
+
+	private void Start()
+	{
 		_health = GetComponent<Health>();
 	}
 

@@ -16,7 +16,7 @@ public class Health : MonoBehaviour
 	/// </summary>
 	public GameObject killer { get; private set; }
 
-	private void Awake()
+	private void Start()
 	{
 		_scoring = GetComponent<Scoring>();
 		_playHurt = GetComponentInChildren<PlayHurt>();
