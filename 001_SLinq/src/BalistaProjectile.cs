@@ -47,7 +47,7 @@ public class BalistaProjectile : MonoBehaviour {
 			{
 				// The ray covers this frame's travel, so thin targets are not skipped: at 30
 				// units/s and 1/60 s it is 0.5 long.
-				bool raycast = Physics.Raycast(new Ray(_trans.position, _trans.forward), out hit, Time.deltaTime * rigidbody.velocity.magnitude, raycastLayers.value);
+				bool raycast = Physics.Raycast(new Ray(_trans.position, rigidbody.velocity), out hit, Time.deltaTime * rigidbody.velocity.magnitude, raycastLayers.value);
 				
 				if(raycast == true)
 				{

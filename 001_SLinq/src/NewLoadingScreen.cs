@@ -113,6 +113,9 @@ public partial class NewLoadingScreen : InterfaceScreen
 		hintsRect.x += controlHintsStyle.style.fixedWidth * 0.5f;
 		GUIPositions.Draw(32, attackIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
 
+		// The current game hint, faded with the hints.
+		if (gameHints.Count > 0) { GUIPositions.Label(new Rect(halfMargin + rightAlign * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), gameHints[ currentHint ], gameHintsStyle.style, true, hintsAlpha); }
+
 		if (!showHints)
 		{
 			started = showHints = true;
