@@ -1,1 +1,83 @@
-class Program { static void Main() { } }
+// The host's part of the game: registers the scenes built in Scenes*.cs, runs frames, plays a session
+// with scripted input as a player would, and prints what the screens draw and what happens.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static partial class Program
+{
+	static string lastDrawn = "";
+
+	static void Main()
+	{
+		Screen.width = 1080;
+		Screen.height = 1920;
+		UnityEngine.Random.InitState(7);
+		SceneManager.Register("MainMenu", Scenes.MainMenu);
+		SceneManager.Register("Loading", Scenes.Loading);
+		SceneManager.Register("Game", Scenes.Game);
+		SceneManager.sceneLoaded += (s, m) => Log("scene loaded: " + s.name);
+
+		SceneManager.LoadScene("MainMenu");
+		Run(2.5f);
+		Log("menu music playing: " + Scenes.menuMusic.source.isPlaying);
+		Click(Scenes.playStyle.text);
+		Run(0.2f);
+		Log("menu music playing: " + Scenes.menuMusic.source.isPlaying);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Game", 10f);
+
+		PlayGame();
+
+		foreach (Exception e in Host.errors.Take(5))
+			Console.WriteLine("script error: " + e.GetBaseException());
+	}
+
+	/// Runs frames for that much game time, printing the screens' drawing when it changes.
+	static void Run(float seconds)
+	{
+		RunUntil(() => false, seconds);
+	}
+
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += Host.fixedStep)
+		{
+			Host.Step();
+			PrintDrawn();
+		}
+		return done();
+	}
+
+	static void PrintDrawn()
+	{
+		var items = GUI.drawn.Where(d => d.kind != "texture" || d.image != null).Select(d => d.kind == "texture" ? "[" + d.image.name + "]" : d.kind + " \"" + (d.text ?? (d.image != null ? d.image.name : "")) + "\"");
+		string now = string.Join(", ", items.Distinct());
+		if (now != lastDrawn)
+			Log("draws: " + now);
+		lastDrawn = now;
+	}
+
+	/// Moves the mouse over the button drawn with that text (or image name) and clicks it.
+	static void Click(string button)
+	{
+		GUI.Drawn d = GUI.drawn.LastOrDefault(x => x.kind == "button" && (x.text == button || (x.image != null && x.image.name == button)));
+		if (d == null)
+		{
+			Log("no button \"" + button + "\" drawn");
+			return;
+		}
+		Input.mousePosition = new Vector3(d.rect.center.x, Screen.height - d.rect.center.y, 0);
+		Host.Step();
+		GUI.QueueClick(d.rect.center);
+		Log("click \"" + button + "\"");
+		Host.Step();
+		PrintDrawn();
+	}
+
+	static void Log(string line)
+	{
+		Console.WriteLine("[{0,6:0.00}s] {1}", Time.unscaledTime, line);
+	}
+}

@@ -16,7 +16,8 @@ public class ScreenManager : MonoBehaviour
 	private bool isChangingScenes;
 
 	private bool changingScenes { set { isChangingScenes = value; } }
-	private void Awake() { instance = this; }
+	// The scene starts on its first screen.
+	private void Awake() { instance = this; currentScreen = screens[0]; currentScreenType = currentScreen.screen; }
 
 	// Loads all the screens on Start
 	// This is done so that the frame drops don't occur midgame
