@@ -69,11 +69,11 @@ static partial class Scenes
 		return manager;
 	}
 
-	static void MainCamera()
+	static Camera MainCamera()
 	{
 		GameObject cam = Make("Main Camera");
 		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
+		return cam.AddComponent<Camera>();
 	}
 
 	public static void MainMenu()

@@ -52,6 +52,7 @@ public class ActivateOnGiantInRange : MonoBehaviour
 			return;
 		
 		GameObject g = new GameObject("NAV" + node.connections[0].target);
+		g.transform.position = node.position;
 		g.transform.localScale = Vector3.one * 5f;
 
 		navigator = g.AddComponent<GridNavigator>();

@@ -54,12 +54,19 @@ public class AudioAsset : ScriptableObject
       }
    }
 
+   /// <summary>
+   /// The volume the channels play at, scaling what plays on them: zero while the game is muted.
+   /// </summary>
+   public static float channelVolume {
+      get { return PersistentLevelSettings.muted ? 0f : 1f; }
+   }
+
    //------------------------------------------------------------
    public void Play( Channel channel )
    {
       AudioSource s  = source;
       s.clip         = clip;
-      s.volume       = desiredVolume;
+      s.volume       = desiredVolume * channelVolume;
       s.pitch        = pitch;
       s.rolloffMode  = rolloffMode;
       s.loop         = channel == Channel.Music;

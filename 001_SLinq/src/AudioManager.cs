@@ -72,11 +72,12 @@ public class AudioManager : MonoBehaviour
 
         /// <summary>
         /// Plays the named clip from Resources/Audio as a global sound, heard the same wherever
-        /// the listener is.
+        /// the listener is, at the channels' volume.
         /// </summary>
         public Channel soundG(string name)
         {
             _source.clip = Resources.Load<AudioClip>("Audio/" + name);
+            _source.volume = AudioAsset.channelVolume;
             _source.Play();
             return this;
         }

@@ -16,6 +16,10 @@ public class AudioPlayer : MonoBehaviour {
 	
 	static Transform _cameraTrans;
 	
+	void Awake() {
+		_source = GetComponent<AudioSource>();
+	}
+	
 	/// <summary>
 	/// Channel volume scales the per-asset volume: an asset at 0.8 on a channel at 0.5 plays at
 	/// 0.4.
@@ -58,7 +62,7 @@ public class AudioPlayer : MonoBehaviour {
 		}
 		
 		desiredVolume = asset.volume * volumeMultiplier;
-		_source.volume = desiredVolume;
+		_source.volume = desiredVolume * AudioAsset.channelVolume;
 		_source.pitch = asset.pitch * pitchMultiplier;
 		_source.clip = asset.clip;
 		_source.rolloffMode = asset.rolloff;
@@ -167,6 +171,6 @@ public class AudioPlayer : MonoBehaviour {
 	public void SetVolume(float volume)
 	{
 		desiredVolume = volume;
-		_source.volume = desiredVolume;
+		_source.volume = desiredVolume * AudioAsset.channelVolume;
 	}
 }

@@ -43,10 +43,15 @@ public class BalistaProjectile : MonoBehaviour {
 		// Flight lasts at most 2 s; after that the impact happens wherever it is.
 		while(Time.time - t < 2.0f)
 		{
+			Vector3 vel = rigidbody.velocity;
+			// Gravity is applied by hand each frame at the configured strength.
+			vel.y -= gravity*Time.deltaTime;
+			rigidbody.velocity = vel;
+			
 			if(useRaycast == true)
 			{
-				// The ray covers this frame's travel, so thin targets are not skipped: at 30
-				// units/s and 1/60 s it is 0.5 long.
+				// The ray covers the next frame's travel, gravity included, so thin targets are not
+				// skipped: at 30 units/s and 1/60 s it is 0.5 long.
 				bool raycast = Physics.Raycast(new Ray(_trans.position, rigidbody.velocity), out hit, Time.deltaTime * rigidbody.velocity.magnitude, raycastLayers.value);
 				
 				if(raycast == true)
@@ -55,11 +60,6 @@ public class BalistaProjectile : MonoBehaviour {
 					break;
 				}
 			}
-			
-			Vector3 vel = rigidbody.velocity;
-			// Gravity is applied by hand each frame at the configured strength.
-			vel.y -= gravity*Time.deltaTime;
-			rigidbody.velocity = vel;
 			
 			_trans.rotation = Quaternion.LookRotation(vel)*Quaternion.AngleAxis(90, Vector3.left);
 			yield return null;

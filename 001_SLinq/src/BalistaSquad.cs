@@ -142,7 +142,7 @@ public class BalistaSquad : MonoBehaviour {
 					
 					
 					
-					FireAt(balistas[i].firePosition.position, velocity);
+					FireAt(balistas[i], position, velocity);
 					
 					if(hitSomething == true)
 					{

@@ -15,15 +15,17 @@ public class Bezier : Curve
 
     public ControlPoints points { get; private set; }
 
+    /// <summary>
+    /// Measured on each read, so a moved end (a join) is counted.
+    /// </summary>
     public float length
     {
-        get { return len; }
+        get { return CalculateLength(lengthPrecision); }
     }
 
     public Bezier(Vector3 org, Vector3 p1, Vector3 p2, Vector3 dest)
     {
         points = new ControlPoints(org, p1, p2, dest);
-        // The length is computed once, when the curve is built.
         len = CalculateLength(lengthPrecision);
     }
 
@@ -86,6 +88,7 @@ public class Bezier : Curve
     public float Reparameterize(float time, int iterations)
     {
         float t = time;
+        len = length;
 
         for (int i = 0; i < iterations; i++)
         {

@@ -108,16 +108,22 @@ public class CameraControl : MonoBehaviour
         else
         {
             float pScale;
+            fov = 0;
             for (int i = 0; i < layers.Count; i++)
             {
                 if (layers[i].weight == 0)
                     continue;
 
-                // pScale is computed but not applied: each weighted layer overwrites the pose, so
-                // the last nonzero layer in list order wins.
+                // Each weighted layer adds its pose by its share of the total weight.
                 pScale = layers[i].weight / totalWeight;
 
-                layers[i].GetPositionAndLookVector(ref pos, ref forward, ref up, ref fov);
+                Vector3 lPos = Vector3.zero, lForward = Vector3.zero, lUp = Vector3.zero;
+                float lFov = 90;
+                layers[i].GetPositionAndLookVector(ref lPos, ref lForward, ref lUp, ref lFov);
+                pos += lPos * pScale;
+                forward += lForward * pScale;
+                up += lUp * pScale;
+                fov += lFov * pScale;
             }
         }
 

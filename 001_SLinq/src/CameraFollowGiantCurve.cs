@@ -4,7 +4,7 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// Places the camera at a fixed distance from this transform, facing the point the giant's curve
+/// Places the camera at a fixed distance behind the giant, facing the point the giant's curve
 /// gives ahead of it.
 /// </summary>
 public class CameraFollowGiantCurve : CameraScript
@@ -104,12 +104,13 @@ public class CameraFollowGiantCurve : CameraScript
         // real camera position.
         giantMovement.GetLookputAt(settings.lookAhead * lookAheadMult, out pos, out fwd);
 
-        forward = (pos - transform.position).normalized;
+        Vector3 giantPos = giantMovement.transform.position;
+        forward = (pos - giantPos).normalized;
         up = new Vector3(0, 1, 0);
 
         // Only the horizontal direction to the look point sets the offset, so height comes from
         // upOffset alone; a look point straight above or below gives a zero offset.
-        pos = transform.position + (new Vector3(forward.x, 0, forward.z)).normalized * settings.distFromGiant;
+        pos = giantPos - (new Vector3(forward.x, 0, forward.z)).normalized * settings.distFromGiant;
         pos += new Vector3(0, settings.upOffset, 0);
     }
 }

@@ -161,7 +161,9 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 		Quaternion targetRotation = Quaternion.LookRotation(-dir.normalized, Vector3.Slerp(_trans.up, forwardToRotateTo.up, 0.3f).normalized) * Quaternion.AngleAxis(90*(corpseUpAxis == FlyAlongAxis.Up ? -1 : 1), corpseUpAxis == FlyAlongAxis.Forward ? -_trans.right : (corpseUpAxis == FlyAlongAxis.Right ? -_trans.up : _trans.forward));
 		
 		
-		// Runs only when flying broke off early, since a completed timer skips this loop.
+		// The body then settles for a second, as in EndFly.
+		t = new Timer(1);
+		
 		while(t.complete == false)
 		{
 			RaycastHit hit;
@@ -216,7 +218,8 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 		{
 			Vector3 newPosition = _trans.position;
 			
-			// Movement and the timer advance only while the character is below standardFlightEnd.
+			// Movement and the timer advance only while the character is below standardFlightEnd;
+			// reaching it ends the flight.
 			if( newPosition.y < standardFlightEnd )
 			{
 				t.Update();
@@ -243,6 +246,10 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 				newPosition += dir;
 				
 				_trans.position = newPosition;
+			}
+			else
+			{
+				IsEnd = true;
 			}
 			
 			yield return null;

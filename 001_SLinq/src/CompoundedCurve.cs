@@ -91,6 +91,8 @@ public class CompoundedCurve : Curve
                 curves[j] = new CurveSegment(l, curves[j].radius);
             }
         }
+
+        len = CalculateLength(.01f);
     }
 
     /// <summary>
@@ -186,6 +188,7 @@ public class CompoundedCurve : Curve
 
         points.destination = next.Get().points.origin;
         curves[curves.Count - 1].curve.points.destination = points.destination;
+        len = CalculateLength(.01f);
     }
 
     public void DrawGizmos(int density)

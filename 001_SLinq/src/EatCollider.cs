@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The giant eats the edible things it touches: each is counted as eaten, told so, and its score is
-/// posted with what it is worth in the giant's scoring table.
+/// The giant eats the edible things it touches: each is counted as eaten, told so, and posted with
+/// its eat score from the giant's scoring table.
 /// </summary>
 public class EatCollider : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class EatCollider : MonoBehaviour
         HitInfo info = new HitInfo(descriptor.unitType, false, true, false, other.transform.position);
         ScoringInfo.ObjectScore objectScore;
         if (GetComponent<ScoringInfo>().scoresPerType.TryGetValue(descriptor.unitType, out objectScore))
-            info.nutritionalValue = objectScore.nutritionalValue;
+            info.nutritionalValue = objectScore.eatScore;
 
         GameStats.RegisterEat(descriptor.unitType);
         other.SendMessage("OnEaten");

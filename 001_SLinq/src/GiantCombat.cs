@@ -28,7 +28,7 @@ public class GiantCombat : MonoBehaviour
 	public float hitDelay = 0.1f;
 	public float knockBackTime = 1f;
 
-	public bool arming;
+	public bool arming = true;
 	/// <summary>
 	/// Clicks within this many degrees of the front strike straight ahead.
 	/// </summary>

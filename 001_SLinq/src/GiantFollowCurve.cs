@@ -111,9 +111,8 @@ public class GiantFollowCurve : MonoBehaviour
     	
     	Travel();
     	MoveSideways();
-		// The offset is along world right, not along the curve normal, so on a bend it does not
-		// point straight out from the curve.
-		transform.position = travelPosition + Vector3.right * distanceFromCurve;
+		transform.position = travelPosition + Vector3.Cross(Vector3.up, travelDerivative).normalized * distanceFromCurve;
+		MoveAlongCurve();
 		if(playerInput.horzSnap == Side.Left)
 			giantSpeedProperties.Run();
     }
@@ -127,14 +126,12 @@ public class GiantFollowCurve : MonoBehaviour
 			return;
 		
 		Vector3 travelNormal = Vector3.Cross(Vector3.up, travelDerivative).normalized;
-		transform.rotation = Quaternion.AngleAxis(Mathf.Atan2(travelNormal.x, travelNormal.z) * Mathf.Rad2Deg + 90f, Vector3.up);
+		transform.rotation = Quaternion.AngleAxis(Mathf.Atan2(travelNormal.x, travelNormal.z) * Mathf.Rad2Deg - 90f, Vector3.up);
     }
 
     void MoveSideways()
     {
-    	// Mathf.Sign gives 1 for zero input, so with no input the giant sits at +maxCurveOffset
-    	// rather than on the curve.
-    	distanceFromCurve = Mathf.Sign(playerInput.horzMove) * maxCurveOffset;
+    	distanceFromCurve = playerInput.horzMove * maxCurveOffset;
     }
 
     /// <summary>

@@ -91,6 +91,7 @@ public class GiantSpawner : MonoBehaviour
         
         if (_onSpawned != null)
             _onSpawned(instance);
+        Messenger<GameObject>.Broadcast("OnGiantSpawned", instance);
 
         PlayGiantGrowl(instance);
     }

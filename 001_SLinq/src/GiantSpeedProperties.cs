@@ -170,11 +170,11 @@ public class GiantSpeedProperties : MonoBehaviour
 
         while (!timer.Expired)
         {
-            // The loop ends as soon as the timer expires, so the last value set may fall just
-            // short of the target.
             currentSpeed = Mathf.Lerp(fromValue, toValue, timer.Ratio);
 
             yield return null;
         }
+
+        currentSpeed = toValue;
     }
 }

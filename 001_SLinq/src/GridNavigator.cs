@@ -139,9 +139,9 @@ public class GridNavigator : MonoBehaviour
         if (_trans.position != target.position)
             return;
 
-        // The link back to the previous node is freed before the next node is chosen, then the new
-        // forward link is reserved.
-        SetAvailability(target, lastNode, false);
+        // The link back to the previous node is freed before the next node is chosen, then the link
+        // back from the new target is reserved, so no unit comes the other way along it.
+        SetAvailability(target, lastNode, true);
         Connection next = behaviour.ChooseNextNode(target, lastNode);
 
         lastNode = target;
@@ -150,7 +150,7 @@ public class GridNavigator : MonoBehaviour
         // Snaps to the reached node to remove any small error from stepping.
         _trans.position = lastNode.position;
 
-        SetAvailability(lastNode, target, false);
+        SetAvailability(target, lastNode, false);
 
     }
 

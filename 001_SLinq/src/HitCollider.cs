@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The giant smashes the smashable things its body or hit volumes strike: each is counted as killed
-/// and its score is posted with what it is worth in the giant's scoring table.
+/// and posted with its hit score from the giant's scoring table.
 /// </summary>
 public class HitCollider : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class HitCollider : MonoBehaviour
         HitInfo info = new HitInfo(descriptor.unitType, true, false, false, other.transform.position);
         ScoringInfo.ObjectScore objectScore;
         if (GetComponent<ScoringInfo>().scoresPerType.TryGetValue(descriptor.unitType, out objectScore))
-            info.nutritionalValue = objectScore.nutritionalValue;
+            info.nutritionalValue = objectScore.hitScore;
 
         GameStats.RegisterKill(descriptor.unitType);
         onPostScore(info);

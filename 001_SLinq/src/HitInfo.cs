@@ -16,7 +16,7 @@ public partial class HitInfo : MonoBehaviour
     /// </summary>
     public bool isBoss;
     /// <summary>
-    /// What the struck unit is worth, from the giant's scoring table.
+    /// What the struck unit scores: its eat or hit score from the giant's scoring table.
     /// </summary>
     public float nutritionalValue;
 

@@ -20,9 +20,8 @@ public class InitPhase : LevelPhase
         spawnManager.Clear();
         giantSpawner.BeginSpawn();
 
-        // Listeners that wait for the giant hear of it here; the phase is done once it is spawned.
+        // The phases' cameras aim at the new giant; the phase is done once it is spawned.
         SceneState.mainGiantEntity = giantSpawner.instance;
-        Messenger<GameObject>.Broadcast("OnGiantSpawned", giantSpawner.instance);
         ingamePhaseComplete = true;
     }
     public override void Initialize()

@@ -22,7 +22,6 @@ public class IntroGiantMove : MonoBehaviour {
 			giant.eulerAngles = Vector3.Lerp(relativeAngle,startAngle,timer.normalizedValue);
 			yield return null;
 		}
-		// Ends by zeroing all Euler angles rather than restoring startAngle.
-		giant.eulerAngles = new Vector3(0,0,0);
+		giant.eulerAngles = startAngle;
 	}
 }

@@ -20,7 +20,7 @@ public partial class KillSegements : MonoBehaviour
 
     private void OnLeaveSegment(LevelSegment segment)
     {
-        GiantSpeedProperties prop = spawner.gameObject.GetComponent<GiantSpeedProperties>();
+        GiantSpeedProperties prop = spawner.instance.GetComponentInChildren<GiantSpeedProperties>();
         float after = prop.GetTransitionDurationBetween(segment.speed, prop.GetSpeed(GiantSpeedProperties.Type.Minimum));
         float dist = prop.GetDistanceBetween(segment.speed, prop.GetSpeed(GiantSpeedProperties.Type.Minimum));
         // The gap between spawner and giant instance is added so the distance covers where the

@@ -83,6 +83,25 @@ public abstract partial class LevelPhase : MonoBehaviour
             Complete();
     }
 
+    void OnEnable()
+    {
+        GameState.OnGameOver += OnGameOver;
+    }
+
+    void OnDisable()
+    {
+        GameState.OnGameOver -= OnGameOver;
+    }
+
+    /// <summary>
+    /// The game ending while this phase runs fails it.
+    /// </summary>
+    void OnGameOver()
+    {
+        if (running)
+            Fail();
+    }
+
     /// <summary>
     /// Stops all coroutines of this phase, including a cutscene wait, before the subclass reset
     /// runs.

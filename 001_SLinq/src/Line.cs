@@ -12,7 +12,7 @@ public class Line : Curve
 
     public float length
     {
-        get { return len; }
+        get { return CalculateLength(0.01f); }
     }
 
     public Line(Vector3 org, Vector3 dest)

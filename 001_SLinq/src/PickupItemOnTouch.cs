@@ -5,12 +5,13 @@ public class PickupItemOnTouch : MonoBehaviour
     public GiantCombat combat; //set in script in the editor
 
     /// <summary>
-    /// Every trigger is treated as a pickup; a collider without PickupInfo throws before the
-    /// destroy.
+    /// A touched object with PickupInfo is picked up and removed; others are left alone.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         PickupInfo info = other.gameObject.GetComponent<PickupInfo>();
+        if (info == null)
+            return;
         combat.PickUp(info.weapon);
         Destroy(other.gameObject);
     }

@@ -130,7 +130,6 @@ public class PlayerInput : MonoBehaviour
 
 				Vector3 cross = Vector3.Cross(fwd, toClick);
 
-				if(cross.y != 0.0f)
 				{
 					// Atan2 of the cross's y against the forward dot gives a signed angle: near 0
 					// straight ahead, negative to the left and positive to the right.

@@ -61,9 +61,9 @@ public static class ResultManagerInstance
 	}
 
 	/// <summary>
-	/// For each achievement: Achieved once kept, else NotAchieved; and as alpha the share of its
-	/// target the result reached (0 when the result has none for it). On the first call for a
-	/// result, the achievements it earned are kept.
+	/// For each achievement: Achieved once kept (the result's earned achievements are kept), else
+	/// NotAchieved; and as alpha the share of its target the result reached (0 when the result has
+	/// none for it, and for all on the first screen of a result).
 	/// </summary>
 	public static void GetAchievementsStatuses(GameResult result, out List<AchievementStatus> statuses, out List<float> alphas, bool firstResultScreen)
 	{
@@ -81,10 +81,16 @@ public static class ResultManagerInstance
 				}
 			}
 
-			if (firstResultScreen && status != null && status.score > 0) { MaintainAchievement((Achievement)i); }
+			bool kept = PlayerPrefs.GetInt(achievementKey + i, 0) == 1;
 
-			statuses.Add(PlayerPrefs.GetInt(achievementKey + i, 0) == 1 ? AchievementStatus.Achieved : AchievementStatus.NotAchieved);
-			alphas.Add(status != null && status.target != 0.0f ? Mathf.Clamp01(status.value / status.target) : 0.0f);
+			if (!kept && status != null && status.score > 0)
+			{
+				MaintainAchievement((Achievement)i);
+				kept = true;
+			}
+
+			statuses.Add(kept ? AchievementStatus.Achieved : AchievementStatus.NotAchieved);
+			alphas.Add(!firstResultScreen && status != null && status.target != 0.0f ? Mathf.Clamp01(status.value / status.target) : 0.0f);
 		}
 	}
 

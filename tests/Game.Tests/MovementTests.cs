@@ -1,0 +1,165 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// A level of two segments, A (0,0,0)-(0,0,20) and B (0,0,20)-(0,0,50), and a giant prefab that follows them.
+public abstract class LevelScene : EngineTest
+{
+	protected LevelSegment _a, _b;
+	protected Camera _cam;
+
+	protected static LevelSegment Segment(string name, params Vector3[] pts)
+	{
+		LevelSegment seg = Hidden<LevelSegment>(name);
+		seg.curve = seg.gameObject.AddComponent<CurveObject>();
+		seg.curve.points = new List<CurveControlPoint>();
+		foreach (Vector3 p in pts)
+			seg.curve.points.Add(new CurveControlPoint(p, Vector3.zero) { pos = p });
+		return seg;
+	}
+
+	protected GiantSpawner Level()
+	{
+		_cam = Hidden<Camera>("Camera");
+		_cam.gameObject.tag = "MainCamera";
+		Show(_cam);
+		_a = Segment("A", Vector3.zero, new Vector3(0, 0, 20));
+		_b = Segment("B", new Vector3(0, 0, 20), new Vector3(0, 0, 50));
+		_a.nextSegment = _b; _a.curve.connection = _b.curve; _a.speed = 8;
+		GameObject giant = Resources.Load<GameObject>("Giant");
+		PlayerInput input = giant.AddComponent<PlayerInput>();
+		input.rootTransform = giant.transform;
+		giant.AddComponent<GiantSpeedProperties>();
+		giant.AddComponent<Rigidbody>(); giant.AddComponent<BoxCollider>();
+		GiantCombat combat = giant.AddComponent<GiantCombat>();
+		combat.playerInput = input;
+		GiantFollowCurve follow = giant.AddComponent<GiantFollowCurve>();
+		follow.rootTransform = giant.transform; follow.giantCombat = combat; follow.playerInput = input; follow.currentSegment = _a;
+		GiantSpawner spawner = Hidden<GiantSpawner>("Spawner");
+		spawner.prefab = giant; spawner.spawnPoint = spawner.transform; spawner.firstSegment = _a;
+		Show(_a, _b);
+		return spawner;
+	}
+
+	protected static T Trigger<T>(string name) where T : Component
+	{
+		T t = Hidden<T>(name);
+		t.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		t.transform.position = new Vector3(500, 0, 0);
+		return t;
+	}
+
+	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
+	{
+		Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + " got " + actual);
+	}
+}
+
+public class MovementTests : LevelScene
+{
+	[Fact]
+	public void GiantSpawnsOnTheSplineAndWalksAlongTheSegmentsWithSidewaysInput()
+	{
+		GiantSpawner spawner = Level();
+		_a.transform.position = _b.transform.position = new Vector3(0, 2, 0);
+		spawner.spawnPoint = new GameObject("SpawnPoint").transform;
+		spawner.spawnPoint.position = new Vector3(5, 9, 5);
+		spawner.spawnOnStart = true;
+		LevelSpline spline = Hidden<LevelSpline>("Spline");
+		spline.curve = _a.curve;
+		GiantInput giantInput = Hidden<GiantInput>("GiantInput");
+		KillSegements kill = Hidden<KillSegements>("Kill");
+		kill.spawner = spawner;
+		GameObject heard = null, told = null;
+		System.Action<GameObject> listener = g => heard = g;
+		Messenger<GameObject>.AddListener("OnGiantSpawned", listener);
+		spawner.onSpawned += g => told = g;
+		Show(spline, giantInput, kill, spawner);
+		Host.Step();
+		Messenger<GameObject>.RemoveListener("OnGiantSpawned", listener);
+		GameObject giant = spawner.instance;
+		Assert.True(heard == giant && told == giant);
+		Near(new Vector3(0, 2, 0), giant.transform.position);
+		Assert.True(AudioManager.instance.GetComponentInChildren<AudioSource>().isPlaying);
+		Assert.False(PlayerInput.enableInput);
+		List<LevelSegment> left = new List<LevelSegment>();
+		spawner.SegmentLeft += left.Add;
+		kill.Begin();
+		Host.RunSeconds(1.5f);
+		Assert.InRange(giant.transform.position.z, 1f, 5f);
+		Near(Vector3.forward, giant.transform.forward);
+		Input.SetAxis("Horizontal", -0.5f);
+		Host.RunSeconds(1.6f);
+		Assert.True(PlayerInput.enableInput);
+		Assert.Equal(-5f, giant.transform.position.x, 2);
+		Input.SetAxis("Horizontal", 0);
+		Host.RunSeconds(1f);
+		Assert.Equal(new[] { _a }, left.ToArray());
+		Assert.Same(_b, giant.GetComponent<GiantFollowCurve>().currentSegment);
+		Assert.Equal(0f, giant.transform.position.x, 2);
+		Assert.True(giant != null);
+		Host.RunSeconds(3f);
+		Assert.True(giant == null);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void BezierGivesItsPointsDerivativeAndLength()
+	{
+		const float k = 0.5522847f;
+		Bezier quarter = new Bezier(new Vector3(1, 0, 0), new Vector3(1, k, 0), new Vector3(k, 1, 0), new Vector3(0, 1, 0));
+		Near(new Vector3(0.70711f, 0.70711f, 0), quarter.GetPositionAlongCurve(0.5f));
+		Near(new Vector3(0, 3 * k, 0), quarter.DerivativeAt(0));
+		Assert.Equal(Mathf.PI / 2, quarter.length, 2);
+		Assert.Equal(0.5f, quarter.Reparameterize(0.5f, 4), 3);
+		Near(quarter.GetPositionAlongCurve(0.75f), quarter.Flipped().GetPositionAlongCurve(0.25f));
+		Near(new Vector3(0.5f, 0.5f, 0), quarter.Boundingbox(20).center, 0.02f);
+	}
+
+	[Fact]
+	public void LineRunsEvenlyFromOriginToDestination()
+	{
+		Line line = new Line(new Vector3(1, 0, 0), new Vector3(1, 3, 4));
+		Assert.Equal(5f, line.length, 4);
+		Near(new Vector3(1, 1.5f, 2), line.GetPositionAlongCurve(0.5f));
+		Near(new Vector3(0, 3, 4), line.DerivativeAt(0.9f));
+		Assert.Equal(0.3f, line.Reparameterize(0.3f, 4));
+		Near(new Vector3(1, 3, 4), line.Flipped().GetPositionAlongCurve(0));
+	}
+
+	[Fact]
+	public void CompoundedCurveJoinsPiecesAndReplacesFlatBeziersByLines()
+	{
+		CompoundedCurve c = new CompoundedCurve();
+		c.Add(new Bezier(Vector3.zero, new Vector3(0, 0, 2), new Vector3(0, 0, 6), new Vector3(0, 0, 8)));
+		c.Add(new Line(new Vector3(0, 0, 12), new Vector3(0, 0, 20)));
+		Assert.Equal(20f, c.length, 2);
+		Near(new Vector3(0, 0, 12), c.GetPositionAlongCurve(c.Reparameterize(0.6f, 4)), 0.05f);
+		Near(new Vector3(0, 0, 16), c.GetPositionAlongCurve(c.Reparameterize(0.8f, 4)));
+		Near(new Vector3(0, 0, 20), c.points.destination);
+		CompoundedCurve bent = new CompoundedCurve();
+		bent.Add(new Bezier(Vector3.zero, new Vector3(5, 0, 3), new Vector3(5, 0, 7), new Vector3(0, 0, 10)));
+		Assert.True(bent.length > 12);
+		bent.ReplaceStraightBeziersByLines(.25f);
+		Assert.Equal(10f, bent.length, 3);
+		Near(new Vector3(0, 0, 5), bent.GetPositionAlongCurve(0.5f));
+	}
+
+	[Theory]
+	[InlineData("Run", 10.25f, 12.5f)]
+	[InlineData("Stop", 4f, 0f)]
+	[InlineData("Walk", 8f, 8f)]
+	public void SpeedRampsFromWalkingOverThreeSeconds(string call, float half, float end)
+	{
+		GiantSpeedProperties speed = Hidden<GiantSpeedProperties>("Giant");
+		Show(speed);
+		speed.Walk(0);
+		Host.Step();
+		if (call == "Run") speed.Run(); else if (call == "Stop") speed.Stop(); else speed.Walk();
+		Host.RunSeconds(1.5f);
+		Assert.Equal(half, speed.speed, 1);
+		Host.RunSeconds(1.6f);
+		Assert.Equal(end, speed.speed);
+		Assert.Equal(end != 0, speed.moving);
+	}
+}
