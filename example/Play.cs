@@ -8,12 +8,40 @@ static partial class Program
 	{
 		Run(0.5f);
 		LogPhases();
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			Run(1f);
 			LogGiant();
 		}
+		foreach (string unit in new[] { "Peasant1", "Peasant2", "Cow" })
+			Attack(unit);
+		Click("pauseIcon");
+		Run(0.7f);
+		Log("paused: time scale " + Time.timeScale + ", screen " + ScreenManager.currentScreenType);
+		Click("Continue playing");
+		Run(0.7f);
+		Log("continued: time scale " + Time.timeScale + ", screen " + ScreenManager.currentScreenType);
+		Attack("House");
 		LogPhases();
+	}
+
+	/// Waits until the giant is close to the unit, then holds a click on the ground beside it.
+	static void Attack(string name)
+	{
+		GameObject unit = GameObject.Find(name);
+		GameObject giant = Scenes.spawner.instance;
+		RunUntil(() => Vector3.Distance(giant.transform.position, unit.transform.position) < 9f, 10f);
+		Vector3 at = unit.transform.position;
+		Input.mousePosition = Camera.main.WorldToScreenPoint(at);
+		Input.SetMouseButton(0, true);
+		Log("click on the ground at " + at + " beside " + name);
+		Run(0.2f);
+		Input.SetMouseButton(0, false);
+		Run(0.5f);
+		Scoring scoring = giant.GetComponent<Scoring>();
+		Rage rage = giant.GetComponent<Rage>();
+		Log(string.Format("after the attack on {0}: score {1}, rage {2:0}/{3:0}{4}", name, scoring.score, rage.currentRage,
+			rage.maxRage, rage.raging ? ", raging" : ""));
 	}
 
 	static void LogGiant()

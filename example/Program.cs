@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 
 static partial class Program
 {
-	static string lastDrawn = "";
+	static List<string> lastDrawn = new List<string>();
 
 	static void Main()
 	{
@@ -50,12 +50,17 @@ static partial class Program
 		return done();
 	}
 
+	/// Prints what the screens started and stopped drawing since the last frame.
 	static void PrintDrawn()
 	{
-		var items = GUI.drawn.Where(d => d.kind != "texture" || d.image != null).Select(d => d.kind == "texture" ? "[" + d.image.name + "]" : d.kind + " \"" + (d.text ?? (d.image != null ? d.image.name : "")) + "\"");
-		string now = string.Join(", ", items.Distinct());
-		if (now != lastDrawn)
-			Log("draws: " + now);
+		List<string> now = GUI.drawn.Where(d => d.kind != "texture" || d.image != null)
+			.Select(d => d.kind == "texture" ? "[" + d.image.name + "]" : d.kind + " \"" + (d.text ?? (d.image != null ? d.image.name : "")) + "\"")
+			.Distinct().ToList();
+		List<string> added = now.Except(lastDrawn).ToList(), gone = lastDrawn.Except(now).ToList();
+		if (added.Count > 0)
+			Log("draws " + string.Join(", ", added));
+		if (gone.Count > 0)
+			Log("no longer draws " + string.Join(", ", gone));
 		lastDrawn = now;
 	}
 

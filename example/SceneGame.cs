@@ -74,10 +74,42 @@ static partial class Scenes
 		pause.clickSound = gameScreen.clickSound;
 		Screens(gameScreen, pause);
 
+		Make("GameStats").AddComponent<GameStats>();
+		Unit("Peasant1", new Vector3(4, 0, 40), UnitDescriptor.UnitType.Peasant, Interactible.Interaction.Edible);
+		Unit("Peasant2", new Vector3(-4, 0, 52), UnitDescriptor.UnitType.Peasant, Interactible.Interaction.Edible);
+		Unit("Cow", new Vector3(5, 0, 70), UnitDescriptor.UnitType.Cow, Interactible.Interaction.Edible);
+		Unit("House", new Vector3(2, 0, 85), UnitDescriptor.UnitType.HouseSmall, Interactible.Interaction.Smashable);
+
 		ScoreDisplay score = Make<ScoreDisplay>("ScoreDisplay");
 		score.scoring = spawner.prefab.GetComponent<Scoring>();
 		score.textStyle = Style("scoreText", "");
 		score.scoreStyle = Style("scoreNumber", "");
+		RageBar rageBar = Make<RageBar>("RageBar");
+		rageBar.spawner = spawner;
+		rageBar.border = Texture("rageBorder", 256, 64);
+		rageBar.portrait = Texture("ragePortrait", 64, 64);
+		rageBar.glowTex = Texture("rageGlow", 256, 64);
+		rageBar.fireMaterial = new Material(Shader.Find("GUI/Fire"));
+		rageBar.background = new Material(Shader.Find("GUI/Background"));
+		GiantProgressDisplay progress = Make<GiantProgressDisplay>("ProgressDisplay");
+		progress.spawner = spawner;
+		progress.progressBarMat = new Material(Shader.Find("GUI/Progress"));
+		progress.castle = Texture("castle", 64, 64);
+		progress.pointer = Texture("pointer", 32, 32);
+		MuteButton mute = Make<MuteButton>("MuteButton");
+		mute.onTexture = Texture("soundOn", 128, 32);
+		mute.offTexture = Texture("soundOff", 128, 32);
+		mute.clickSound = gameScreen.clickSound;
+		Notifications notifications = Make<Notifications>("Notifications");
+		notifications.background = Texture("notification", 512, 128);
+		notifications.textStyle = Style("notificationText", "");
+		notifications.titleStyle = Style("notificationTitle", "");
+		NotificationOnTrigger village = Make<NotificationOnTrigger>("VillageTrigger");
+		village.transform.position = new Vector3(0, 0, 30);
+		BoxCollider villageBox = village.gameObject.AddComponent<BoxCollider>();
+		villageBox.isTrigger = true;
+		villageBox.size = new Vector3(40, 10, 2);
+		village.messages = new[] { new Notifications.MessageInfo("Peasants ahead: eat them!", "VILLAGE", 1.5f), new Notifications.MessageInfo("Smash the houses.", "TIP", 1.5f) };
 		Finish();
 	}
 
@@ -92,7 +124,7 @@ static partial class Scenes
 		return segment;
 	}
 
-	/// The giant's prefab: a root that walks the curves and takes the player's input.
+	/// The giant's prefab: a root that walks the curves, takes the player's input, attacks, eats, scores and rages.
 	static GameObject GiantPrefab(LevelSegment first)
 	{
 		if (giantPrefab != null)
@@ -100,23 +132,88 @@ static partial class Scenes
 			giantPrefab.GetComponent<GiantFollowCurve>().currentSegment = first;
 			return giantPrefab;
 		}
-		giantPrefab = Resources.Load<GameObject>("Giant");
-		giantPrefab.tag = "Giant";
-		giantPrefab.AddComponent<Rigidbody>();
-		giantPrefab.AddComponent<Animation>();
-		giantPrefab.AddComponent<GiantSpeedProperties>();
-		PlayerInput input = giantPrefab.AddComponent<PlayerInput>();
-		input.rootTransform = giantPrefab.transform;
-		GiantCombat combat = giantPrefab.AddComponent<GiantCombat>();
+		GameObject g = giantPrefab = Resources.Load<GameObject>("Giant");
+		g.tag = "Giant";
+		g.AddComponent<Rigidbody>();
+		g.AddComponent<BoxCollider>().size = new Vector3(2, 8, 2);
+		Animation anim = g.AddComponent<Animation>();
+		g.AddComponent<GiantSpeedProperties>();
+		PlayerInput input = g.AddComponent<PlayerInput>();
+		input.rootTransform = g.transform;
+		GiantCombat combat = g.AddComponent<GiantCombat>();
 		combat.playerInput = input;
-		combat.animator = giantPrefab.GetComponent<Animation>();
-		GiantFollowCurve walk = giantPrefab.AddComponent<GiantFollowCurve>();
-		walk.rootTransform = giantPrefab.transform;
+		combat.animator = anim;
+		combat.attackClips = new[] { Clips("hand"), Clips("club"), Clips("fire") };
+		combat.reach = 8;
+		GiantCombatArc arc = g.AddComponent<GiantCombatArc>();
+		arc.playerInput = input;
+		arc.giantCombat = combat;
+		arc.arcAngle = 90;
+		GiantFollowCurve walk = g.AddComponent<GiantFollowCurve>();
+		walk.rootTransform = g.transform;
 		walk.playerInput = input;
 		walk.giantCombat = combat;
 		walk.currentSegment = first;
-		giantPrefab.AddComponent<GiantHealth>();
-		giantPrefab.AddComponent<Scoring>();
-		return giantPrefab;
+		arc.giantCurve = walk;
+		g.AddComponent<Health>();
+		g.AddComponent<GiantHealth>();
+		ScoringInfo info = g.AddComponent<ScoringInfo>();
+		info.scoresPerObject = new List<ScoringInfo.ObjectScore>
+		{
+			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.Peasant, eatScore = 10, hitScore = 25, nutritionalValue = 40 },
+			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.Cow, eatScore = 20, hitScore = 15, nutritionalValue = 40 },
+			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.HouseSmall, eatScore = 0, hitScore = 50, nutritionalValue = 0 }
+		};
+		Scoring scoring = g.AddComponent<Scoring>();
+		scoring.rageMultiplier = 2;
+		scoring.clubbedModifier = 5;
+		Rage rage = g.AddComponent<Rage>();
+		rage.maxRage = 100;
+		rage.rageDuration = 3;
+		rage.rageAffectedAnimations = new List<string>();
+		g.AddComponent<EatCollider>();
+		g.AddComponent<HitCollider>();
+		g.AddComponent<ScoreEventListener>().scoring = scoring;
+
+		GameObject fx = new GameObject("Effects");
+		fx.transform.parent = g.transform;
+		GameObject floater = Resources.Load<GameObject>("Floater");
+		floater.AddComponent<GUITexture>();
+		floater.AddComponent<SimpleFloater>().textStyle = Style("floater", "");
+		Floaters floaters = fx.AddComponent<Floaters>();
+		floaters.textFloaterPrefab = floaters.titleFloaterPrefab = floater;
+		fx.AddComponent<AudioNotifications>();
+
+		GameObject sweep = new GameObject("Sweep");
+		sweep.SetActive(false);
+		sweep.transform.parent = g.transform;
+		GameObject box = new GameObject("SweepBox");
+		box.transform.parent = sweep.transform;
+		BoxCollider boxCollider = box.AddComponent<BoxCollider>();
+		boxCollider.isTrigger = true;
+		boxCollider.size = new Vector3(8, 4, 8);
+		box.AddComponent<HitInfo>().wasAttack = true;
+		combat.sweepCollider = sweep.AddComponent<GiantSweepCollider>();
+		combat.sweepCollider.myCollider = boxCollider;
+		combat.sweepCollider.colliderChild = box.transform;
+		combat.sweepCollider.myGiantCombatArc = arc;
+		return g;
+	}
+
+	static TripartiteAttackClipSet Clips(string weapon)
+	{
+		return new TripartiteAttackClipSet { clipFront = weapon + "_front", clipLeft = weapon + "_left", clipRight = weapon + "_right" };
+	}
+
+	/// A unit beside the path: eaten or smashed when the giant attacks it.
+	static GameObject Unit(string name, Vector3 at, UnitDescriptor.UnitType type, Interactible.Interaction how)
+	{
+		GameObject u = Make(name);
+		u.transform.position = at;
+		u.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
+		u.AddComponent<Interactible>().interaction = how;
+		u.AddComponent<UnitDescriptor>().unitType = type;
+		u.AddComponent<KaputOnImpactRemoveGraphic>();
+		return u;
 	}
 }

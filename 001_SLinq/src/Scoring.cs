@@ -6,10 +6,16 @@ public class Scoring : MonoBehaviour
     public int rageMultiplier;
     public int clubbedModifier;
     public int score { get; private set; }
+    private static Scoring _current;
     /// <summary>
-    /// The score as it stands now.
+    /// The scoring of the giant in play, so a scene that holds the giant's prefab reads the spawned one.
     /// </summary>
-    public Scoring current { get { return this; } }
+    public Scoring current { get { return _current != null ? _current : this; } }
+
+    void Awake()
+    {
+        _current = this;
+    }
 
     private Rage _rage;
     private GiantCombat _giantCombat;

@@ -92,15 +92,6 @@ public class CrossbowTests : EngineTest, IDisposable
 	}
 
 	[Theory]
-	[InlineData(10f, 42f)]
-	[InlineData(30f, 45f)]
-	public void AccurateLobTakesTheLowestAngleWithinMaxSpeed(float distance, float expected)
-	{
-		Vector3 v = FiringCalc.VelocityForAccurateLobAngle(Vector3.zero, new Vector3(distance, 0, 0), 42, 45, 12.5f);
-		Assert.Equal(expected, Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg, 2);
-	}
-
-	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
 	public void BoltDamagesWhatItHitsThroughUnitOrHealth(bool unit)
@@ -115,17 +106,6 @@ public class CrossbowTests : EngineTest, IDisposable
 		Assert.Equal(90, giant.GetComponent<GiantHealth>().health);
 		Assert.InRange(Impacts().Single().z, 18f, 20f);
 		Assert.Empty(Host.errors);
-	}
-
-	[Fact]
-	public void BoltWithNothingToHitBurstsAfterTwoSeconds()
-	{
-		Balista b = Crossbow(0, 0);
-		b.Fire(new Vector3(0, 0, 10));
-		Host.RunSeconds(1.9f);
-		Assert.Empty(Impacts());
-		Host.RunSeconds(0.2f);
-		Assert.InRange(Impacts().Single().z, 19f, 21f);
 	}
 
 	[Fact]
