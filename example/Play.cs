@@ -6,8 +6,10 @@ static partial class Program
 {
 	static void PlayGame()
 	{
+		watches["phases"] = () => string.Join(", ", Scenes.phases.Where(p => p != null && p.gameObject.activeInHierarchy).Select(p => p.name + (p.running ? " running" : " done")));
+		watches["in-game music"] = () => Scenes.music == null ? "-" : Scenes.music.GetComponent<AudioSource>().isPlaying ? Scenes.music.GetComponent<AudioSource>().clip.name : "silent";
+		watches["giant's segment"] = () => Scenes.spawner == null || Scenes.spawner.instance == null ? "-" : Scenes.spawner.instance.GetComponent<GiantFollowCurve>().currentSegment?.name;
 		Run(0.5f);
-		LogPhases();
 		for (int i = 0; i < 3; i++)
 		{
 			Run(1f);
@@ -22,7 +24,8 @@ static partial class Program
 		Run(0.7f);
 		Log("continued: time scale " + Time.timeScale + ", screen " + ScreenManager.currentScreenType);
 		Attack("House");
-		LogPhases();
+		Run(4f);
+		LogGiant();
 	}
 
 	/// Waits until the giant is close to the unit, then holds a click on the ground beside it.
@@ -56,10 +59,5 @@ static partial class Program
 		Log(string.Format("giant at {0}, speed {1:0.0}, segment {2}, camera at {3}", giant.transform.position,
 			giant.GetComponent<GiantSpeedProperties>().speed, walk.currentSegment != null ? walk.currentSegment.name : "-",
 			Camera.main.transform.position));
-	}
-
-	static void LogPhases()
-	{
-		Log("phases: " + string.Join(", ", Scenes.phases.Select(p => p.name + (p.gameObject.activeInHierarchy ? (p.running ? " running" : " done") : " locked"))));
 	}
 }

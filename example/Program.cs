@@ -9,6 +9,9 @@ using UnityEngine.SceneManagement;
 static partial class Program
 {
 	static List<string> lastDrawn = new List<string>();
+	/// Values printed whenever they change.
+	static Dictionary<string, Func<string>> watches = new Dictionary<string, Func<string>>();
+	static Dictionary<string, string> watched = new Dictionary<string, string>();
 
 	static void Main()
 	{
@@ -46,6 +49,13 @@ static partial class Program
 		{
 			Host.Step();
 			PrintDrawn();
+			foreach (KeyValuePair<string, Func<string>> w in watches.ToList())
+			{
+				string value = w.Value();
+				if (value != watched.GetValueOrDefault(w.Key))
+					Log(w.Key + ": " + value);
+				watched[w.Key] = value;
+			}
 		}
 		return done();
 	}

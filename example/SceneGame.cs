@@ -8,6 +8,7 @@ static partial class Scenes
 	public static GameScreen gameScreen;
 	public static GiantSpawner spawner;
 	public static List<LevelPhase> phases;
+	public static PlayMusic music;
 	static GameObject giantPrefab;
 
 	public static void Game()
@@ -42,22 +43,50 @@ static partial class Scenes
 		spawns.firstSegment = first;
 		spawns.spawner = spawner;
 
+		Cutscene cutscene = Make<Cutscene>("IntroCutscene");
+		CameraFixedSpot spot = Make<CameraFixedSpot>("IntroShot");
+		spot.transform.position = new Vector3(30, 15, -20);
+		spot.targetPosition = Vector3.zero;
+		cutscene.shots = new List<CameraShot> { new CameraShot { cameraScript = spot, layer = 0, shotDuration = 1.5f } };
+		control.layers.Add(new CameraLayer(null, 0));
+		music = Make<PlayMusic>("Music");
+		music.gameObject.AddComponent<AudioSource>();
+		music.assets = new[] { Sound("song0", 90f), Sound("song1", 90f), Sound("song2", 90f) };
+		music.fadeDuration = 1f;
+		IngameMusicManager musicManager = music.gameObject.AddComponent<IngameMusicManager>();
+
 		InitPhase init = Make<InitPhase>("InitPhase");
 		init.giantSpawner = spawner;
 		init.spawnManager = spawns;
 		init.killSegs = kill;
 		init.firstSegmentName = first.name;
+		IntroCutscenePhase intro = Make<IntroCutscenePhase>("IntroCutscenePhase");
+		intro.cutscene = cutscene;
+		intro.giant = Make("IntroGiant");
+		intro.ingameMusicManager = musicManager;
+		intro.interruptKeys = new[] { KeyCode.E };
 		GamePhase game = Make<GamePhase>("GamePhase");
-		phases = new List<LevelPhase> { init, game };
-		foreach (LevelPhase p in phases)
+		FinalCutscenePhase final = Make<FinalCutscenePhase>("FinalCutscenePhase");
+		final.cutscene = cutscene;
+		phases = new List<LevelPhase> { init, intro, game, final };
+		for (int i = 0; i < phases.Count; i++)
 		{
-			p.unlocks = new List<LevelPhase>();
-			p.deactivates = new List<LevelPhase>();
-			p.unlockOnFailure = new List<LevelPhase>();
+			phases[i].unlocks = new List<LevelPhase>();
+			phases[i].deactivates = new List<LevelPhase>();
+			phases[i].unlockOnFailure = new List<LevelPhase>();
+			if (i > 0)
+			{
+				phases[i - 1].unlocks.Add(phases[i]);
+				built.Remove(phases[i].gameObject);
+			}
 		}
-		init.unlocks.Add(game);
-		game.gameObject.SetActive(false);
-		built.Remove(game.gameObject);
+		final.deactivates.Add(game);
+		CompleteGamePhase end = Make<CompleteGamePhase>("LevelEnd");
+		end.phase = game;
+		end.transform.position = new Vector3(17.5f, 0, 130);
+		BoxCollider endBox = end.gameObject.AddComponent<BoxCollider>();
+		endBox.isTrigger = true;
+		endBox.size = new Vector3(60, 10, 2);
 		LevelSetup setup = Make<LevelSetup>("LevelSetup");
 		setup.phases = phases;
 
