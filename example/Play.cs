@@ -9,6 +9,18 @@ static partial class Program
 		watches["phases"] = () => string.Join(", ", Scenes.phases.Where(p => p != null && p.gameObject.activeInHierarchy).Select(p => p.name + (p.running ? " running" : " done")));
 		watches["in-game music"] = () => Scenes.music == null ? "-" : Scenes.music.GetComponent<AudioSource>().isPlaying ? Scenes.music.GetComponent<AudioSource>().clip.name : "silent";
 		watches["giant's segment"] = () => Scenes.spawner == null || Scenes.spawner.instance == null ? "-" : Scenes.spawner.instance.GetComponent<GiantFollowCurve>().currentSegment?.name;
+		int bolts = 0;
+		string bolt = "none yet";
+		watches["bolt landed"] = () =>
+		{
+			Transform[] hits = Object.FindObjectsOfType<Transform>().Where(t => t.name == "BoltImpact(Clone)").ToArray();
+			if (hits.Length > bolts)
+				bolt = "#" + (bolts = hits.Length) + " at " + hits[bolts - 1].position + ", "
+					+ Vector3.Distance(hits[bolts - 1].position, Scenes.spawner.instance.transform.position).ToString("0.0") + " from the giant";
+			return bolt;
+		};
+		watches["giant's health"] = () => GiantHealth.instance == null ? "-" : GiantHealth.instance.health.ToString();
+		watches["game over"] = () => GameState.GameOver.ToString();
 		Run(0.5f);
 		for (int i = 0; i < 3; i++)
 		{
@@ -24,8 +36,28 @@ static partial class Program
 		Run(0.7f);
 		Log("continued: time scale " + Time.timeScale + ", screen " + ScreenManager.currentScreenType);
 		Attack("House");
+		PlayUnits();
 		Run(4f);
 		LogGiant();
+	}
+
+	/// Presses R beside the grid for a navigator near the giant, and follows a peasant from node to node.
+	static void PlayUnits()
+	{
+		Input.SetKey(KeyCode.R, true);
+		Run(0.1f);
+		Input.SetKey(KeyCode.R, false);
+		GridNavigator nav = Scenes.activator.navigator;
+		Log("key R: navigator " + (nav == null ? "none" : nav.name + " at " + nav.transform.position) + ", giant at " + Scenes.spawner.instance.transform.position);
+		GridNavigator first = Object.FindObjectsOfType<GridNavigator>().FirstOrDefault(n => n != nav);
+		Log("units on the grid: " + Object.FindObjectsOfType<GridNavigator>().Length);
+		for (int i = 0; i < 4 && first != null; i++)
+		{
+			int to = first.target.nodeIndex;
+			RunUntil(() => first == null || first.target.nodeIndex != to, 5f);
+			if (first != null)
+				Log(first.name + " reached node " + to + " at " + first.transform.position + ", heads for node " + first.target.nodeIndex);
+		}
 	}
 
 	/// Waits until the giant is close to the unit, then holds a click on the ground beside it.

@@ -65,10 +65,12 @@ static partial class Scenes
 		intro.giant = Make("IntroGiant");
 		intro.ingameMusicManager = musicManager;
 		intro.interruptKeys = new[] { KeyCode.E };
+		BalistaPhase balista = Make<BalistaPhase>("BalistaPhase");
+		balista.squad = Crossbows(spawner);
 		GamePhase game = Make<GamePhase>("GamePhase");
 		FinalCutscenePhase final = Make<FinalCutscenePhase>("FinalCutscenePhase");
 		final.cutscene = cutscene;
-		phases = new List<LevelPhase> { init, intro, game, final };
+		phases = new List<LevelPhase> { init, intro, balista, game, final };
 		for (int i = 0; i < phases.Count; i++)
 		{
 			phases[i].unlocks = new List<LevelPhase>();
@@ -81,6 +83,12 @@ static partial class Scenes
 			}
 		}
 		final.deactivates.Add(game);
+		CompleteBalistaPhase pastCrossbows = Make<CompleteBalistaPhase>("PastCrossbows");
+		pastCrossbows.phase = balista;
+		pastCrossbows.transform.position = new Vector3(0, 0, 58);
+		BoxCollider pastBox = pastCrossbows.gameObject.AddComponent<BoxCollider>();
+		pastBox.isTrigger = true;
+		pastBox.size = new Vector3(60, 10, 2);
 		CompleteGamePhase end = Make<CompleteGamePhase>("LevelEnd");
 		end.phase = game;
 		end.transform.position = new Vector3(17.5f, 0, 130);
@@ -108,6 +116,8 @@ static partial class Scenes
 		Unit("Peasant2", new Vector3(-4, 0, 52), UnitDescriptor.UnitType.Peasant, Interactible.Interaction.Edible);
 		Unit("Cow", new Vector3(5, 0, 70), UnitDescriptor.UnitType.Cow, Interactible.Interaction.Edible);
 		Unit("House", new Vector3(2, 0, 85), UnitDescriptor.UnitType.HouseSmall, Interactible.Interaction.Smashable);
+
+		GridUnits();
 
 		ScoreDisplay score = Make<ScoreDisplay>("ScoreDisplay");
 		score.scoring = spawner.prefab.GetComponent<Scoring>();

@@ -25,6 +25,8 @@ namespace UnityEngine
 			public string text;
 			public Rect rect;
 			public Texture image;
+			/// GUI.color when it was drawn (its alpha is how visible it is).
+			public Color color;
 
 			public override string ToString()
 			{
@@ -89,7 +91,7 @@ namespace UnityEngine
 		internal static Rect Record(string kind, Rect position, string text, Texture image)
 		{
 			Rect r = ToScreen(position);
-			drawn.Add(new Drawn { kind = kind, text = text, rect = r, image = image });
+			drawn.Add(new Drawn { kind = kind, text = text, rect = r, image = image, color = color });
 			return r;
 		}
 

@@ -22,5 +22,6 @@ public class BalistaPhase : LevelPhase
 
     public override void OnActivate()
     {
+        squad.Begin();
     }
 }

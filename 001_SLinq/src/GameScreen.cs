@@ -6,13 +6,13 @@ public partial class GameScreen : InterfaceScreen
 	public AudioAsset clickSound;
 	
 	/// <summary>
-	/// Pausing opens the pause screen, or the game over screen once the game is over.
+	/// Pausing opens the pause screen, or the result screen once the game is over.
 	/// </summary>
 	private bool paused
 	{
 		set
 		{
-			if (value) { ScreenManager.currentScreenType = GameState.GameOver ? Screens.GameOver : Screens.pause; }
+			if (value) { ScreenManager.currentScreenType = GameState.GameOver ? Screens.Result : Screens.pause; }
 		}
 	}
 	private float buttonScale;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The giant's health: each hit takes its damage off, with the flash, hurt sound and score loss of
-/// the giant's Health, and the hit that empties it raises onDied.
+/// the giant's Health, and the hit that empties it raises onDied and ends the game.
 /// </summary>
 public class GiantHealth : MonoBehaviour
 {
@@ -48,6 +48,7 @@ public class GiantHealth : MonoBehaviour
 		if (health == 0)
 		{
 			onDied(new HitInfo(UnitDescriptor.UnitType.None, true, false, false, transform.position));
+			GameState.GameOver = true;
 		}
 	}
 }

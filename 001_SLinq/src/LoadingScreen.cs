@@ -96,6 +96,9 @@ public partial class LoadingScreen : InterfaceScreen
 		hintsRect.x += 350.0f;
 		GUIPositions.Draw(32, attackIcon, 256.0f, 64.0f, hintsRect, controlsAlpha);
 
+		// The current game hint, shown with the button.
+		if (gameHints.Count > 0) { GUIPositions.Label(new Rect(Screen.width * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), gameHints[ currentHint ], gameHintsStyle.style, true, buttonAlpha); }
+
 		// Loader.Scene runs every frame until started is set.
 		if (!started) { Loader.Scene(Scene.Game, true); }
 		if (Application.isLoadingLevel) { return; }

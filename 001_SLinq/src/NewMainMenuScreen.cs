@@ -14,6 +14,8 @@ public partial class NewMainMenuScreen : InterfaceScreen
 	private float buttonScale;
 	private float buttonAlpha;
 	private float logoAlpha;
+	// The logo's intro animation is run under this name.
+	private float mainmenuLogoAnim { set { logoAlpha = value; } }
 	private float introAnimDuration;
 	private float rightAlign;
 

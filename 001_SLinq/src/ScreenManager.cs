@@ -53,11 +53,11 @@ public class ScreenManager : MonoBehaviour
 
 	void OnGUI()
 	{
-		// The screen changes when currentScreenType is set elsewhere. isChangingScenes is still
-		// false while the change coroutine waits, so the coroutine can be started on several
-		// frames.
+		// The screen changes when currentScreenType is set elsewhere. isChangingScenes is set as
+		// the change starts, so the change coroutine is started once.
 		if (currentScreen.screen != currentScreenType && isChangingScenes == false) 
 		{
+			changingScenes = true;
 			StartCoroutine(ChangeScreen(currentScreen, currentScreenType, 
 				currentScreen.transition.onDeactivate));
 		}

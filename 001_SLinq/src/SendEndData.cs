@@ -161,7 +161,7 @@ public partial class SendEndData : MonoBehaviour
     void OnGameOver()
     {
         // Exactly four achievements must be set, or indexing throws.
-        GameResult result = new GameResult(scoring.score, 0, 0, 0, 
+        GameResult result = new GameResult(scoring.current.score, 0, 0, 0, 
             GetAchievementStatusFor(achievements[0]),
             GetAchievementStatusFor(achievements[1]),
             GetAchievementStatusFor(achievements[2]),

@@ -7,7 +7,7 @@ using Xunit;
 
 public abstract class EngineTest : IDisposable
 {
-	protected EngineTest() { Host.Reset(); }
+	protected EngineTest() { Host.Reset(); GameState.GameOver = false; }
 
 	public void Dispose() { Host.Reset(); }
 

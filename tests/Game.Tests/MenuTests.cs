@@ -4,80 +4,95 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
-public class MenuTests : EngineTest
+/// Scene parts the screens' tests share: assets, the screen manager, finding and clicking what is drawn.
+static class Ui
 {
-	readonly ITestOutputHelper o;
-	public MenuTests(ITestOutputHelper o) { this.o = o; }
-	static Action menu, loading, game;
-	static bool registered;
-	static void Scenes(Action m, Action l, Action g)
+	static int assets;
+
+	public static GUIStyleAsset Style(string text, float w = 0, float h = 0, float duration = 0)
 	{
-		menu = m; loading = l; game = g;
-		if (registered) return;
-		registered = true;
-		SceneManager.Register("MainMenu", () => menu());
-		SceneManager.Register("Loading", () => loading());
-		SceneManager.Register("Game", () => game());
-	}
-	internal static GUIStyleAsset Style(string text, float w = 0, float h = 0, float duration = 0)
-	{
-		GUIStyleAsset s = ScriptableObject.CreateInstance<GUIStyleAsset>();
+		GUIStyleAsset s = Resources.Load<GUIStyleAsset>("Style" + ++assets);
 		s.guiStyle = new GUIStyle { fontSize = 40, fixedWidth = w, fixedHeight = h };
-		s.text = text; s.duration = duration;
+		s.text = text;
+		s.duration = duration;
 		return s;
 	}
-	internal static Texture2D Tex(string name) { return Resources.Load<Texture2D>(name); }
-	internal static AudioAsset Sound(string name, float length)
+
+	public static Texture2D Tex(string name) { return Resources.Load<Texture2D>(name); }
+
+	public static AudioAsset Sound(string name, float length = 1)
 	{
-		AudioAsset a = Resources.Load<AudioAsset>(name);
+		AudioAsset a = Resources.Load<AudioAsset>(name + ++assets);
 		a.clip = Resources.Load<AudioClip>(name);
 		a.clip.length = length;
 		return a;
 	}
-	internal static ScreenManager Manager(params InterfaceScreen[] screens)
+
+	public static ScreenManager Manager(params InterfaceScreen[] screens)
 	{
-		ScreenManager m = Hidden<ScreenManager>("Screens");
+		ScreenManager m = new GameObject("ScreenManager").AddComponent<ScreenManager>();
 		m.screens = screens;
 		return m;
 	}
-	static void Dump(ITestOutputHelper o, string at) { o.WriteLine(at + " t=" + Time.unscaledTime + " scene=" + SceneManager.GetActiveScene().name + ": " + string.Join(", ", GUI.drawn.Select(d => d.ToString()))); }
 
-	void OldMenu()
+	/// What the last GUI pass drew with that text or image.
+	public static GUI.Drawn Drawn(string what)
 	{
-		MainMenuScreen m = Hidden<MainMenuScreen>("Menu");
-		m.backgroundImage = Tex("bg"); m.vinesImage = Tex("vines");
-		m.buttonStyle = Style("Play", 400, 120); m.textStyle = Style("");
-		m.menuMusic = Sound("music", 60); m.clickSound = Sound("click", 0.2f);
-		m.audioListener = Hidden("Listener"); m.introAnimDuration = 1;
-		ScreenManager sm = Manager(m);
-		Show(m, sm);
+		return GUI.drawn.LastOrDefault(d => d.text == what || (d.image != null && d.image.name == what));
 	}
-	void OldLoading()
+
+	public static void Click(string what)
 	{
-		LoadingScreen l = Hidden<LoadingScreen>("Loading");
-		l.screen = Screens.loading;
-		l.backgroundImage = Tex("bg"); l.vinesImage = Tex("vines");
-		l.buttonStyle = Style("Play", 400, 120, 0.5f); l.textStyle = Style(""); l.gameHintsStyle = Style(""); l.controlHintsStyle = Style("", 600, 120, 1);
-		l.audioListener = Hidden("Listener"); l.clickSound = Sound("click", 0.2f); l.animDuration = 0.5f;
-		l.gameHints = new List<string> { "A", "B" }; l.hintsDuration = 1; l.moveIcon = Tex("move"); l.attackIcon = Tex("attack");
-		ScreenManager sm = Manager(l);
-		Show(l, sm);
+		GUI.QueueClick(Drawn(what).rect.center);
+		Host.Step();
+	}
+
+	public static bool RunUntil(Func<bool> done, float seconds = 5)
+	{
+		for (float t = 0; t < seconds && !done(); t += Host.fixedStep)
+			Host.Step();
+		return done();
+	}
+}
+
+public class MenuTests : EngineTest
+{
+	class Probe : InterfaceScreen
+	{
+		public int activated, deactivated;
+		public override void Activate() { activated++; }
+		public override void Deactivate() { deactivated++; }
+		public override void Draw() { GUI.Label(new Rect(0, 0, 10, 10), name, null); }
 	}
 
 	[Fact]
-	public void Explore()
+	public void ScreenManagerRunsEachChangeOnceAndShowsGameOverWithoutActivate()
 	{
-		Scenes(OldMenu, OldLoading, () => Hidden("GameThing").SetActive(true));
-		SceneManager.LoadScene("MainMenu");
-		for (int i = 0; i < 60; i++) { Host.Step(); if (i % 10 == 0) Dump(o, "menu"); }
-		GUI.Drawn b = GUI.drawn.Last(d => d.kind == "button");
-		GUI.QueueClick(b.rect.center);
-		for (int i = 0; i < 200; i++) { Host.Step(); if (i % 10 == 0) Dump(o, "after"); }
-		b = GUI.drawn.LastOrDefault(d => d.kind == "button");
-		if (b != null) GUI.QueueClick(b.rect.center);
-		for (int i = 0; i < 10; i++) { Host.Step(); Dump(o, "after2"); }
-		foreach (var e in Host.errors) o.WriteLine(e.ToString());
+		Probe[] p = { Hidden<Probe>("Menu"), Hidden<Probe>("Game"), Hidden<Probe>("Over") };
+		p[0].transition = ScreenTransition.FadeOutAndIn;
+		p[1].screen = Screens.game;
+		p[2].screen = Screens.GameOver;
+		ScreenManager m = Hidden<ScreenManager>("Screens");
+		m.screens = p;
+		Show(p[0], p[1], p[2], m);
+		Host.Step();
+		Assert.Equal(new[] { true, false, false }, p.Select(s => s.gameObject.activeInHierarchy));
+		ScreenManager.currentScreenType = Screens.game;
+		Host.RunSeconds(0.45f);
+		Assert.Equal(0, p[0].deactivated);
+		Host.RunSeconds(0.1f);
+		Assert.Equal(1, p[0].deactivated);
+		Assert.NotNull(Ui.Drawn("Menu"));
+		Host.RunSeconds(0.5f);
+		Assert.NotNull(Ui.Drawn("Game"));
+		Host.RunSeconds(1f);
+		Assert.Equal(new[] { 1, 1, 0 }, p.Select(s => s.activated));
+		Assert.Equal(1, p[0].deactivated);
+		ScreenManager.currentScreenType = Screens.GameOver;
+		Host.Step(3);
+		Assert.NotNull(Ui.Drawn("Over"));
+		Assert.Equal(0, p[2].activated);
+		Assert.Equal(Screens.game, ScreenManager.lastScreenType);
 	}
 }
