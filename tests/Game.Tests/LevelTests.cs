@@ -15,6 +15,7 @@ public class LevelTests : LevelScene
 		T p = Hidden<T>(name);
 		p.unlocks = new List<LevelPhase>(); p.deactivates = new List<LevelPhase>(); p.unlockOnFailure = new List<LevelPhase>();
 		if (_phases.Count > 0) _phases[_phases.Count - 1].unlocks.Add(p);
+		if (p is BalistaPhase) (p as BalistaPhase).squad = Hidden<BalistaSquad>("Squad");
 		_phases.Add(p);
 		return p;
 	}
