@@ -83,18 +83,8 @@ static partial class Scenes
 			}
 		}
 		final.deactivates.Add(game);
-		CompleteBalistaPhase pastCrossbows = Make<CompleteBalistaPhase>("PastCrossbows");
-		pastCrossbows.phase = balista;
-		pastCrossbows.transform.position = new Vector3(0, 0, 58);
-		BoxCollider pastBox = pastCrossbows.gameObject.AddComponent<BoxCollider>();
-		pastBox.isTrigger = true;
-		pastBox.size = new Vector3(60, 10, 2);
-		CompleteGamePhase end = Make<CompleteGamePhase>("LevelEnd");
-		end.phase = game;
-		end.transform.position = new Vector3(17.5f, 0, 130);
-		BoxCollider endBox = end.gameObject.AddComponent<BoxCollider>();
-		endBox.isTrigger = true;
-		endBox.size = new Vector3(60, 10, 2);
+		Trigger<CompleteBalistaPhase>("PastCrossbows", new Vector3(0, 0, 58)).phase = balista;
+		Trigger<CompleteGamePhase>("LevelEnd", new Vector3(17.5f, 0, 130)).phase = game;
 		LevelSetup setup = Make<LevelSetup>("LevelSetup");
 		setup.phases = phases;
 
@@ -143,13 +133,20 @@ static partial class Scenes
 		notifications.background = Texture("notification", 512, 128);
 		notifications.textStyle = Style("notificationText", "");
 		notifications.titleStyle = Style("notificationTitle", "");
-		NotificationOnTrigger village = Make<NotificationOnTrigger>("VillageTrigger");
-		village.transform.position = new Vector3(0, 0, 30);
-		BoxCollider villageBox = village.gameObject.AddComponent<BoxCollider>();
-		villageBox.isTrigger = true;
-		villageBox.size = new Vector3(40, 10, 2);
+		NotificationOnTrigger village = Trigger<NotificationOnTrigger>("VillageTrigger", new Vector3(0, 0, 30));
 		village.messages = new[] { new Notifications.MessageInfo("Peasants ahead: eat them!", "VILLAGE", 1.5f), new Notifications.MessageInfo("Smash the houses.", "TIP", 1.5f) };
 		Finish();
+	}
+
+	/// A wall across the path that tells its script when something walks through it.
+	static T Trigger<T>(string name, Vector3 at) where T : Component
+	{
+		T t = Make<T>(name);
+		t.transform.position = at;
+		BoxCollider box = t.gameObject.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(60, 10, 2);
+		return t;
 	}
 
 	static LevelSegment Segment(string name, Vector3 from, Vector3 to)

@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static HashSet<KeyCode> _held = new HashSet<KeyCode>(), _now = new HashSet<KeyCode>(), _before = new HashSet<KeyCode>();
-		static bool[] _mouseHeld = new bool[3], _mouseNow = new bool[3], _mouseBefore = new bool[3];
+		static bool[] _mouseHeld = new bool[3], _mouseNow = new bool[3];
 		static Dictionary<string, float> _axes = new Dictionary<string, float>();
 
 		/// Screen pixels, origin bottom-left.
@@ -42,7 +42,6 @@ namespace UnityEngine
 		{
 			_before = _now;
 			_now = new HashSet<KeyCode>(_held);
-			_mouseBefore = _mouseNow;
 			_mouseNow = (bool[])_mouseHeld.Clone();
 		}
 
@@ -53,7 +52,6 @@ namespace UnityEngine
 			_before.Clear();
 			_mouseHeld = new bool[3];
 			_mouseNow = new bool[3];
-			_mouseBefore = new bool[3];
 			_axes.Clear();
 			mousePosition = Vector3.zero;
 		}
@@ -62,8 +60,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return _now.Contains(key) && !_before.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !_now.Contains(key) && _before.Contains(key); }
 		public static bool GetMouseButton(int button) { return _mouseNow[button]; }
-		public static bool GetMouseButtonDown(int button) { return _mouseNow[button] && !_mouseBefore[button]; }
-		public static bool GetMouseButtonUp(int button) { return !_mouseNow[button] && _mouseBefore[button]; }
 
 		public static float GetAxis(string axisName)
 		{
