@@ -37,8 +37,15 @@ static partial class Program
 		Log("continued: time scale " + Time.timeScale + ", screen " + ScreenManager.currentScreenType);
 		Attack("House");
 		PlayUnits();
-		Run(4f);
-		LogGiant();
+		Attack("Spike1");
+		Attack("Spike2");
+		RunUntil(() => ScreenManager.currentScreenType == Screens.Result, 5f);
+		Run(3f);
+		Click("Post Score");
+		Log("saved last score " + PlayerPrefs.GetInt("lastScore") + "; the leaderboard got " + GooglePlaySingleton.Instance.submittedScores.Count + " scores");
+		Click("Restart");
+		Run(1f);
+		Log("after restart: game over " + GameState.GameOver + ", giant's health " + (GiantHealth.instance == null ? "-" : GiantHealth.instance.health.ToString()));
 	}
 
 	/// Presses R beside the grid for a navigator near the giant, and follows a peasant from node to node.

@@ -9,6 +9,7 @@ using UnityEngine.SceneManagement;
 static partial class Program
 {
 	static List<string> lastDrawn = new List<string>();
+	static float lastPrinted;
 	/// Values printed whenever they change.
 	static Dictionary<string, Func<string>> watches = new Dictionary<string, Func<string>>();
 	static Dictionary<string, string> watched = new Dictionary<string, string>();
@@ -48,7 +49,9 @@ static partial class Program
 		for (float t = 0; t < seconds && !done(); t += Host.fixedStep)
 		{
 			Host.Step();
-			PrintDrawn();
+			// A number that changes (a score rolling up) is printed at most twice a second.
+			if (Time.unscaledTime - lastPrinted >= 0.5f || Shape(Drawn()) != Shape(lastDrawn))
+				PrintDrawn();
 			foreach (KeyValuePair<string, Func<string>> w in watches.ToList())
 			{
 				string value = w.Value();
@@ -57,15 +60,27 @@ static partial class Program
 				watched[w.Key] = value;
 			}
 		}
+		PrintDrawn();
 		return done();
 	}
 
-	/// Prints what the screens started and stopped drawing since the last frame.
-	static void PrintDrawn()
+	static List<string> Drawn()
 	{
-		List<string> now = GUI.drawn.Where(d => d.kind != "texture" || d.image != null)
+		return GUI.drawn.Where(d => d.kind != "texture" || d.image != null)
 			.Select(d => d.kind == "texture" ? "[" + d.image.name + "]" : d.kind + " \"" + (d.text ?? (d.image != null ? d.image.name : "")) + "\"")
 			.Distinct().ToList();
+	}
+
+	static string Shape(List<string> drawn)
+	{
+		return System.Text.RegularExpressions.Regex.Replace(string.Join(",", drawn), "[0-9]+", "#");
+	}
+
+	/// Prints what the screens started and stopped drawing since it was last printed.
+	static void PrintDrawn()
+	{
+		lastPrinted = Time.unscaledTime;
+		List<string> now = Drawn();
 		List<string> added = now.Except(lastDrawn).ToList(), gone = lastDrawn.Except(now).ToList();
 		if (added.Count > 0)
 			Log("draws " + string.Join(", ", added));

@@ -26,8 +26,11 @@ static partial class Scenes
 
 		LevelSegment first = Segment("Segment1", new Vector3(0, 0, 0), new Vector3(0, 0, 60));
 		LevelSegment second = Segment("Segment2", new Vector3(0, 0, 60), new Vector3(20, 0, 140));
+		LevelSegment third = Segment("Segment3", new Vector3(20, 0, 140), new Vector3(20, 0, 240));
 		first.nextSegment = second;
 		first.curve.connection = second.curve;
+		second.nextSegment = third;
+		second.curve.connection = third.curve;
 
 		spawner = Make<GiantSpawner>("GiantSpawner");
 		spawner.spawnPoint = Make("SpawnPoint").transform;
@@ -84,7 +87,7 @@ static partial class Scenes
 		}
 		final.deactivates.Add(game);
 		Trigger<CompleteBalistaPhase>("PastCrossbows", new Vector3(0, 0, 58)).phase = balista;
-		Trigger<CompleteGamePhase>("LevelEnd", new Vector3(17.5f, 0, 130)).phase = game;
+		Trigger<CompleteGamePhase>("LevelEnd", new Vector3(20, 0, 230)).phase = game;
 		LevelSetup setup = Make<LevelSetup>("LevelSetup");
 		setup.phases = phases;
 
@@ -99,13 +102,41 @@ static partial class Scenes
 		pause.titleStyle = Style("pauseTitle", "");
 		pause.buttonsStyle = Style("pauseButtons", "");
 		pause.clickSound = gameScreen.clickSound;
-		Screens(gameScreen, pause);
+		ResultScreen result = Make<ResultScreen>("ResultScreen");
+		built.Remove(result.gameObject);
+		result.screen = global::Screens.Result;
+		result.dialogBackground = pause.dialogBackground;
+		result.titleStyle = Style("resultTitle", "");
+		result.scoreStyle = Style("resultScore", "");
+		result.statsStyle = Style("resultStats", "");
+		result.descriptionStyle = Style("resultDescription", "");
+		result.buttonsStyle = Style("resultButtons", "");
+		result.clickSound = gameScreen.clickSound;
+		result.scoreRollingSound = Sound("scoreRolling", 1.5f);
+		result.onAppearSound = result.achievedSound = result.notAchievedSound = Sound("resultJingle", 1f);
+		result.audioPlayer = result.gameObject.AddComponent<AudioPlayer>();
+		SendEndData endData = result.gameObject.AddComponent<SendEndData>();
+		endData.scoring = spawner.prefab.GetComponent<Scoring>();
+		endData.targets = new[] { UnitDescriptor.UnitType.Peasant };
+		endData.animals = new[] { UnitDescriptor.UnitType.Cow };
+		endData.buildings = new[] { UnitDescriptor.UnitType.HouseSmall, UnitDescriptor.UnitType.spike };
+		endData.achievements = new[]
+		{
+			Achievement(0, SendEndData.Achievement.TriggerType.Eaten, UnitDescriptor.UnitType.Peasant, 2, 500),
+			Achievement(1, SendEndData.Achievement.TriggerType.Destroyed, UnitDescriptor.UnitType.HouseSmall, 3, 200),
+			Achievement(2, SendEndData.Achievement.TriggerType.Eaten, UnitDescriptor.UnitType.Cow, 1, 100),
+			Achievement(3, SendEndData.Achievement.TriggerType.Killed, UnitDescriptor.UnitType.Spearman, 1, 100)
+		};
+		result.gameObject.AddComponent<ResultScreenAnim>().throwers = new BodyThrowers[0];
+		Screens(gameScreen, pause, result);
 
 		Make("GameStats").AddComponent<GameStats>();
 		Unit("Peasant1", new Vector3(4, 0, 40), UnitDescriptor.UnitType.Peasant, Interactible.Interaction.Edible);
 		Unit("Peasant2", new Vector3(-4, 0, 52), UnitDescriptor.UnitType.Peasant, Interactible.Interaction.Edible);
 		Unit("Cow", new Vector3(5, 0, 70), UnitDescriptor.UnitType.Cow, Interactible.Interaction.Edible);
 		Unit("House", new Vector3(2, 0, 85), UnitDescriptor.UnitType.HouseSmall, Interactible.Interaction.Smashable);
+		Spike("Spike1", new Vector3(24, 0, 180));
+		Spike("Spike2", new Vector3(16, 0, 200));
 
 		GridUnits();
 
@@ -136,6 +167,21 @@ static partial class Scenes
 		NotificationOnTrigger village = Trigger<NotificationOnTrigger>("VillageTrigger", new Vector3(0, 0, 30));
 		village.messages = new[] { new Notifications.MessageInfo("Peasants ahead: eat them!", "VILLAGE", 1.5f), new Notifications.MessageInfo("Smash the houses.", "TIP", 1.5f) };
 		Finish();
+	}
+
+	/// A spiked barrier: smashing it hurts the giant.
+	static void Spike(string name, Vector3 at)
+	{
+		GameObject s = Unit(name, at, UnitDescriptor.UnitType.spike, Interactible.Interaction.Smashable, false);
+		DamageOnKaput d = s.AddComponent<DamageOnKaput>();
+		d.damage = 60;
+		d.playHit = true;
+		s.AddComponent<KaputOnImpactModelSwap>().kaputPrefab = Asset<GameObject>("SpikeBroken");
+	}
+
+	static SendEndData.Achievement Achievement(int index, SendEndData.Achievement.TriggerType trigger, UnitDescriptor.UnitType type, float value, int score)
+	{
+		return new SendEndData.Achievement { index = index, types = new[] { type }, triggerType = trigger, triggerValue = value, score = score };
 	}
 
 	/// A wall across the path that tells its script when something walks through it.
@@ -198,7 +244,8 @@ static partial class Scenes
 		{
 			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.Peasant, eatScore = 10, hitScore = 25, nutritionalValue = 40 },
 			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.Cow, eatScore = 20, hitScore = 15, nutritionalValue = 40 },
-			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.HouseSmall, eatScore = 0, hitScore = 50, nutritionalValue = 0 }
+			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.HouseSmall, eatScore = 0, hitScore = 50, nutritionalValue = 0 },
+			new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.spike, eatScore = 0, hitScore = 5, nutritionalValue = 0 }
 		};
 		Scoring scoring = g.AddComponent<Scoring>();
 		scoring.rageMultiplier = 2;
@@ -242,14 +289,15 @@ static partial class Scenes
 	}
 
 	/// A unit beside the path: eaten or smashed when the giant attacks it.
-	static GameObject Unit(string name, Vector3 at, UnitDescriptor.UnitType type, Interactible.Interaction how)
+	static GameObject Unit(string name, Vector3 at, UnitDescriptor.UnitType type, Interactible.Interaction how, bool removedWhenHit = true)
 	{
 		GameObject u = Make(name);
 		u.transform.position = at;
 		u.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
 		u.AddComponent<Interactible>().interaction = how;
 		u.AddComponent<UnitDescriptor>().unitType = type;
-		u.AddComponent<KaputOnImpactRemoveGraphic>();
+		if (removedWhenHit)
+			u.AddComponent<KaputOnImpactRemoveGraphic>();
 		return u;
 	}
 }
