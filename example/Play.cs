@@ -35,6 +35,10 @@ static partial class Program
 		Click("Continue playing");
 		Run(0.7f);
 		Log("continued: time scale " + Time.timeScale + ", screen " + ScreenManager.currentScreenType);
+		Click("soundOff", 0.1f);
+		LogSound();
+		Click("soundOn", 0.1f);
+		LogSound();
 		Attack("House");
 		PlayUnits();
 		Attack("Spike1");
@@ -84,6 +88,12 @@ static partial class Program
 		Rage rage = giant.GetComponent<Rage>();
 		Log(string.Format("after the attack on {0}: score {1}, rage {2:0}/{3:0}{4}", name, scoring.score, rage.currentRage,
 			rage.maxRage, rage.raging ? ", raging" : ""));
+	}
+
+	static void LogSound()
+	{
+		AudioSource music = Scenes.music.GetComponent<AudioSource>();
+		Log(string.Format("muted: {0}, in-game music heard at {1:0.00}", PersistentLevelSettings.muted, music.isPlaying ? music.volume * AudioListener.volume : 0));
 	}
 
 	static void LogGiant()

@@ -89,8 +89,9 @@ static partial class Program
 		lastDrawn = now;
 	}
 
-	/// Moves the mouse over the button drawn with that text (or image name) and clicks it.
-	static void Click(string button)
+	/// Moves the mouse over the button drawn with that text (or image name) and clicks it, at that share
+	/// of its width (its left part where another button covers the rest).
+	static void Click(string button, float across = 0.5f)
 	{
 		GUI.Drawn d = GUI.drawn.LastOrDefault(x => x.kind == "button" && (x.text == button || (x.image != null && x.image.name == button)));
 		if (d == null)
@@ -98,9 +99,10 @@ static partial class Program
 			Log("no button \"" + button + "\" drawn");
 			return;
 		}
-		Input.mousePosition = new Vector3(d.rect.center.x, Screen.height - d.rect.center.y, 0);
+		Vector2 at = new Vector2(d.rect.x + d.rect.width * across, d.rect.center.y);
+		Input.mousePosition = new Vector3(at.x, Screen.height - at.y, 0);
 		Host.Step();
-		GUI.QueueClick(d.rect.center);
+		GUI.QueueClick(at);
 		Log("click \"" + button + "\"");
 		Host.Step();
 		PrintDrawn();
