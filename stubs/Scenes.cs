@@ -27,10 +27,14 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
 		/// For the host: the scene's builder makes its objects; its build index is the order of
-		/// registration.
+		/// registration. A name registered again keeps its index and takes the new builder.
 		public static void Register(string name, Action build)
 		{
-			_scenes.Add(new KeyValuePair<string, Action>(name, build));
+			int index = _scenes.FindIndex(s => s.Key == name);
+			if (index >= 0)
+				_scenes[index] = new KeyValuePair<string, Action>(name, build);
+			else
+				_scenes.Add(new KeyValuePair<string, Action>(name, build));
 		}
 
 		public static Scene GetActiveScene()

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Type = UnitDescriptor.UnitType;
 using Rule = SendEndData.Achievement;
@@ -7,8 +8,6 @@ using Rule = SendEndData.Achievement;
 public class ResultTests : GiantTest
 {
 	ResultScreen result;
-	SendEndData data;
-	Balista crossbow;
 
 	static GUIStyleAsset Style(string name) { GUIStyleAsset s = Resources.Load<GUIStyleAsset>(name); s.guiStyle = new GUIStyle { fontSize = 40 }; return s; }
 
@@ -45,7 +44,7 @@ public class ResultTests : GiantTest
 		result.clickSound = result.onAppearSound = result.achievedSound = result.notAchievedSound = game.clickSound;
 		result.scoreRollingSound = Sound("rolling", 1.5f);
 		result.audioPlayer = result.gameObject.AddComponent<AudioPlayer>();
-		data = result.gameObject.AddComponent<SendEndData>();
+		SendEndData data = result.gameObject.AddComponent<SendEndData>();
 		data.scoring = Resources.Load<GameObject>("GiantPrefab").AddComponent<Scoring>();
 		data.targets = new[] { Type.Peasant, Type.FootSoldier };
 		data.animals = new[] { Type.Cow };
@@ -60,7 +59,7 @@ public class ResultTests : GiantTest
 		BodyThrowers throwers = result.gameObject.AddComponent<BodyThrowers>();
 		throwers.player = result.audioPlayer;
 		throwers.clubSound = game.clickSound;
-		crossbow = new GameObject("Crossbow").AddComponent<Balista>();
+		Balista crossbow = new GameObject("Crossbow").AddComponent<Balista>();
 		crossbow.firePosition = crossbow.transform;
 		crossbow.projectiles = new[] { Resources.Load<GameObject>("Body") };
 		throwers.balistas = new[] { crossbow };
@@ -72,8 +71,14 @@ public class ResultTests : GiantTest
 		Host.Step();
 	}
 
-	[Fact]
-	public void TheGiantsDeathShowsTheResultOfThePlayWithItsScoreCountsAndAchievements()
+	static void Press(string button)
+	{
+		GUI.QueueClick(GUI.drawn.Last(d => d.kind == "button" && (d.text ?? d.image.name) == button).rect.center);
+		Host.Step();
+	}
+
+	/// A play with a score and counts of each category, ended by the giant's death.
+	void PlayToGameOver()
 	{
 		Scene();
 		Unit(new Vector3(0, 0, 2.5f), Type.Peasant, Interactible.Interaction.Edible);
@@ -86,22 +91,117 @@ public class ResultTests : GiantTest
 		GameStats.RegisterSpawn(Type.FootSoldier);
 		GameStats.RegisterKill(Type.FootSoldier);
 		Assert.False(result.gameObject.activeInHierarchy);
-
 		health.OnHit(health.health);
-		Assert.True(GameState.GameOver);
-		Host.RunSeconds(2f);
+		Host.RunSeconds(0.5f);
+	}
 
+	static string[] Labels() { return GUI.drawn.Where(d => d.kind == "label").Select(d => d.text).ToArray(); }
+
+	[Fact]
+	public void TheGiantsDeathShowsTheResultOfThePlayWithItsScoreCountsAndAchievements()
+	{
+		PlayToGameOver();
+		Assert.InRange(int.Parse(Labels().Single(t => t.StartsWith("SCORE: ")).Substring(7)), 1, 609);
+		Host.RunSeconds(1.5f);
+		Assert.True(GameState.GameOver);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Same(result, ScreenManager.currentScreen);
 		GameResult r = ResultManagerInstance.gameResult;
 		Assert.Equal(new[] { 110, 2, 1, 1 }, new[] { r.score, r.targets, r.animals, r.buildings });
 		Assert.Equal(new[] { 100, 0, 0, 400 }, r.achievements.Select(a => a.score));
-		Assert.Same(r, ResultManager.preSavedResult);
-		string[] labels = GUI.drawn.Where(d => d.kind == "label").Select(d => d.text).ToArray();
-		Assert.Contains("SCORE: 610", labels);
-		Assert.Contains("2 Humans", labels);
-		Assert.Contains("1 Animals", labels);
-		Assert.Contains("1 Buildings", labels);
+		Assert.Equal(new[] { "SCORE: 610", "2 Humans", "1 Animals", "1 Buildings" }, Labels().Where(t => t.StartsWith("SCORE") || char.IsDigit(t[0])));
+		Assert.Equal(2, GUI.drawn.Count(d => d.image != null && d.image.name == "star"));
+		Assert.Equal(new[] { 1, 0 }, new[] { PlayerPrefs.GetInt("achievement0"), PlayerPrefs.GetInt("achievement1") });
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void PostScoreSavesTheResultOnceWithoutSignInThenRestartReloadsTheGame()
+	{
+		bool reloaded = false;
+		SceneManager.Register("MainMenu", () => { });
+		SceneManager.Register("Loading", () => { });
+		SceneManager.Register("Game", () => reloaded = true);
+		GiantSpawner.canRevive = false;
+		int submitted = GooglePlaySingleton.Instance.submittedScores.Count;
+		PlayToGameOver();
+		Press("Post Score");
+		Assert.Equal(610, PlayerPrefs.GetInt("lastScore"));
+		Assert.Equal(610, PlayerPrefs.GetInt("bestScore"));
+		PlayerPrefs.SetInt("lastScore", 0);
+		Press("Post Score");
+		Assert.Equal(0, PlayerPrefs.GetInt("lastScore"));
+		Assert.Equal(submitted, GooglePlaySingleton.Instance.submittedScores.Count);
+		Assert.NotNull(ResultManagerInstance.gameResult);
+
+		Press("Restart");
+		Assert.True(reloaded);
+		Assert.True(result == null);
+		Assert.False(GameState.GameOver);
+		Assert.True(GiantSpawner.canRevive);
+		Assert.Empty(Host.errors);
+	}
+
+	/// End data over a running GameStats, with its four achievement rules (the first repeated).
+	SendEndData EndData(Rule rule)
+	{
+		Show(Hidden<GameStats>("GameStats"));
+		Host.Step();
+		SendEndData d = Hidden<SendEndData>("EndData");
+		d.scoring = d.gameObject.AddComponent<Scoring>();
+		d.achievements = new[] { rule, rule, rule, rule };
+		return d;
+	}
+
+	static GameResult GameOver(SendEndData d)
+	{
+		Show(d);
+		d.SendMessage("GameOver");
+		return ResultManagerInstance.gameResult;
+	}
+
+	[Theory]
+	[InlineData(Rule.ValueType.Value, Rule.ConditionType.MoreThanOrEqual, 3f, 3, 0, 3f, true)]
+	[InlineData(Rule.ValueType.Value, Rule.ConditionType.MoreThanOrEqual, 3f, 2, 0, 2f, false)]
+	[InlineData(Rule.ValueType.Value, Rule.ConditionType.LessThenOrEqual, 2f, 2, 0, 2f, true)]
+	[InlineData(Rule.ValueType.Value, Rule.ConditionType.LessThenOrEqual, 2f, 3, 0, 3f, false)]
+	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.MoreThanOrEqual, 50f, 1, 2, 50f, true)]
+	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.MoreThanOrEqual, 60f, 1, 2, 50f, false)]
+	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.LessThenOrEqual, 25f, 1, 4, 25f, true)]
+	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.LessThenOrEqual, 25f, 3, 4, 75f, false)]
+	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.MoreThanOrEqual, 50f, 0, 0, 0f, false)]
+	public void AnAchievementComparesItsTriggersCountOrShareOfTheSpawnedWithItsValue(Rule.ValueType value, Rule.ConditionType condition, float target, int killed, int spawned, float expected, bool met)
+	{
+		SendEndData d = EndData(When(2, Rule.TriggerType.Killed, value, condition, target, Type.Peasant, Type.FootSoldier));
+		for (int i = 0; i < spawned; i++)
+			GameStats.RegisterSpawn(i % 2 == 0 ? Type.Peasant : Type.FootSoldier);
+		for (int i = 0; i < killed; i++)
+			GameStats.RegisterKill(i % 2 == 0 ? Type.FootSoldier : Type.Peasant);
+		GameStats.RegisterEat(Type.Peasant);
+		GameStats.RegisterKill(Type.Cow);
+		AchievementStatus a = GameOver(d).achievement4;
+		Assert.Equal(new[] { expected, target, 2f, met ? 300f : 0f }, new[] { a.value, a.target, a.index, a.score });
+	}
+
+	[Fact]
+	public void EachCategoryCountsTheKilledDestroyedAndEatenOfItsOwnTypes()
+	{
+		SendEndData d = EndData(When(0, Rule.TriggerType.Eaten, Rule.ValueType.Value, Rule.ConditionType.MoreThanOrEqual, 1, Type.Peasant));
+		d.targets = new[] { Type.Peasant, Type.FootSoldier };
+		d.animals = new[] { Type.Cow, Type.Sheep };
+		d.buildings = new Type[0];
+		GameStats.RegisterEat(Type.Peasant);
+		GameStats.RegisterEat(Type.Peasant);
+		GameStats.RegisterKill(Type.FootSoldier);
+		GameStats.RegisterDeath(Type.FootSoldier);
+		GameStats.RegisterSpawn(Type.Cow);
+		GameStats.RegisterKill(Type.Cow);
+		GameStats.RegisterEat(Type.Sheep);
+		GameStats.RegisterDeath(Type.HouseSmall);
+		GameStats.RegisterEat(Type.Chicken);
+		GameResult r = GameOver(d);
+		Assert.Equal(new[] { 4, 2, 0 }, r.statistics);
+		Assert.Equal(new[] { true, true, false }, r.statisticIsActive);
 		Assert.Empty(Host.errors);
 	}
 }
