@@ -22,6 +22,8 @@ public partial class GameScreen : InterfaceScreen
 	/// </summary>
 	public override void Activate()
 	{
+		// Activate runs again after every pause, so the handler is taken off before it is hooked.
+		GameState.OnGameOver -= OnGameOver;
 		GameState.OnGameOver += OnGameOver;
 		paused = false;
 		Time.timeScale = 1.0f;

@@ -7,7 +7,7 @@ using Xunit;
 
 public abstract class EngineTest : IDisposable
 {
-	protected EngineTest() { Host.Reset(); GameState.GameOver = false; }
+	protected EngineTest() { Host.Reset(); GameState.GameOver = false; UnityEngine.Random.InitState(1); }
 
 	public void Dispose() { Host.Reset(); }
 
