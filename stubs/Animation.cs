@@ -81,8 +81,6 @@ namespace UnityEngine
 			return _states.ToArray().GetEnumerator();
 		}
 
-		public bool isPlaying { get { return _states.Exists(o => o.enabled); } }
-
 		/// Plays the state, stopping the others of its layer; a finished state starts over.
 		public bool Play(string name)
 		{
@@ -111,15 +109,6 @@ namespace UnityEngine
 				s.time = 0f;
 			s.enabled = true;
 			s.weight = targetWeight;
-		}
-
-		public void Stop()
-		{
-			foreach (AnimationState s in _states)
-			{
-				s.enabled = false;
-				s.time = 0f;
-			}
 		}
 
 		/// For the frame loop: playing states advance and stop at their end.

@@ -25,11 +25,9 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public float time;
 		public bool loop;
-		public bool mute;
 		public AudioRolloffMode rolloffMode;
 
 		bool _playing, _paused;
-		float _delay;
 
 		public bool isPlaying { get { return _playing && !_paused; } }
 
@@ -38,13 +36,6 @@ namespace UnityEngine
 		{
 			_playing = true;
 			_paused = false;
-			_delay = 0f;
-		}
-
-		public void PlayDelayed(float delay)
-		{
-			Play();
-			_delay = delay;
 		}
 
 		public void Stop()
@@ -70,18 +61,13 @@ namespace UnityEngine
 			Destroy(go, clip.length);
 		}
 
-		/// For the frame loop: the delay, then the clip's time run in real time times the pitch;
+		/// For the frame loop: the clip's time runs in real time times the pitch;
 		/// at its end it loops or stops.
 		internal void Advance()
 		{
 			float dt = Time.unscaledDeltaTime;
 			if (!_playing || _paused)
 				return;
-			if (_delay > 0f)
-			{
-				_delay -= dt;
-				return;
-			}
 			time += dt * pitch;
 			if (clip == null || time >= clip.length)
 			{

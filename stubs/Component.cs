@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return _go.GetComponent<Rigidbody>(); } }
 
 		public bool CompareTag(string tag) { return _go.CompareTag(tag); }
-		public Component GetComponent(System.Type type) { return _go.GetComponent(type); }
 		public T GetComponent<T>() { return _go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return _go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }

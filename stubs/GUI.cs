@@ -27,11 +27,6 @@ namespace UnityEngine
 			public Texture image;
 			/// GUI.color when it was drawn (its alpha is how visible it is).
 			public Color color;
-
-			public override string ToString()
-			{
-				return kind + " " + rect + (text != null ? " \"" + text + "\"" : "") + (image != null ? " [" + image.name + "]" : "");
-			}
 		}
 
 		public static List<Drawn> drawn = new List<Drawn>();

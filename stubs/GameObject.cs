@@ -169,27 +169,12 @@ namespace UnityEngine
 				child.gameObject.BroadcastMessage(methodName, parameter);
 		}
 
-		/// An active object by name, or by path from a root object ("A/B").
+		/// An active object by name.
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in Host._objects)
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				if (name.Contains("/"))
-				{
-					string path = name.TrimStart('/');
-					int slash = path.IndexOf('/');
-					if (go._transform.parent == null && go.name == path.Substring(0, slash))
-					{
-						Transform t = go._transform.Find(path.Substring(slash + 1));
-						if (t != null && t.gameObject.activeInHierarchy)
-							return t.gameObject;
-					}
-				}
-				else if (go.name == name)
+				if (go.activeInHierarchy && go.name == name)
 					return go;
-			}
 			return null;
 		}
 

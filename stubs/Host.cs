@@ -23,9 +23,6 @@ namespace UnityEngine
 		/// Real seconds per frame; game time moves by this times Time.timeScale.
 		public static float fixedStep = 1f / 30f;
 
-		/// Debug.Log* and the scripts' exceptions are printed only when this is set.
-		public static bool logDebug;
-
 		/// Exceptions thrown by the scripts' messages and coroutines (caught, as the engine does).
 		public static List<Exception> errors = new List<Exception>();
 
@@ -186,8 +183,6 @@ namespace UnityEngine
 		internal static void Report(Exception e)
 		{
 			errors.Add(e);
-			if (logDebug)
-				Console.Error.WriteLine(e);
 		}
 	}
 }

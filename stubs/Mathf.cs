@@ -42,8 +42,7 @@ namespace UnityEngine
 		public static float SmoothStep(float from, float to, float t)
 		{
 			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
+			return Lerp(from, to, t * t * (3f - 2f * t));
 		}
 	}
 }

@@ -1,29 +1,14 @@
-// Stand-in for the engine's small services: Debug (log only when the host asks), Gizmos (nothing is
+// Stand-in for the engine's small services: Debug (nothing is logged), Gizmos (nothing is
 // drawn: there is no renderer) and PlayerPrefs (kept in memory).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class Debug
 	{
-		public static void Log(object message)
-		{
-			if (Host.logDebug)
-				Console.WriteLine(message);
-		}
-
-		public static void LogWarning(object message)
-		{
-			if (Host.logDebug)
-				Console.WriteLine("Warning: " + message);
-		}
-
-		public static void LogError(object message)
-		{
-			if (Host.logDebug)
-				Console.Error.WriteLine("Error: " + message);
-		}
+		public static void Log(object message) { }
+		public static void LogWarning(object message) { }
+		public static void LogError(object message) { }
 	}
 
 	public static class Gizmos

@@ -1,11 +1,10 @@
 // Stand-in for the engine's Transform: parent and children, local pose (position, rotation, scale)
 // and the world pose computed through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform _parent;
 		internal List<Transform> _children = new List<Transform>();
@@ -88,11 +87,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return _children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return _children.ToArray().GetEnumerator();
 		}
 
 		/// A child by name, or a descendant by path ("a/b/c").

@@ -54,13 +54,13 @@ namespace UnityEngine
 			return (a - b).magnitude;
 		}
 
-		/// Unsigned angle in degrees between two directions.
+		/// Unsigned angle in degrees between two directions; 0 when either is zero.
 		public static float Angle(Vector3 from, Vector3 to)
 		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f)
+			Vector3 a = from.normalized, b = to.normalized;
+			if (a == zero || b == zero)
 				return 0f;
-			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
+			return (float)Math.Acos(Mathf.Clamp(Dot(a, b), -1f, 1f)) * Mathf.Rad2Deg;
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
