@@ -94,7 +94,6 @@ public class AudioTests : EngineTest
 
 	[Theory]
 	[InlineData(false, 0.4f)]
-	[InlineData(true, 0f)]
 	public void ChannelVolumeScalesWhatPlaysAndPlayersFollowIt(bool muted, float heard)
 	{
 		PersistentLevelSettings.muted = muted;

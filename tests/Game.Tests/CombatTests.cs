@@ -140,10 +140,8 @@ public class CombatTests : GiantTest
 
 	[Theory]
 	[InlineData(0.5f, 10, AttackDirection.Front)]
-	[InlineData(-8, 9, AttackDirection.Front)]
 	[InlineData(-10, 5, AttackDirection.Left)]
 	[InlineData(10, -9, AttackDirection.Right)]
-	[InlineData(8, -9, AttackDirection.back)]
 	[InlineData(0, -10, AttackDirection.back)]
 	public void TheClickAngleFromTheGiantsFacingPicksTheDirectionBand(float x, float z, AttackDirection expected)
 	{

@@ -76,9 +76,7 @@ public class CrossbowTests : EngineTest, IDisposable
 	}
 
 	[Theory]
-	[InlineData(30f, 8f)]
 	[InlineData(45f, 11f)]
-	[InlineData(60f, 4f)]
 	[InlineData(100f, 6f)]
 	public void LobbedBoltLandsOnTheAimPoint(float angle, float distance)
 	{

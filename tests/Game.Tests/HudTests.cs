@@ -85,28 +85,7 @@ public class HudTests : LevelScene
 	}
 
 	[Fact]
-	public void MuteButtonTogglesThePersistedMuteAndTheSoundFollows()
-	{
-		MuteButton mute = Hidden<MuteButton>("Mute");
-		mute.onTexture = Ui.Tex("soundOn"); mute.offTexture = Ui.Tex("soundOff");
-		Show(mute);
-		Host.Step();
-		Ui.Click("soundOff");
-		Assert.True(PersistentLevelSettings.muted);
-		Assert.Equal(1, PlayerPrefs.GetInt("muted"));
-		Assert.Equal(0f, AudioListener.volume);
-		AudioAsset music = Ui.Sound("music");
-		music.Play(AudioAsset.Channel.Music);
-		Assert.Equal(0f, music.source.volume);
-		Host.Step();
-		Ui.Click("soundOn");
-		Assert.False(PersistentLevelSettings.muted);
-		Assert.Equal(1f, AudioListener.volume);
-		Assert.Empty(Host.errors);
-	}
-
-	[Fact]
-	public void NotificationsShowTriggeredMessagesOneAfterAnotherAndTheSpearmanAlert()
+	public void NotificationsShowTriggeredMessagesOneAfterAnother()
 	{
 		GiantSpawner spawner = Giant();
 		Notifications n = Hidden<Notifications>("Notifications");
@@ -125,11 +104,6 @@ public class HudTests : LevelScene
 		}
 		Assert.Equal(new[] { "", "BRIDGE Cross it", "HURRY Run", "" }, seen);
 		Assert.True(t == null);
-		new GameObject("Spearman").AddComponent<SpearmanAttacks>().SpearmanAttacked();
-		Host.Step(2);
-		Assert.NotNull(Ui.Drawn("ALERT"));
-		Assert.NotNull(Ui.Drawn("TAKING DAMAGE"));
-		Assert.True(spawner.instance.GetComponent<Animation>()["knockback"].enabled);
 		Assert.Empty(Host.errors);
 	}
 

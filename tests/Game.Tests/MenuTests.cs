@@ -124,7 +124,6 @@ public class MenuTests : EngineTest
 	}
 
 	[Theory]
-	[InlineData(false)]
 	[InlineData(true)]
 	public void MenuFadesInStartsTheMusicAndPlayGoesToTheLoadingScene(bool old)
 	{

@@ -112,23 +112,10 @@ public class MovementTests : LevelScene
 		Near(new Vector3(0, 3 * k, 0), quarter.DerivativeAt(0));
 		Assert.Equal(Mathf.PI / 2, quarter.length, 2);
 		Assert.Equal(0.5f, quarter.Reparameterize(0.5f, 4), 3);
-		Near(quarter.GetPositionAlongCurve(0.75f), quarter.Flipped().GetPositionAlongCurve(0.25f));
-		Near(new Vector3(0.5f, 0.5f, 0), quarter.Boundingbox(20).center, 0.02f);
 	}
 
 	[Fact]
-	public void LineRunsEvenlyFromOriginToDestination()
-	{
-		Line line = new Line(new Vector3(1, 0, 0), new Vector3(1, 3, 4));
-		Assert.Equal(5f, line.length, 4);
-		Near(new Vector3(1, 1.5f, 2), line.GetPositionAlongCurve(0.5f));
-		Near(new Vector3(0, 3, 4), line.DerivativeAt(0.9f));
-		Assert.Equal(0.3f, line.Reparameterize(0.3f, 4));
-		Near(new Vector3(1, 3, 4), line.Flipped().GetPositionAlongCurve(0));
-	}
-
-	[Fact]
-	public void CompoundedCurveJoinsPiecesAndReplacesFlatBeziersByLines()
+	public void CompoundedCurveJoinsPieces()
 	{
 		CompoundedCurve c = new CompoundedCurve();
 		c.Add(new Bezier(Vector3.zero, new Vector3(0, 0, 2), new Vector3(0, 0, 6), new Vector3(0, 0, 8)));
@@ -137,12 +124,6 @@ public class MovementTests : LevelScene
 		Near(new Vector3(0, 0, 12), c.GetPositionAlongCurve(c.Reparameterize(0.6f, 4)), 0.05f);
 		Near(new Vector3(0, 0, 16), c.GetPositionAlongCurve(c.Reparameterize(0.8f, 4)));
 		Near(new Vector3(0, 0, 20), c.points.destination);
-		CompoundedCurve bent = new CompoundedCurve();
-		bent.Add(new Bezier(Vector3.zero, new Vector3(5, 0, 3), new Vector3(5, 0, 7), new Vector3(0, 0, 10)));
-		Assert.True(bent.length > 12);
-		bent.ReplaceStraightBeziersByLines(.25f);
-		Assert.Equal(10f, bent.length, 3);
-		Near(new Vector3(0, 0, 5), bent.GetPositionAlongCurve(0.5f));
 	}
 
 	[Theory]

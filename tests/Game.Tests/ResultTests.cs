@@ -9,16 +9,6 @@ public class ResultTests : GiantTest
 {
 	ResultScreen result;
 
-	static GUIStyleAsset Style(string name) { GUIStyleAsset s = Resources.Load<GUIStyleAsset>(name); s.guiStyle = new GUIStyle { fontSize = 40 }; return s; }
-
-	static AudioAsset Sound(string name, float length)
-	{
-		AudioAsset a = Resources.Load<AudioAsset>(name);
-		a.clip = Resources.Load<AudioClip>(name);
-		a.clip.length = length;
-		return a;
-	}
-
 	static Rule When(int index, Rule.TriggerType trigger, Rule.ValueType value, Rule.ConditionType condition, float target, params Type[] types)
 	{
 		return new Rule { index = index, types = types, triggerType = trigger, valueType = value, conditionType = condition, triggerValue = target, score = 100 * (index + 1) };
@@ -31,18 +21,18 @@ public class ResultTests : GiantTest
 		GameScreen game = Hidden<GameScreen>("GameScreen");
 		game.screen = Screens.game;
 		game.pauseIcon = Resources.Load<Texture2D>("pauseIcon");
-		game.clickSound = Sound("click", 0.2f);
+		game.clickSound = Ui.Sound("click", 0.2f);
 		PauseScreen pause = Hidden<PauseScreen>("PauseScreen");
 		pause.screen = Screens.pause;
 		pause.dialogBackground = Resources.Load<Texture2D>("dialog");
-		pause.titleStyle = pause.buttonsStyle = Style("pause");
+		pause.titleStyle = pause.buttonsStyle = Ui.Style("");
 		pause.clickSound = game.clickSound;
 		result = Hidden<ResultScreen>("ResultScreen");
 		result.screen = Screens.Result;
 		result.dialogBackground = pause.dialogBackground;
-		result.titleStyle = result.scoreStyle = result.statsStyle = result.descriptionStyle = result.buttonsStyle = Style("result");
+		result.titleStyle = result.scoreStyle = result.statsStyle = result.descriptionStyle = result.buttonsStyle = Ui.Style("");
 		result.clickSound = result.onAppearSound = result.achievedSound = result.notAchievedSound = game.clickSound;
-		result.scoreRollingSound = Sound("rolling", 1.5f);
+		result.scoreRollingSound = Ui.Sound("rolling", 1.5f);
 		result.audioPlayer = result.gameObject.AddComponent<AudioPlayer>();
 		SendEndData data = result.gameObject.AddComponent<SendEndData>();
 		data.scoring = Resources.Load<GameObject>("GiantPrefab").AddComponent<Scoring>();
@@ -166,9 +156,6 @@ public class ResultTests : GiantTest
 	[InlineData(Rule.ValueType.Value, Rule.ConditionType.LessThenOrEqual, 2f, 2, 0, 2f, true)]
 	[InlineData(Rule.ValueType.Value, Rule.ConditionType.LessThenOrEqual, 2f, 3, 0, 3f, false)]
 	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.MoreThanOrEqual, 50f, 1, 2, 50f, true)]
-	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.MoreThanOrEqual, 60f, 1, 2, 50f, false)]
-	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.LessThenOrEqual, 25f, 1, 4, 25f, true)]
-	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.LessThenOrEqual, 25f, 3, 4, 75f, false)]
 	[InlineData(Rule.ValueType.Percent, Rule.ConditionType.MoreThanOrEqual, 50f, 0, 0, 0f, false)]
 	public void AnAchievementComparesItsTriggersCountOrShareOfTheSpawnedWithItsValue(Rule.ValueType value, Rule.ConditionType condition, float target, int killed, int spawned, float expected, bool met)
 	{

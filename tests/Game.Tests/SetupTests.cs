@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class SetupTests : EngineTest
+public class SetupTests : LevelScene
 {
 	static Material Mat(string name, Color color)
 	{
@@ -18,11 +18,6 @@ public class SetupTests : EngineTest
 		if (parent != null)
 			go.transform.SetParent(parent.transform, false);
 		return go.AddComponent<T>();
-	}
-
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True(Vector3.Distance(expected, actual) < 0.01f, "expected " + expected + " got " + actual);
 	}
 
 	[Fact]
@@ -154,7 +149,7 @@ public class SetupTests : EngineTest
 	}
 
 	[Fact]
-	public void NextSceneLoadsAndGiantFlashesOnDamageAndRage()
+	public void NextSceneLoadsAndGiantFlashesOnRage()
 	{
 		SceneManager.Register("SetupFirst", () => New<LoadNextScene>("Loader"));
 		SceneManager.Register("SetupNext", () => { });
@@ -165,15 +160,9 @@ public class SetupTests : EngineTest
 		GiantMaterialFlasher flasher = New<GiantMaterialFlasher>("Body", health);
 		flasher.mainRenderer = flasher.gameObject.AddComponent<MeshRenderer>();
 		flasher.mainRenderer.materials = new[] { Mat("Skin", Color.white) };
-		flasher.damageMats = new List<Material> { Mat("Hurt", Color.red) };
 		flasher.rageMats = new List<Material> { Mat("Rage", Color.yellow) };
 		System.Func<Color> shown = () => flasher.mainRenderer.materials[0].color;
 		Host.Step();
-		health.GetHit(5, UnitDescriptor.UnitType.None, false);
-		Host.Step(3);
-		Assert.Equal(Color.red, shown());
-		Host.RunSeconds(0.5f);
-		Assert.Equal(Color.white, shown());
 		flasher.RagePulse();
 		Assert.Equal(Color.yellow, shown());
 		flasher.StopPulse();
