@@ -130,7 +130,7 @@ public partial class AnimationDebugger : MonoBehaviour
 
         foreach (AnimationState s in _animations)
         {
-            animationSetsToWatch[0].animations.Add(s.name);
+            animationSetsToWatch[animationSetsToWatch.Count - 1].animations.Add(s.name);
         }
     }
 

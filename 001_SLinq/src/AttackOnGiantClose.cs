@@ -71,7 +71,8 @@ public class AttackOnGiantClose : MonoBehaviour {
 				// distanceToAttack.
 				direction.y = 0;
 				Vector3 copyDir = direction;
-				if (copyDir.magnitude < distanceToAttack) {
+				// A new attack starts once the last swing has played out.
+				if (copyDir.magnitude < distanceToAttack && animation[attackAnimation].enabled == false) {
 					attacking = true;
 					if(turnToGiant==true){
 						navigator.autoRotate = true;
@@ -85,6 +86,8 @@ public class AttackOnGiantClose : MonoBehaviour {
 				&& animation[attackAnimation].enabled == true) {
 				navigator.autoRotate = false;
 				HitGiantScoreDeduct();
+				// One hit a swing.
+				attacking = false;
 			}
 		}
 		

@@ -102,15 +102,15 @@ public class BalistaSquad : MonoBehaviour {
 				yield return null;
 			}
 			
-			// nextGiant starts at 0 or 1; after each aimed shot the next one is drawn from i to
-			// Length-2.
+			// nextGiant starts at 0 or 1; after each aimed shot the next one is drawn from i+1 to
+			// Length-2 (the last slot when i is Length-2).
 			if(nextGiant == i)
 			{
 				FireAtGiant((float)i);
 				
 				if(i < balistas.Length-1)
 				{
-					nextGiant = Random.Range(i, balistas.Length-1);
+					nextGiant = Random.Range(i + 1, balistas.Length-1);
 				}
 			}
 			else
@@ -168,6 +168,10 @@ public class BalistaSquad : MonoBehaviour {
 	
 	void FireAtGiant(Balista balista, float offset)
 	{
+		// With no giant spawned there is nothing to aim at.
+		if(giant == null)
+			return;
+		
 		Vector3 position = giant.position + giant.forward*Random.Range(4.0f, 8.0f) + giant.right*Random.Range(-5, 5);
 		Vector3 velocity;
 		

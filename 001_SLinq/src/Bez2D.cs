@@ -52,10 +52,10 @@ internal class Bez2D
         F = -H * 3 + 3 * controlPoint1.y;
 
         B = 3 * G - 6 * controlPoint1.x + 3 * controlPoint2.x;
-        E = -6 * H + 3 * controlPoint1.y * 2 + 3 * controlPoint2.y;
+        E = 3 * H - 6 * controlPoint1.y + 3 * controlPoint2.y;
 
-        A = -3 * G + 9 * controlPoint1.x - 9 * controlPoint2.x + 3 * end.x;
-        D = -H * 3 + controlPoint1.y * 9 - 9 * controlPoint2.y + 3 * end.y;
+        A = -G + 3 * controlPoint1.x - 3 * controlPoint2.x + end.x;
+        D = -H + controlPoint1.y * 3 - 3 * controlPoint2.y + end.y;
     }
 
 }

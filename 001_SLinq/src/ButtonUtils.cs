@@ -20,8 +20,10 @@ public static class ButtonUtils
 
 		Matrix4x4 t = c2 * m * c1;
 		
-		// GUI.matrix is left set, so later GUI calls this frame draw with the same scale.
+		// GUI.matrix is put back afterwards, so later GUI calls draw unscaled.
+		Matrix4x4 old = GUI.matrix;
 		GUI.matrix = t;
 		GUI.Label(rect, label, style);
+		GUI.matrix = old;
 	}
 }

@@ -71,9 +71,12 @@ public class CameraControl : MonoBehaviour
             mainCamera = GetComponent<Camera>();
     }
 
+    /// <summary>
+    /// Waits for a camera: the first frame can end before Start falls back to this object's own.
+    /// </summary>
     void LateUpdate()
     {
-        if (updateAutomatically)
+        if (updateAutomatically && mainCamera != null)
             UpdateCamera();
     }
 

@@ -152,9 +152,9 @@ public partial class CameraLayer
                     yield return null;
                 }
 
-                // The final call pins the fraction at the end value in case the last frame fell
+                // The final call pins the fraction at the end value, 1, in case the last frame fell
                 // short of it.
-                CrossFade(crossFadeScript, 1 - currentHeight, false);
+                CrossFade(crossFadeScript, 1, false);
 
                 if(current == crossFadeScript)
                     crossFadeScript = null;

@@ -133,10 +133,11 @@ public class CameraPanToTarget : TargetedCameraScript
                 up = Vector3.Lerp((_origin.up).normalized, (_destination.up).normalized, easedValue);
             }
 
-            if (!looksHigherUp)
+            // With no arc between the ends (an angle of 0) there is no lift, as d would divide by
+            // sin(0).
+            if (!looksHigherUp && angle > 0)
             {
-                // b is 90 degrees minus the arc angle, in radians. An angle of 0 makes the divisor
-                // sin(0) and d non-finite.
+                // b is 90 degrees minus the arc angle, in radians.
                 float b = Mathf.PI - (Mathf.PI/2) - angle * Mathf.Deg2Rad;
                 float d = Mathf.Sin(b / 2) * v1.magnitude / Mathf.Sin(angle * Mathf.Deg2Rad / 2);
 

@@ -26,6 +26,10 @@ public class ChangeWalkSpeedWhenTriggered : MonoBehaviour
         if (_giantSpeedProperties == null)
             _giantSpeedProperties = other.GetComponent<GiantSpeedProperties>();
 
+        // A collider without the speed component changes nothing.
+        if (_giantSpeedProperties == null)
+            return;
+
         // Snaps the speed at once to the soft stop speed or the maximum; no blend.
         if (triggerType == TriggerType.SlowDown)
             _giantSpeedProperties.speed = _giantSpeedProperties.SoftStopSpeed;

@@ -29,6 +29,7 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 	void Awake()
 	{
 		_trans = transform;
+		animation = GetComponentInChildren<Animation>();
 		
 		// The giant comes from ControlScreenHost first; GiantHealth.instance is the fallback.
 		ControlScreenHost controlScreenhost = ControlScreenHost.Instance;
@@ -175,6 +176,8 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 				_trans.rotation = Quaternion.Slerp(_trans.rotation, targetRotation, Time.deltaTime*t.normalizedValue);
 				// The pull toward the ground point is capped at half the remaining gap per frame.
 				_trans.position = Vector3.Lerp( _trans.position, hit.point, 0.5f * Mathf.Min(1, t.elapsed) );
+				
+				t.Update();
 			}
 			else
 			{
@@ -315,7 +318,8 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 
 	void PlayAnim(string anim)
 	{
-		if ( alive == true && animation != null )
+		// The flight and landing animations play once the giant has died.
+		if ( alive == false && animation != null )
 		{
 			animation.CrossFade(anim);
 		}

@@ -45,10 +45,10 @@ public class CrushableManager : MonoBehaviour {
 	
 	public void Crush()
 	{
-		// Each call first removes the head crushed last time, then crushes the new head.
-		if(selectedCrushable != null)
+		// Each call first removes the head crushed last time, then crushes the new head. A head that
+		// destroyed itself on its crush is removed too.
+		if(!ReferenceEquals(selectedCrushable, null))
 		{
-			selectedCrushable.Crush();
 			selectedCrushable = null;
 			crushables.RemoveAt(0);
 		}

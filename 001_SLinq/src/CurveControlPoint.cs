@@ -26,7 +26,11 @@ public partial class CurveControlPoint
 
     public CurveControlPoint(Vector3 pos, Vector3 tangent)
     {
-        // The given position and tangent are not stored; both handle lengths start at 0.4.
+        // Both handle lengths start at 0.4; the tangent places the handle points until the curve
+        // updates them.
+        this.pos = pos;
+        inPos = pos - tangent;
+        outPos = pos + tangent;
         ctrlIn = 0.4f;
         ctrlOut = 0.4f;
     }

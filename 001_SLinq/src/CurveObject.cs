@@ -13,6 +13,7 @@ public class CurveObject : MonoBehaviour
     public bool drawGizmos;
     private CompoundedCurve curveSequence;
     public List<CurveControlPoint> points;
+    private Vector3 appliedOffset;
 
     public int _current;
 
@@ -66,8 +67,7 @@ public class CurveObject : MonoBehaviour
         {
             curveSequence = new CompoundedCurve();
 
-            // Adds the object position to every point on each rebuild, so repeated rebuilds move
-            // the points again.
+            // Moves the points by how far the object has moved since the last rebuild.
             ApplyOffsetToPoints();
 
             for (int j = 0; j < points.Count - 1; j++)
@@ -84,18 +84,15 @@ public class CurveObject : MonoBehaviour
                     c = new Bezier(points[j].pos, points[j].pos
                         + transform.rotation * new Vector3(0, points[j].ctrlOut, 0)
                         + transform.rotation * reachingTangent.normalized * (points[j].pos - points[j + 1].pos).magnitude * 0.45f,
-                        points[j + 1].pos, transform.rotation * points[j].pos);
+                        points[j + 1].pos, points[j + 1].pos);
                 }
 
-                // Any point with a nonzero out rotation overrides this piece's curve.
-                foreach (CurveControlPoint pt in points)
+                // A piece whose start point has a nonzero out rotation turns its out handle by it.
+                if (points[j].outRotation != Quaternion.identity)
                 {
-                    if (pt.outRotation != Quaternion.identity)
-                    {
-                        Debug.Log(pt.outRotation);
-                        c = new Bezier(points[j].pos, points[j].pos + (points[j].rotation*pt.outRotation * new Vector3(0, points[j].ctrlOut, 0)),
-                                       points[j + 1].pos + (new Quaternion(.7f,.7f,.7f,.7f) * new Vector3(0, points[j + 1].ctrlIn, 0)), points[j + 1].pos);
-                    }
+                    Debug.Log(points[j].outRotation);
+                    c = new Bezier(points[j].pos, points[j].pos + (points[j].rotation*points[j].outRotation * new Vector3(0, points[j].ctrlOut, 0)),
+                                   points[j + 1].pos + (transform.rotation * new Vector3(0, points[j + 1].ctrlIn, 0)), points[j + 1].pos);
                 }
 
                 curveSequence.Add(c);
@@ -132,8 +129,8 @@ public class CurveObject : MonoBehaviour
 
         if (points.Count == 1 || !circle)
         {
-            nextIndex = index + 1 >= points.Count - 1 ? index : index + 1;
-            prevIndex = index - 1 <= 0 ? index : index - 1;
+            nextIndex = index + 1 > points.Count - 1 ? index : index + 1;
+            prevIndex = index - 1 < 0 ? index : index - 1;
         }
 
         UpdateTangents(points[prevIndex], points[index], points[nextIndex]);
@@ -144,11 +141,13 @@ public class CurveObject : MonoBehaviour
     /// </summary>
     void ApplyOffsetToPoints()
     {
+        Vector3 offset = transform.position - appliedOffset;
+        appliedOffset = transform.position;
         foreach (CurveControlPoint cp in points)
         {
-            cp.pos += transform.position;
-            cp.inPos += transform.position;
-            cp.outPos += transform.position;
+            cp.pos += offset;
+            cp.inPos += offset;
+            cp.outPos += offset;
         }
     }
 
@@ -167,11 +166,19 @@ public class CurveObject : MonoBehaviour
         MarkDirty();
     }
 
+    /// <summary>
+    /// Moves the points so that their middle lies on the object's origin.
+    /// </summary>
     public void Center()
     {
+        Vector3 middle = Vector3.zero;
+        foreach (CurveControlPoint pt in points)
+            middle += pt.pos / points.Count;
 
         foreach (CurveControlPoint pt in points)
-            pt.Invert();
+            pt.pos -= middle;
+
+        MarkDirty();
     }
 
     public void Scale()

@@ -26,10 +26,12 @@ public class GameStats : MonoBehaviour
     }
 
     /// <summary>
-    /// Called before the null check in RegisterSpawn, so a spawn with no instance throws here.
+    /// With no instance yet, nothing is counted.
     /// </summary>
     static void RegisterStart(UnitDescriptor.UnitType type)
     {
+        if (instance == null)
+            return;
         if (instance.stats == null)
             instance.stats = new Dictionary<UnitDescriptor.UnitType, Stats>();
         if (!instance.stats.ContainsKey(type))

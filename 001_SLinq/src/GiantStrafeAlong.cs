@@ -20,8 +20,9 @@ public class GiantStrafeAlong : MonoBehaviour
     	giantFollowCurve.currentT = Hunt.PositionToPoint(giantFollowCurve.rootTransform.position, giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get());
     	Vector3 _t  = giantFollowCurve.rootTransform.position;
         Vector3 _dt = giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().GetComponent<CurveObject>().Get().DerivativeAt(giantFollowCurve.currentT);
-		// The mover goes on the opposite side of the curve from its cross-product normal.
-		mover.transform.position = _t - Vector3.Cross(Vector3.up, _dt).normalized * Vector3.Distance(transform.position, _t);
+		// The mover goes on the side of the curve that this object is on.
+		Vector3 _n = Vector3.Cross(Vector3.up, _dt).normalized;
+		mover.transform.position = _t - _n * Vector3.Distance(transform.position, _t) * Mathf.Sign(Vector3.Dot(_t - transform.position, _n));
 		mover.transform.rotation = Hunt.PointToRotation(giantFollowCurve.currentT, giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get());
     }
 

@@ -27,6 +27,7 @@ public partial class LoadingScreen : InterfaceScreen
 	private bool loading;
 	private bool started;
 	private bool showHints;
+	private bool hintsFading;
 	private int currentHint;
 	private float buttonAlpha;
 	private float backgroundAlpha;
@@ -70,7 +71,7 @@ public partial class LoadingScreen : InterfaceScreen
 		buttonAlpha = 0.0f;
 		hintsAlpha = 0.0f;
 		controlsAlpha = 0.0f;
-		started = showHints = loading = false;
+		started = showHints = loading = hintsFading = false;
 		currentHint = 0;
 	}
 
@@ -83,10 +84,10 @@ public partial class LoadingScreen : InterfaceScreen
 
 		GUIPositions.Label(new Rect(Screen.width * 0.5f, GUIPositions.Pos(10), 0.0f, 0.0f), buttonStyle.text, buttonStyle.style, true);
 
-		// This check runs every frame the condition holds, so it can start overlapping hint
-		// animations.
-		if (hintsAlpha < 1.0f && (buttonAlpha == 1.0f && backgroundAlpha == 1.0f && !started)) 
+		// The hints fade in once a visit, however many frames the condition holds.
+		if (!hintsFading && hintsAlpha < 1.0f && (buttonAlpha == 1.0f && backgroundAlpha == 1.0f && !started)) 
 		{ 
+			hintsFading = true;
 			StartCoroutine(Animator("hintsAlpha", 0.0f, 1.0f, animDuration * 0.5f));
 		}
 

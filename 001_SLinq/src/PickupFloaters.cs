@@ -25,10 +25,12 @@ public class PickupFloaters : MonoBehaviour
     }
 
     /// <summary>
-    /// Unsubscribes so a destroyed listener is not called by a giant that outlives it.
+    /// Unsubscribes so a destroyed listener is not called by a giant or spawner that outlives it.
     /// </summary>
     private void OnDestroy()
     {
+        if(spawner != null)
+            spawner.onSpawned -= OnSpawned;
         if(combat != null)
             combat.pickedup -= OnPickedup;
     }

@@ -47,8 +47,8 @@ public class PlayRandom : MonoBehaviour {
 		player.PlayAsset(audioAssets[index]);
 		
 		StopCoroutine("DelayPlay");
-		// Restarting cancels any delayed play still pending on this object.
-		StartCoroutine("DelayPlay",true);
+		// Restarting cancels any delayed play still pending on this object, which stays.
+		StartCoroutine("DelayPlay",false);
 	}
 	
 	public void Stop()
@@ -63,7 +63,7 @@ public class PlayRandom : MonoBehaviour {
 		yield return new WaitForSeconds(delay + Random.Range(0.0f, maxRandomOffsetSeconds));
 		
 		// The repeat check is skipped when ignoreDuplicatePlayProtection is set.
-		if(destroyAtEnd == true && ignoreDuplicatePlayProtection == false && lastPlay.ContainsKey(asset.name) == true && Time.time - lastPlay[asset.name] < PLAY_WAIT_TIME)
+		if(ignoreDuplicatePlayProtection == false && lastPlay.ContainsKey(asset.name) == true && Time.time - lastPlay[asset.name] < PLAY_WAIT_TIME)
 		{
 			yield break;
 		}
@@ -88,7 +88,7 @@ public class PlayRandom : MonoBehaviour {
 			player.SetVolume(targetValue);
 		}
 		
-		// Play always passes true, so this object is destroyed after the delayed play.
+		// Only a one-shot object started with destroyAtEnd is destroyed after the delayed play.
 		if(destroyAtEnd == true)
 		{
 			Destroy(gameObject);

@@ -33,11 +33,13 @@ public class PlayRandomGiantGrunts: MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Any trigger entry grunts at once, then resumes the random loop after 0.5 s.
+	/// Any trigger entry grunts at once, then resumes the random loop after 0.5 s; a pending
+	/// resume is replaced, so one loop runs.
 	/// </summary>
 	void OnTriggerEnter()
 	{
 		StopCoroutine("Grunt");
+		StopCoroutine("PushbackGrunt");
 		StartCoroutine("PushbackGrunt");
 	}
 

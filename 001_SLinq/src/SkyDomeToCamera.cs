@@ -14,7 +14,7 @@ public class SkyDomeToCamera : MonoBehaviour
     {
         // Looks up the main camera only until one is found; after that it keeps the cached
         // transform.
-        if (_camTrans == null)
+        if (_camTrans == null && Camera.main != null)
             _camTrans = Camera.main.transform;
             
             if (_camTrans != null)

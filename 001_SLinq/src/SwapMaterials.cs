@@ -65,7 +65,8 @@ public class SwapMaterials : MonoBehaviour
         if(renderer.material.HasProperty("_Color"))
             m.SetColor("_Color", renderer.material.GetColor("_Color"));
 
-        // Replaces the material; the copy made by reading renderer.material is not destroyed here.
+        // Replaces the material and destroys the copy made by reading renderer.material.
+        Destroy(renderer.material);
         renderer.material = m;
     }
 }

@@ -78,17 +78,18 @@ public abstract class TargetedCameraScript : CameraScript
     {
         completed = false;
 
+        // The waits are started by name, so a restart stops an earlier wait of either kind.
         if (duration <= 0)
         {
-            // StopCoroutine by name only stops coroutines started by name, so an earlier coroutine
-            // started by reference keeps running.
             StopCoroutine("WaitForDuration");
-            StartCoroutine(WaitForCompleted());
+            StopCoroutine("WaitForCompleted");
+            StartCoroutine("WaitForCompleted");
         }
         else
         {
             StopCoroutine("WaitForCompleted");
-            StartCoroutine(WaitForDuration());
+            StopCoroutine("WaitForDuration");
+            StartCoroutine("WaitForDuration");
         }
     }
 

@@ -16,8 +16,12 @@ public class TriggerChangeMaxOffset : MonoBehaviour
         if (_gifocu == null)
             _gifocu = other.GetComponentInChildren<GiantFollowCurve>();
 
+        // A new entry restarts the blend from where it is, so only one blend runs.
         if (_gifocu != null)
-            StartCoroutine(Transit());
+        {
+            StopCoroutine("Transit");
+            StartCoroutine("Transit");
+        }
     }
 
     /// <summary>
