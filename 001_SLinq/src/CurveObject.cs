@@ -167,16 +167,21 @@ public class CurveObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the points so that their middle lies on the object's origin.
+    /// Moves the points so that their middle lies on the object's origin (the points carry the
+    /// object's offset once the curve is built).
     /// </summary>
     public void Center()
     {
-        Vector3 middle = Vector3.zero;
+        Vector3 middle = -appliedOffset;
         foreach (CurveControlPoint pt in points)
             middle += pt.pos / points.Count;
 
         foreach (CurveControlPoint pt in points)
+        {
             pt.pos -= middle;
+            pt.inPos -= middle;
+            pt.outPos -= middle;
+        }
 
         MarkDirty();
     }

@@ -76,6 +76,19 @@ public class AudioTests : EngineTest
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void APlayWithADelayPlaysAgainLaterAndKeepsItsObject()
+	{
+		PlayRandom step = Random("Peasant", Sound("step", 1f));
+		step.delay = 0.4f;
+		Show(step);
+		step.Play();
+		Host.RunSeconds(0.5f);
+		Assert.Equal(2, Playing("step").Length);
+		Assert.True(step != null && step.gameObject.activeInHierarchy);
+		Assert.Empty(Host.errors);
+	}
+
 	[Theory]
 	[InlineData(1, 1)]
 	[InlineData(2, 2)]

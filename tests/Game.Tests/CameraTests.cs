@@ -66,6 +66,16 @@ public class CameraTests : LevelScene
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void WithNoCameraAssignedTheControlWaitsAFrameForItsOwn()
+	{
+		Rig(Spot(5));
+		_control.mainCamera = null;
+		Host.Step(2);
+		Assert.Equal(5f, _view.transform.position.x);
+		Assert.Empty(Host.errors);
+	}
+
 	[Theory]
 	[InlineData(0f, 0f, 5f)]
 	[InlineData(1f, 1f, 0f)]
@@ -117,6 +127,22 @@ public class CameraTests : LevelScene
 		Host.RunSeconds(0.6f);
 		Near(new Vector3(0, 0, 10), _view.transform.position);
 		Assert.Equal(40f, _view.fieldOfView);
+		SceneState.mainGiantEntity = null;
+	}
+
+	[Fact]
+	public void APanWithNoEndsHoldsTheCameraAtItsOwnSpot()
+	{
+		Rig(null);
+		SceneState.mainGiantEntity = Hidden("Giant");
+		CameraPanToTarget pan = Hidden<CameraPanToTarget>("Pan");
+		pan.transform.position = new Vector3(0, 0, -10);
+		Show(pan);
+		Host.Step(2);
+		_control.layers[0].CutTo(pan, 0, true, EasingType.Linear);
+		Host.RunSeconds(0.5f);
+		Near(new Vector3(0, 0, -10), _view.transform.position);
+		Near(Vector3.forward, _view.transform.forward);
 		SceneState.mainGiantEntity = null;
 	}
 }

@@ -61,7 +61,27 @@ public class DamageTests : GiantTest
 	}
 
 	[Fact]
-	public void TheCrushablesAreScaredAtStartAndCrushedOneAtATimeInOrder()
+	public void WithAControlScreenHostACharacterNearTheGiantFliesSettlesAndWalks()
+	{
+		Giant();
+		ControlScreenHost host = Hidden<ControlScreenHost>("Host");
+		host.giantHealth = health;
+		CharacterFlyAwayOnDeath peasant = Hidden<CharacterFlyAwayOnDeath>("Peasant");
+		peasant.groundLayers = 1;
+		peasant.flyAnim = "fly";
+		peasant.walkAnim = "walk";
+		Animation anim = peasant.gameObject.AddComponent<Animation>();
+		peasant.transform.position = new Vector3(2, 0, 0);
+		Show(host, peasant);
+		health.OnHit(health.maxHealth);
+		Host.Step();
+		Assert.True(anim["fly"].enabled);
+		Host.RunSeconds(1.2f);
+		Assert.True(anim["walk"].enabled);
+		Assert.Empty(Host.errors);
+	}
+
+	static CrushableManager Crowd(bool animated)
 	{
 		AudioAsset sound = Resources.Load<AudioAsset>("Crunch");
 		sound.clip = Resources.Load<AudioClip>("Crunch");
@@ -70,8 +90,11 @@ public class DamageTests : GiantTest
 		for (int i = 0; i < 3; i++)
 		{
 			Crushable c = Hidden<Crushable>("Cart" + i);
-			c.animation = c.gameObject.AddComponent<Animation>();
-			c.animation.clip = new AnimationClip();
+			if (animated)
+			{
+				c.animation = c.gameObject.AddComponent<Animation>();
+				c.animation.clip = new AnimationClip();
+			}
 			c.idleAnim = "cower";
 			c.impactAnim = "squash";
 			c.crushEffect = (GameObject)Resources.Load("Splat");
@@ -82,12 +105,24 @@ public class DamageTests : GiantTest
 		}
 		Show(crowd);
 		Host.Step();
-		Assert.All(crowd.crushables, c => Assert.True(c.GetComponent<Animation>()["cower"].enabled));
+		return crowd;
+	}
+
+	[Theory]
+	[InlineData(true, 1.1f)]
+	[InlineData(false, 0f)]
+	public void TheCrushablesAreScaredAtStartAndCrushedOneAtATimeInOrder(bool animated, float seconds)
+	{
+		CrushableManager crowd = Crowd(animated);
+		if (animated)
+			Assert.All(crowd.crushables, c => Assert.True(c.GetComponent<Animation>()["cower"].enabled));
 
 		crowd.Crush();
-		Host.RunSeconds(1.1f);
+		Host.RunSeconds(seconds);
+		Host.Step();
 		crowd.Crush();
-		Host.RunSeconds(1.1f);
+		Host.RunSeconds(seconds);
+		Host.Step();
 		Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Splat(Clone)"));
 		Assert.Equal(new[] { false, false, true }, new[] { "Cart0", "Cart1", "Cart2" }.Select(n => GameObject.Find(n) != null));
 		Assert.Empty(Host.errors);

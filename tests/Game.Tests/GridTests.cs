@@ -118,6 +118,29 @@ public class GridTests : EngineTest
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void AUnitTheGiantHitAttacksItOnceASwingWhileItIsClose()
+	{
+		GiantSpawner spawner = Hidden<GiantSpawner>("Spawner");
+		GiantHealth giant = Hidden<GiantHealth>("Giant");
+		giant.gameObject.AddComponent<Health>();
+		GameObject knight = Hidden("Knight");
+		knight.transform.position = new Vector3(2, 0, 0);
+		Health health = knight.AddComponent<Health>();
+		knight.AddComponent<Animation>().AddClip(new AnimationClip { length = 1.5f }, "stab");
+		AttackOnGiantClose attack = knight.AddComponent<AttackOnGiantClose>();
+		attack.attackAnimation = "stab";
+		attack.distanceToAttack = 5;
+		attack.damage = 10;
+		attack.navigator = knight.AddComponent<GridNavigator>();
+		Show(spawner, giant, health);
+		Host.Step();
+		health.Damage(0, giant.gameObject);
+		Host.RunSeconds(3f);
+		Assert.Equal(80, giant.health);
+		Assert.Empty(Host.errors);
+	}
+
 	[Theory]
 	[InlineData("PeasantBehaviour", "PeasantBehaviour", new[] { 5, 3, 7, 1 })]
 	[InlineData("SpearmanBehaviour", "SpearmanBehaviour", new[] { 5, 3, 7, 1 })]

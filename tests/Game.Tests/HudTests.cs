@@ -186,4 +186,12 @@ public class HudTests : LevelScene
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Empty(Host.errors);
 	}
+
+	[Fact]
+	public void AScaledLabelLeavesTheGuiMatrixAsItFoundIt()
+	{
+		ButtonUtils.Label(new Rect(10, 10, 100, 20), "Score", new GUIStyle(), 2f);
+		Assert.NotNull(Ui.Drawn("Score"));
+		Assert.Equal(Matrix4x4.identity, GUI.matrix);
+	}
 }

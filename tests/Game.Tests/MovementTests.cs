@@ -14,7 +14,7 @@ public abstract class LevelScene : EngineTest
 		seg.curve = seg.gameObject.AddComponent<CurveObject>();
 		seg.curve.points = new List<CurveControlPoint>();
 		foreach (Vector3 p in pts)
-			seg.curve.points.Add(new CurveControlPoint(p, Vector3.zero) { pos = p });
+			seg.curve.points.Add(new CurveControlPoint(p, Vector3.zero));
 		return seg;
 	}
 
@@ -101,6 +101,47 @@ public class MovementTests : LevelScene
 		Host.RunSeconds(3f);
 		Assert.True(giant == null);
 		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void StrafingPutsTheMoverBesideTheCurveOnTheSideStrafedTo()
+	{
+		PlayerInput.enableInput = false;
+		LevelSegment seg = Segment("S", Vector3.zero, new Vector3(0, 0, 20));
+		PlayerInput input = Hidden<PlayerInput>("Input");
+		input.rootTransform = new GameObject("Root") { transform = { position = new Vector3(0, 0, 10) } }.transform;
+		GiantFollowCurve follow = Hidden<GiantFollowCurve>("Follow");
+		follow.enabled = false;
+		follow.rootTransform = input.rootTransform; follow.currentSegment = seg;
+		GiantStrafeAlong strafe = Hidden<GiantStrafeAlong>("Strafer");
+		strafe.transform.position = input.rootTransform.position;
+		strafe.giantFollowCurve = follow; strafe.playerInput = input;
+		strafe.mover = Hidden<GiantMover>("Mover");
+		strafe.mover.rootTransform = new GameObject("MovedRoot").transform;
+		Show(seg, input, follow, strafe, strafe.mover);
+		Input.SetAxis("Horizontal", 1);
+		Host.RunSeconds(0.5f);
+		Input.SetAxis("Horizontal", 0);
+		Near(new Vector3(4, 0, 10), strafe.mover.transform.position, 0.3f);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void ACurveObjectBuildsEachPieceFromItsOwnPointsMovedOnceToTheObject()
+	{
+		CurveObject curve = Segment("S", Vector3.zero, new Vector3(0, 0, 10), new Vector3(0, 0, 20)).curve;
+		curve.transform.position = new Vector3(5, 0, 0);
+		curve.points[0].outRotation = Quaternion.Euler(0, 0, 90);
+		Near(new Vector3(5, 0, 0), curve.Get().GetPositionAlongCurve(0));
+		curve.MarkDirty();
+		Near(new Vector3(5, 0, 0), curve.Get().GetPositionAlongCurve(0));
+		Near(Vector3.down, curve.Get().DerivativeAt(1).normalized);
+		curve.circle = true;
+		curve.MarkDirty();
+		Near(new Vector3(5, 0, 20), curve.Get().GetPositionAlongCurve(1));
+		curve.transform.position = new Vector3(5, 0, 3);
+		curve.Center();
+		Near(new Vector3(5, 0, 3), (curve.points[0].pos + curve.points[1].pos + curve.points[2].pos) / 3);
 	}
 
 	[Fact]
