@@ -89,6 +89,24 @@ public class AudioTests : EngineTest
 		Assert.Empty(Host.errors);
 	}
 
+	[Fact]
+	public void ABuildingEnteredPlaysOneOfItsSoundsAndShakesTheCamera()
+	{
+		CameraShaker shaker = Hidden<CameraShaker>("Camera");
+		GameObject house = Hidden("House");
+		house.AddComponent<AttackDirectionSprites>();
+		RandomBuildingAudioAndCameraShake crash = house.AddComponent<RandomBuildingAudioAndCameraShake>();
+		crash.assets = new[] { Sound("crash", 1f) };
+		crash.player = Hidden<AudioPlayer>("Player");
+		crash.minInt = crash.maxInt = 2;
+		Show(shaker, crash, crash.player);
+		house.SendMessage("OnTriggerEnter");
+		Host.Step();
+		Assert.Single(Playing("crash"));
+		Assert.True(shaker.isPlaying);
+		Assert.Empty(Host.errors);
+	}
+
 	[Theory]
 	[InlineData(1, 1)]
 	[InlineData(2, 2)]
