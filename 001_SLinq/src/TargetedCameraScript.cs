@@ -79,18 +79,13 @@ public abstract class TargetedCameraScript : CameraScript
         completed = false;
 
         // The waits are started by name, so a restart stops an earlier wait of either kind.
+        StopCoroutine("WaitForDuration");
+        StopCoroutine("WaitForCompleted");
+
         if (duration <= 0)
-        {
-            StopCoroutine("WaitForDuration");
-            StopCoroutine("WaitForCompleted");
             StartCoroutine("WaitForCompleted");
-        }
         else
-        {
-            StopCoroutine("WaitForCompleted");
-            StopCoroutine("WaitForDuration");
             StartCoroutine("WaitForDuration");
-        }
     }
 
     public override void OnStopMoving()
