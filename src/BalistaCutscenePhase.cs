@@ -27,7 +27,7 @@ public class BalistaCutscenePhase : LevelPhase
     {
 
         // Runs before the first frame wait.
-        SceneState.fsm.UnlockRennieAll();
+        SceneState.fsm.UnlockAllRenderers();
 
         yield return null;
 

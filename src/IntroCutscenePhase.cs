@@ -7,7 +7,7 @@ public partial class IntroCutscenePhase : LevelPhase
 {
     public Cutscene cutscene;
     public GameObject giant;
-    public Renderer overlayRennie;
+    public Renderer overlayRenderer;
 
     public IngameMusicManager ingameMusicManager;
 
@@ -30,7 +30,7 @@ public partial class IntroCutscenePhase : LevelPhase
     void Awake()
     {
         // Runs in Awake, before the phase is activated.
-        SceneState.fsm.UnlockRennieAll();
+        SceneState.fsm.UnlockAllRenderers();
     }
 
     public override void OnActivate()

@@ -46,17 +46,17 @@ public static class SceneState
         /// <summary>
         /// Renderers held hidden by the scene; a cutscene unlocks them all before it starts.
         /// </summary>
-        public List<Renderer> lockedRennies = new List<Renderer>();
+        public List<Renderer> lockedRenderers = new List<Renderer>();
 
-        public void UnlockRennieAll()
+        public void UnlockAllRenderers()
         {
-            foreach (Renderer rennie in lockedRennies)
+            foreach (Renderer renderer in lockedRenderers)
             {
-                if (rennie != null)
-                    rennie.enabled = true;
+                if (renderer != null)
+                    renderer.enabled = true;
             }
 
-            lockedRennies.Clear();
+            lockedRenderers.Clear();
         }
     }
 }
