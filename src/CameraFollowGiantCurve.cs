@@ -102,7 +102,7 @@ public class CameraFollowGiantCurve : CameraScript
 
         // pos is reused here as the look-at point on the curve; it is overwritten below with the
         // real camera position.
-        giantMovement.GetLookputAt(settings.lookAhead * lookAheadMult, out pos, out fwd);
+        giantMovement.GetLookAheadAt(settings.lookAhead * lookAheadMult, out pos, out fwd);
 
         Vector3 giantPos = giantMovement.transform.position;
         forward = (pos - giantPos).normalized;

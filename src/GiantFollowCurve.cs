@@ -90,15 +90,15 @@ public class GiantFollowCurve : MonoBehaviour
 	void InitCurveData()
     {
     	curves = new List<Curve>();
-		CurveObject _co = currentSegment.curve;
+		CurveObject curveObject = currentSegment.curve;
 
-		while(_co != null)
+		while(curveObject != null)
 		{
-			CurveObject _n = _co.connection;
-			Curve _c = _co.Get();
-			_c.ResolveConnection(_n);
-			curves.Add(_c);
-			_co = _n;
+			CurveObject next = curveObject.connection;
+			Curve curve = curveObject.Get();
+			curve.ResolveConnection(next);
+			curves.Add(curve);
+			curveObject = next;
 		}
     }
 	
@@ -181,7 +181,7 @@ public class GiantFollowCurve : MonoBehaviour
     /// The point ahead units further along the curve chain than the giant, and the curve's direction
     /// there; until Start has gathered the curves, the travel position and world forward.
     /// </summary>
-    public void GetLookputAt(float ahead, out Vector3 pos, out Vector3 fwd)
+    public void GetLookAheadAt(float ahead, out Vector3 pos, out Vector3 fwd)
     {
 		pos = travelPosition;
 		fwd = Vector3.forward;

@@ -11,18 +11,18 @@ public class GiantStrafeAlong : MonoBehaviour
     {
     	// Strafing moves this object 8 units per second along its own right axis.
     	if(playerInput.strafingRight)
-    		transform.position += transform.right * 8f * Time.deltaTime;
+    		transform.position += transform.right * GiantSpeedProperties.MAX_STRAFE_SPEED * Time.deltaTime;
     	else if(playerInput.strafingLeft)
-    		transform.position -= transform.right * 8f * Time.deltaTime;
+    		transform.position -= transform.right * GiantSpeedProperties.MAX_STRAFE_SPEED * Time.deltaTime;
 
     	// The curve parameter is found from the root position, then the mover is set beside the
     	// curve at the distance between this object and the root.
     	giantFollowCurve.currentT = Hunt.PositionToPoint(giantFollowCurve.rootTransform.position, giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get());
-    	Vector3 _t  = giantFollowCurve.rootTransform.position;
-        Vector3 _dt = giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().GetComponent<CurveObject>().Get().DerivativeAt(giantFollowCurve.currentT);
+    	Vector3 rootPosition = giantFollowCurve.rootTransform.position;
+        Vector3 derivative = giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get().DerivativeAt(giantFollowCurve.currentT);
 		// The mover goes on the side of the curve that this object is on.
-		Vector3 _n = Vector3.Cross(Vector3.up, _dt).normalized;
-		mover.transform.position = _t - _n * Vector3.Distance(transform.position, _t) * Mathf.Sign(Vector3.Dot(_t - transform.position, _n));
+		Vector3 normal = Vector3.Cross(Vector3.up, derivative).normalized;
+		mover.transform.position = rootPosition - normal * Vector3.Distance(transform.position, rootPosition) * Mathf.Sign(Vector3.Dot(rootPosition - transform.position, normal));
 		mover.transform.rotation = Hunt.PointToRotation(giantFollowCurve.currentT, giantFollowCurve.currentSegment.curve.GetComponent<CurveObject>().Get());
     }
 

@@ -18,13 +18,13 @@ public class Interactible : MonoBehaviour
 
 	public float initialTimeout;
 
-	Collider dranovel;
+	Collider parentCollider;
 
 	private void Awake()
 	{
 		_trans = transform;
 		if(parentObject)
-		dranovel = parentObject.GetComponent<Collider>();
+		parentCollider = parentObject.GetComponent<Collider>();
 		// The collider is turned back on only after initialTimeout seconds, so it must start
 		// disabled for the delay to matter.
 		StartCoroutine(Timeout());

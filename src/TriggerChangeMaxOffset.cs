@@ -4,7 +4,7 @@ using System.Collections;
 
 public class TriggerChangeMaxOffset : MonoBehaviour
 {
-    private GiantFollowCurve _gifocu;
+    private GiantFollowCurve _giantFollowCurve;
     public float targetOffset;
     public float duration;
 
@@ -13,11 +13,11 @@ public class TriggerChangeMaxOffset : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // The first collider found is kept, so later entries blend that same giant.
-        if (_gifocu == null)
-            _gifocu = other.GetComponentInChildren<GiantFollowCurve>();
+        if (_giantFollowCurve == null)
+            _giantFollowCurve = other.GetComponentInChildren<GiantFollowCurve>();
 
         // A new entry restarts the blend from where it is, so only one blend runs.
-        if (_gifocu != null)
+        if (_giantFollowCurve != null)
         {
             StopCoroutine("Transit");
             StartCoroutine("Transit");
@@ -31,13 +31,13 @@ public class TriggerChangeMaxOffset : MonoBehaviour
     IEnumerator Transit()
     {
         Timer t = new Timer(true, duration);
-        cachedOffset = _gifocu.maxOffset;
+        cachedOffset = _giantFollowCurve.maxOffset;
         while (t.isNotFinished)
         {
-            _gifocu.maxOffset = Mathf.Lerp(cachedOffset, targetOffset, t.time / t.duration);
+            _giantFollowCurve.maxOffset = Mathf.Lerp(cachedOffset, targetOffset, t.time / t.duration);
             yield return null;
         }
-        _gifocu.maxOffset = targetOffset;
+        _giantFollowCurve.maxOffset = targetOffset;
 
         yield break;
     }
