@@ -59,19 +59,19 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 		// most once.
 		if ( this.giant == null )
 		{
-			GiantHealth GH_go = GiantHealth.instance;
+			GiantHealth instanceHealth = GiantHealth.instance;
 			
-			if ( GH_go == null )
+			if ( instanceHealth == null )
 			{
 				Debug.LogError("FATAL ERROR. CANT FIND GIANTHEALTH OBJECT.");
 			}
 			else
 			{
-				this.giant = GH_go.gameObject;
+				this.giant = instanceHealth.gameObject;
 				
 				Debug.LogWarning("Found Giant By GiantHealth.instance.gameObject." );
 				
-				GH_go.onDied += OnDied;
+				instanceHealth.onDied += OnDied;
 			}
 		}
 	}
@@ -131,9 +131,7 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 						rotator.maxDegreesPerSecond = 9;
 					}
 					
-					Transform up = flyAlongAxis == FlyAlongAxis.Up ? _trans : (flyAlongAxis == FlyAlongAxis.Right ? _trans : _trans);
-					
-					Vector3 yOff = up.up*UnityEngine.Random.Range(minYOffset, maxYOffset);
+					Vector3 yOff = _trans.up*UnityEngine.Random.Range(minYOffset, maxYOffset);
 					_trans.position += (dir*Time.deltaTime*flightSpeed) + yOff;
 					
 					// The timer advances only on frames where the character moved.
@@ -155,11 +153,9 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 			Component.Destroy(rotate);
 		}
 		
-		Transform forwardToRotateTo = flyAlongAxis == FlyAlongAxis.Up ? _trans : (flyAlongAxis == FlyAlongAxis.Right ? _trans : _trans);
-		
 		// Faces back against the flight direction; corpseUpAxis picks the extra quarter turn that
 		// lays the body down.
-		Quaternion targetRotation = Quaternion.LookRotation(-dir.normalized, Vector3.Slerp(_trans.up, forwardToRotateTo.up, 0.3f).normalized) * Quaternion.AngleAxis(90*(corpseUpAxis == FlyAlongAxis.Up ? -1 : 1), corpseUpAxis == FlyAlongAxis.Forward ? -_trans.right : (corpseUpAxis == FlyAlongAxis.Right ? -_trans.up : _trans.forward));
+		Quaternion targetRotation = Quaternion.LookRotation(-dir.normalized, Vector3.Slerp(_trans.up, _trans.up, 0.3f).normalized) * Quaternion.AngleAxis(90*(corpseUpAxis == FlyAlongAxis.Up ? -1 : 1), corpseUpAxis == FlyAlongAxis.Forward ? -_trans.right : (corpseUpAxis == FlyAlongAxis.Right ? -_trans.up : _trans.forward));
 		
 		
 		// The body then settles for a second, as in EndFly.
@@ -213,11 +209,11 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 		// Flight ends once the character is 3 units above the giant's centre height.
 		float standardFlightEnd = giantYPosition + 3;
 		
-		bool IsEnd = false;
+		bool ended = false;
 		
 		Timer t = new Timer( flightDuration );
 		
-		while( ! IsEnd )
+		while( ! ended )
 		{
 			Vector3 newPosition = _trans.position;
 			
@@ -229,19 +225,19 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 				
 				if ( t.complete )
 				{
-					IsEnd = true;
+					ended = true;
 				}
 				
-				GiantFollowCurve GFC = giant.GetComponent<GiantFollowCurve>();
+				GiantFollowCurve giantCurve = giant.GetComponent<GiantFollowCurve>();
 				
-				if ( GFC == null )
+				if ( giantCurve == null )
 				{
 					Debug.LogError("GiantFollowCurve is null");
 				}
 				
 				// Moves exactly 1 unit per frame along the giant's delta with y forced to 1: a
 				// delta of (0.3,0,0) becomes about (0.29,0.96,0).
-				Vector3 dir = GFC.deltaPosition;
+				Vector3 dir = giantCurve.deltaPosition;
 				
 				dir.y = 1;
 				dir.Normalize();
@@ -252,7 +248,7 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 			}
 			else
 			{
-				IsEnd = true;
+				ended = true;
 			}
 			
 			yield return null;
@@ -269,23 +265,19 @@ public class CharacterFlyAwayOnDeath : MonoBehaviour {
 		rotator.minDegreesPerSecond = 6;
 		rotator.maxDegreesPerSecond = 9;
 		
-		Transform corpseUpAxiesTrans = corpseUpAxis == FlyAlongAxis.Up ? _trans : (corpseUpAxis == FlyAlongAxis.Forward ? _trans : _trans);
+		Quaternion targetRotation = Quaternion.LookRotation( Vector3.down, _trans.up );
 		
-		Quaternion targetRotation = Quaternion.LookRotation( Vector3.down, corpseUpAxiesTrans.up );
-		
-		RaycastHit getGround;
+		RaycastHit groundHit;
 		
 		Timer t = new Timer(1);
 		
 		while(t.complete == false)
 		{
 			// Unlike Fly, this ray starts at the character's own position, not 2 units above it.
-			bool ray_hit = Physics.Raycast( _trans.position, Vector3.down * 4, out getGround, 10, groundLayers.value );
-			
-			if ( ray_hit )
+			if ( Physics.Raycast( _trans.position, Vector3.down * 4, out groundHit, 10, groundLayers.value ) )
 			{
 				_trans.rotation = Quaternion.Slerp(_trans.rotation, targetRotation, Time.deltaTime*t.normalizedValue);
-				_trans.position = Vector3.Lerp( _trans.position, getGround.point, 0.5f * Mathf.Min(1, t.elapsed) );
+				_trans.position = Vector3.Lerp( _trans.position, groundHit.point, 0.5f * Mathf.Min(1, t.elapsed) );
 				
 				t.Update();
 				
