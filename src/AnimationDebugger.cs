@@ -145,7 +145,7 @@ public partial class AnimationDebugger : MonoBehaviour
             set.animations.Sort(delegate (string x, string y)
             {
                 // sort by key first
-                int compared = ((AnimationState)_animations[x]).layer.CompareTo(((AnimationState)_animations[y]).layer);
+                int compared = _animations[x].layer.CompareTo(_animations[y].layer);
 
                 // sort alphabetically is layer is the same
                 return compared == 0 ? x.CompareTo(y) : compared;

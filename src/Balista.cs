@@ -15,7 +15,7 @@ public class Balista : MonoBehaviour {
    /// </summary>
    public void Fire(Vector3 velocity)
    {
-      GameObject projectile = (GameObject)Instantiate(projectiles[Random.Range(0, projectiles.Length)], firePosition.position, firePosition.rotation);
+      GameObject projectile = Instantiate(projectiles[Random.Range(0, projectiles.Length)], firePosition.position, firePosition.rotation);
       projectile.GetComponent<BalistaProjectile>().Launch(velocity);
    }
 

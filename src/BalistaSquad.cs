@@ -76,7 +76,7 @@ public class BalistaSquad : MonoBehaviour {
 				}
 				
 				// A slot picked as nextBalista fires at the giant at once, with no wait.
-				FireAtGiant((float)i);
+				FireAtGiant(i);
 				continue;
 			}
 			
@@ -106,7 +106,7 @@ public class BalistaSquad : MonoBehaviour {
 			// Length-2 (the last slot when i is Length-2).
 			if(nextGiant == i)
 			{
-				FireAtGiant((float)i);
+				FireAtGiant(i);
 				
 				if(i < balistas.Length-1)
 				{

@@ -18,7 +18,7 @@ public class CreateSpearmanGroup:MonoBehaviour {
 			float animationTime = Random.Range(0f,1f);
 			string animationName = randomTimeAnimationNames[Random.Range(0,randomTimeAnimationNames.Length)];
 			
-			GameObject child = (GameObject)Instantiate(
+			GameObject child = Instantiate(
 				spearManPrefab,
 				pivot.transform.position,
 				pivot.transform.rotation

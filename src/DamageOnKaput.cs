@@ -32,7 +32,7 @@ public class DamageOnKaput : MonoBehaviour {
 			// The blood spark faces opposite this object's forward, sits 0.2 out along that
 			// direction and is removed after 0.35 s.
 			GameObject spark = Resources.Load("BloodSpark") as GameObject;
-			GameObject fx = (GameObject)Instantiate(spark, transform.position, Quaternion.identity);
+			GameObject fx = Instantiate(spark, transform.position, Quaternion.identity);
 			fx.transform.forward = -transform.forward;
 			fx.transform.position += fx.transform.forward * 0.2f;
 			Destroy(fx, 0.35f);

@@ -55,7 +55,7 @@ public class Floaters : MonoBehaviour
 	void Create(string text, Vector2 position, Color? color, float speed, float scale, GameObject prefab)
 	{
 		// Spawns at this object's transform; the screen position is passed on separately.
-		GameObject go = (GameObject)GameObject.Instantiate(prefab, transform.position, transform.rotation);
+		GameObject go = GameObject.Instantiate(prefab, transform.position, transform.rotation);
 		
 		SimpleFloater floater = go.GetComponent<SimpleFloater>();
 		floater.Initialize(text, position, color, speed, scale);

@@ -57,7 +57,7 @@ public class GiantSpawner : MonoBehaviour
     /// </summary>
     public GameObject Spawn(GameObject prefab, Vector3 position, float offset, Quaternion rotation, Transform parent)
     {
-        GameObject spawned = (GameObject)Instantiate(prefab, position + rotation * Vector3.right * offset, rotation);
+        GameObject spawned = Instantiate(prefab, position + rotation * Vector3.right * offset, rotation);
         spawned.transform.parent = parent;
         return spawned;
     }
@@ -87,7 +87,7 @@ public class GiantSpawner : MonoBehaviour
             spawnPoint.position = LevelSpline.instance.GetPointAtPosition(0, firstSegment.transform.position.y, true).position;
 
         // Listeners receive the instance before the growl; each call makes a new giant.
-        instance = (GameObject)Instantiate(prefab, spawnPoint.position, Quaternion.identity);
+        instance = Instantiate(prefab, spawnPoint.position, Quaternion.identity);
         
         if (_onSpawned != null)
             _onSpawned(instance);

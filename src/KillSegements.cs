@@ -29,7 +29,7 @@ public partial class KillSegements : MonoBehaviour
         // The current instance lives until the slowdown to minimum speed could finish, then is
         // destroyed.
         StartCoroutine(DestroyAfterSpecifiedTime(after, spawner.instance));
-        GameObject inst = (GameObject)Instantiate(spawner.gameObject);
+        GameObject inst = Instantiate(spawner.gameObject);
         // The copy must not spawn at once, or two giants would exist while the old one winds down.
         inst.GetComponent<GiantSpawner>().spawnOnStart = false;
         spawner.SegmentLeft -= OnLeaveSegment;

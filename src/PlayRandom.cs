@@ -43,7 +43,7 @@ public class PlayRandom : MonoBehaviour {
 		// Plays one random asset now; DelayPlay picks another after delay plus a random offset.
 		int index = Random.Range(0,audioAssets.Length);
 		
-		AudioPlayer player = GameObject.Instantiate(audioPlayer) as AudioPlayer;
+		AudioPlayer player = GameObject.Instantiate(audioPlayer);
 		player.PlayAsset(audioAssets[index]);
 		
 		StopCoroutine("DelayPlay");
@@ -72,7 +72,7 @@ public class PlayRandom : MonoBehaviour {
 		
 		if(playChanceFactor >= 1.0f || Random.value <= playChanceFactor)
 		{
-			AudioPlayer player = GameObject.Instantiate(audioPlayer) as AudioPlayer;
+			AudioPlayer player = GameObject.Instantiate(audioPlayer);
 			player.PlayAsset(asset);
 			player.SetVolume(0);
 			float targetValue = asset.volume;

@@ -142,7 +142,7 @@ public class RageBar : MonoBehaviour {
 		// Insets 1 pixel on each side and scales the width by progress: at 1920 wide and progress
 		// 0.5, the width is 49.5.
 		meterRect = 
-				new Rect(meterRect.x + 1, meterRect.y + 1, (meterRect.width - (float)2) *progress, meterRect.height - (float)2);
+				new Rect(meterRect.x + 1, meterRect.y + 1, (meterRect.width - 2) *progress, meterRect.height - 2);
 		
 		Rect glowRect = meterRect;
 		

@@ -134,14 +134,14 @@ public partial class ResultScreen : InterfaceScreen
 				// factor at 1.
 				if (wScale < 0f) { wScale = 2.2f; }
 
-				var rect = new Rect(margin - (1.0f - statsAlphas[ i ]) * Screen.width * 0.05f * Time.deltaTime, lineHeight, (rectWidth - rectWidth * 0.5f * (1.0f - statsAlphas[ i ])) * ((float)i == (int)Statistic.HumansEaten ? Mathf.Clamp01(wScale) : 1f), 60);
+				var rect = new Rect(margin - (1.0f - statsAlphas[ i ]) * Screen.width * 0.05f * Time.deltaTime, lineHeight, (rectWidth - rectWidth * 0.5f * (1.0f - statsAlphas[ i ])) * (i == (int)Statistic.HumansEaten ? Mathf.Clamp01(wScale) : 1f), 60);
 				var textColor = new Color(descriptionStyle.style.normal.textColor.r, descriptionStyle.style.normal.textColor.g, descriptionStyle.style.normal.textColor.b, statsAlphas[ i ]);
 
 				if (gameResult.statisticIsActive[ i ])
 				{
 					var text = gameResult.statistics[ i ].ToString() + " " + ResultManagerInstance.GetStatisticsInfo((Statistic)i).description;
 
-					if ((float)i == (int)Statistic.HumansEaten)
+					if (i == (int)Statistic.HumansEaten)
 					{
 						if (statsScales[ i ] >= 1f)
 						{
@@ -170,7 +170,7 @@ public partial class ResultScreen : InterfaceScreen
 						GUIPositions.badTex.Texture : GUIPositions.diveTex.Texture),
 					ScaleMode.ScaleToFit, true, 0f, textColor, 0, 0);
 
-					if ((float)i != (int)Statistic.HumansEaten || (statsScales[ i ] < 1f))
+					if (i != (int)Statistic.HumansEaten || (statsScales[ i ] < 1f))
 					{
 						GUIPositions.Label(new Rect(
 							Screen.width * 0.5f,
@@ -188,7 +188,7 @@ public partial class ResultScreen : InterfaceScreen
 
 				// Only row 0 shows the footprint line, and only once its rect is at least
 				// rectWidth + margin wide.
-				if (gameResult.footprintsPlayed && i == 0 && rect.width >= rectWidth + (float)margin)
+				if (gameResult.footprintsPlayed && i == 0 && rect.width >= rectWidth + margin)
 				{
 					if (firstResultScreen)
 					{
@@ -245,7 +245,7 @@ public partial class ResultScreen : InterfaceScreen
 					}
 				}
 
-				if (gameResult.fruitEaten && i == 0 && rect.width >= rectWidth + (float)margin)
+				if (gameResult.fruitEaten && i == 0 && rect.width >= rectWidth + margin)
 				{
 					audioPlayer.PlayDelayed(achievedSound, AudioAsset.Channel.UI, 1f);
 				}
@@ -284,7 +284,7 @@ public partial class ResultScreen : InterfaceScreen
 
 					GUI.DrawTexture(rect, achievements[ i ] == AchievementStatus.Achieved ? GUIPositions.goodTex.Texture : GUIPositions.diveTex.Texture, ScaleMode.ScaleToFit, true, achievementsAlphas[ i ] > (achievementsScales[ i ]) / 16f ? 0f : achievementsAlphas[ i ], achievementsAlphas[ i ] > (achievementsScales[ i ]) / 16f ? textColor : GUI.color, 0, 0);
 
-					if ((float)i != (int)Achievement.SignedTheBack || wDif < 1f)
+					if (i != (int)Achievement.SignedTheBack || wDif < 1f)
 					{
 						GUIPositions.Label(new Rect(
 							Screen.width * 0.5f,

@@ -62,7 +62,7 @@ public class SpawnOnKaput : MonoBehaviour
     private void Spawn(GameObject prefab)
     {
         // Placed five units ahead along this object's forward, matching the gizmo.
-        GameObject inst = (GameObject)Instantiate(prefab, _trans.position + (_trans.forward * 5), Quaternion.identity);
+        GameObject inst = Instantiate(prefab, _trans.position + (_trans.forward * 5), Quaternion.identity);
         GridMover mover = inst.GetComponent<GridMover>();
         GridNavigator nav = inst.GetComponent<GridNavigator>();
 

@@ -12,7 +12,7 @@ public class SwapKaputModelAndForwardCollision : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        GameObject instance = (GameObject)Instantiate(kaputPrefab, transform.position, transform.rotation);
+        GameObject instance = Instantiate(kaputPrefab, transform.position, transform.rotation);
         // Copies the prefab scale explicitly, so the new instance does not depend on this object's
         // scale.
         instance.transform.localScale = kaputPrefab.transform.localScale;

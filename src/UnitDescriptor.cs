@@ -41,7 +41,7 @@ public class UnitDescriptor : MonoBehaviour
     /// </summary>
     public GameObject SpawnMaterializationEffect(Vector3 position, Quaternion rotation)
     {
-        return (GameObject)Instantiate(materializationEffect, position, rotation);
+        return Instantiate(materializationEffect, position, rotation);
     }
 
     /// <summary>
