@@ -65,14 +65,12 @@ public class AttackOnGiantClose : MonoBehaviour {
 			if (_health.killer != null)
 			{
 				Health givenKiller = _health.killer.GetComponentInChildren<Health>();
-				Transform t = givenKiller.transform;
-				Vector3 direction = t.transform.position - _trans.position;
+				Vector3 direction = givenKiller.transform.position - _trans.position;
 				// Height is dropped, so only the horizontal distance counts against
 				// distanceToAttack.
 				direction.y = 0;
-				Vector3 copyDir = direction;
 				// A new attack starts once the last swing has played out.
-				if (copyDir.magnitude < distanceToAttack && animation[attackAnimation].enabled == false) {
+				if (direction.magnitude < distanceToAttack && animation[attackAnimation].enabled == false) {
 					attacking = true;
 					if(turnToGiant==true){
 						navigator.autoRotate = true;
@@ -93,7 +91,6 @@ public class AttackOnGiantClose : MonoBehaviour {
 		
 	}
 	void HitGiantScoreDeduct(){
-		GiantHealth giant = GiantHealth.instance;
-		giant.OnHit(damage);
+		GiantHealth.instance.OnHit(damage);
 	}
 }

@@ -52,9 +52,7 @@ public class BalistaProjectile : MonoBehaviour {
 			{
 				// The ray covers the next frame's travel, gravity included, so thin targets are not
 				// skipped: at 30 units/s and 1/60 s it is 0.5 long.
-				bool raycast = Physics.Raycast(new Ray(_trans.position, rigidbody.velocity), out hit, Time.deltaTime * rigidbody.velocity.magnitude, raycastLayers.value);
-				
-				if(raycast == true)
+				if(Physics.Raycast(new Ray(_trans.position, rigidbody.velocity), out hit, Time.deltaTime * rigidbody.velocity.magnitude, raycastLayers.value))
 				{
 					hitSomething = true;
 					break;

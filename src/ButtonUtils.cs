@@ -18,11 +18,9 @@ public static class ButtonUtils
 		Matrix4x4 c1 = Matrix4x4.TRS(-new Vector3(rect.x, rect.y, 0f), Quaternion.identity, Vector3.one);
 		Matrix4x4 c2 = Matrix4x4.TRS(new Vector3(rect.x, rect.y, 0f), Quaternion.identity, Vector3.one);
 
-		Matrix4x4 t = c2 * m * c1;
-		
 		// GUI.matrix is put back afterwards, so later GUI calls draw unscaled.
 		Matrix4x4 old = GUI.matrix;
-		GUI.matrix = t;
+		GUI.matrix = c2 * m * c1;
 		GUI.Label(rect, label, style);
 		GUI.matrix = old;
 	}

@@ -95,19 +95,19 @@ public class CameraPanToTarget : TargetedCameraScript
         }
         else
         {
-            Vector3 originPos = _origin.position, destPos = _destination.position;
+            Vector3 startPos = _origin.position, destPos = _destination.position;
 
             if(overrideStartPos != null)
-                originPos = overrideStartPos.position;
+                startPos = overrideStartPos.position;
 
             if (overrideEndPos != null)
                 destPos = overrideEndPos.position;
 
             // Compares the target's height above each end; a pan toward a lower end gets the extra
             // lift computed below.
-            bool looksHigherUp = (target.position.y - originPos.y < target.position.y - destPos.y);
+            bool looksHigherUp = (target.position.y - startPos.y < target.position.y - destPos.y);
 
-            float angle = Vector3.Angle((originPos - target.position).normalized, (destPos - target.position).normalized);
+            float angle = Vector3.Angle((startPos - target.position).normalized, (destPos - target.position).normalized);
 
             if (panTimer.isFinished)
             {
@@ -120,11 +120,9 @@ public class CameraPanToTarget : TargetedCameraScript
 
             // Slerp interpolates both direction and length of the two offsets. Example: offsets 10
             // and 20 units long at easedValue 0.5 give one 15 units long.
-            Vector3 v1 = Vector3.Slerp((originPos - target.position), (destPos - target.position), easedValue);
+            Vector3 v1 = Vector3.Slerp((startPos - target.position), (destPos - target.position), easedValue);
 
-            Vector3 c = v1 + target.position;
-
-            Vector3 dest = c;
+            Vector3 dest = v1 + target.position;
             forward = -v1;
             up = new Vector3(0, 1, 0);
 

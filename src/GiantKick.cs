@@ -23,11 +23,7 @@ public partial class GiantKick : GiantCombatAction
     /// </summary>
     public void Kick(Interactible target)
     {
-        bool canKick = true;
         if(isPlaying)
-            canKick = false;
-
-        if (!canKick)
             return;
         // kicking is true only for the length of the DoKick call and is false again before this
         // method returns.

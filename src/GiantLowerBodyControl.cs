@@ -76,9 +76,8 @@ public class GiantLowerBodyControl : MonoBehaviour
                 faceAngle = 0f;
         }
 
-        var squattingLogic = (playerInput.squatting);
-        var animationClip = !playerInput.squatting ? runningSet : runningSquattingSet;
+        var clipSet = !playerInput.squatting ? runningSet : runningSquattingSet;
 
-        animationClip.GetAnimationStateCurveWeight(animator, faceAngle, squattingLogic, ref weight);
+        clipSet.GetAnimationStateCurveWeight(animator, faceAngle, playerInput.squatting, ref weight);
     }
 }

@@ -55,11 +55,9 @@ public class GiantMaterialFlasher : MonoBehaviour
 
         while(i < mats.Length)
         {
-            Material targMat = mats[i];
             // The colour is reset to opaque white afterwards rather than to the value it had
             // before.
-            targMat.SetColor("_Color", flashColor);
-            mats[i] = targMat;
+            mats[i].SetColor("_Color", flashColor);
             i++;
         }
 
@@ -68,9 +66,7 @@ public class GiantMaterialFlasher : MonoBehaviour
         i = 0;
         while(i < mats.Length)
         {
-            Material targMat = mats[i];
-            targMat.SetColor("_Color", new Color(1f, 1f, 1f, 1f));
-            mats[i] = targMat;
+            mats[i].SetColor("_Color", Color.white);
             i++;
         }
 
