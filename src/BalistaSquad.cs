@@ -82,11 +82,9 @@ public class BalistaSquad : MonoBehaviour {
 			
 			Timer wait = new Timer(Random.Range(0.4f, 0.7f));
 			
-			float time = 0;
 			while(wait.complete == false)
 			{
 				wait.Update();
-				time = wait.normalizedValue;
 				yield return null;
 			}
 			
@@ -98,7 +96,6 @@ public class BalistaSquad : MonoBehaviour {
 			while(hit.complete == false)
 			{
 				hit.Update();
-				time = wait.normalizedValue + hit.normalizedValue;
 				yield return null;
 			}
 			

@@ -121,8 +121,7 @@ public partial class LoadingScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		int x = Alignment.Center;
-		GUIPositions.LabelButton(x, r, buttonAlpha, buttonStyle.text, buttonStyle.style, () => { GoToGame(); }, buttonScale);
+		GUIPositions.LabelButton(Alignment.Center, r, buttonAlpha, buttonStyle.text, buttonStyle.style, () => { GoToGame(); }, buttonScale);
 	}
 
 	void GoToGame()

@@ -19,16 +19,15 @@ public class Music : MonoBehaviour {
    //------------------------------------------------------------
    IEnumerator FadeOut( AudioAsset asset, float duration )
    {
-      Coroutine c             = null;
       // Throws if the asset is not in playing, so only fade assets that are currently tracked.
       AudioPlayer player      = playing[ asset ];
       // Setting the target to zero starts the fade; the player is expected to move currentVolume
       // toward it.
       player.desiredVolume    = 0f;
 
-      // Loops until the player reports silence; yielding a null coroutine just waits one frame.
+      // Loops until the player reports silence; yielding null just waits one frame.
       while( player.currentVolume != 0f ) {
-         yield return c;
+         yield return null;
       }
    }
 }

@@ -63,7 +63,6 @@ public class SpawnOnKaput : MonoBehaviour
     {
         // Placed five units ahead along this object's forward, matching the gizmo.
         GameObject inst = Instantiate(prefab, _trans.position + (_trans.forward * 5), Quaternion.identity);
-        GridMover mover = inst.GetComponent<GridMover>();
         GridNavigator nav = inst.GetComponent<GridNavigator>();
 
         // With no starting targets the navigator keeps its prefab settings.
