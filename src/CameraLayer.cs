@@ -128,7 +128,7 @@ public partial class CameraLayer
 
                 // Crossfade progress is read before current is replaced, so a half-finished fade
                 // resumes from where it is.
-                float currentHeight = currentCrossfadeValue;
+                float startFraction = currentCrossfadeValue;
 
                 if (current != null)
                     current.StopMoving();
@@ -137,7 +137,7 @@ public partial class CameraLayer
 
                 // At full crossfade the blend target keeps running, so only a partial fade
                 // restarts the new current script.
-                if (currentHeight != 1)
+                if (startFraction != 1)
                     current.StartMoving();
                 else
                     crossFadeScript.StartMoving();
@@ -146,9 +146,9 @@ public partial class CameraLayer
 
                 while (t.isNotFinished)
                 {
-                    // Easing runs from currentHeight to 1 over duration; the timer offset carries
+                    // Easing runs from startFraction to 1 over duration; the timer offset carries
                     // time already elapsed.
-                    CrossFade(crossFadeScript, Easing.Apply(easingType, t.time + t.offset, currentHeight, 1 - currentHeight, duration), false);
+                    CrossFade(crossFadeScript, Easing.Apply(easingType, t.time + t.offset, startFraction, 1 - startFraction, duration), false);
                     yield return null;
                 }
 

@@ -33,7 +33,7 @@ public partial class NewLoadingScreen : InterfaceScreen
 	private float controlsAlpha;
 	private float buttonScale;
 	private float animDuration;
-	private float rightAlign;
+	private float backgroundWidth;
 
 	private float progress { set { _progress = value; } }
 
@@ -74,8 +74,8 @@ public partial class NewLoadingScreen : InterfaceScreen
 		var width = backgroundImage.width * Screen.height / backgroundImage.height;
 		GUIPositions.Draw(Screen.width, backgroundImage, width, Screen.height, new Rect((Screen.width - width) / 2, 0, width, Screen.height), 1.0f);
 
-		rightAlign = width;
-		var halfMargin = (Screen.width - rightAlign) * 0.5f;
+		backgroundWidth = width;
+		var halfMargin = (Screen.width - backgroundWidth) * 0.5f;
 		var startX = 1f;
 
 		GUIStyle loadingTextStyle = new GUIStyle(textStyle.style);
@@ -91,7 +91,7 @@ public partial class NewLoadingScreen : InterfaceScreen
 		GUI.DrawTexture(new Rect(progressAlpha * (progressBarRect.width * 0.5f) - progressBarRect.width * 0.5f, 0f, progressAlpha * progressBarRect.width, progressBarRect.height), progressBarMat.mainTexture);
 		GUI.EndGroup();
 
-		GUIPositions.Label(new Rect(halfMargin + 0 * rightAlign + rightAlign * 0.5f, GUIPositions.Pos(10), 0.0f, 0.0f), buttonStyle.text, buttonStyle.style, true);
+		GUIPositions.Label(new Rect(halfMargin + backgroundWidth * 0.5f, GUIPositions.Pos(10), 0.0f, 0.0f), buttonStyle.text, buttonStyle.style, true);
 
 		// Exceptions from Loader.Scene are swallowed here.
 		if (!started) { try { Loader.Scene(Scene.Game); } catch { } }
@@ -107,14 +107,14 @@ public partial class NewLoadingScreen : InterfaceScreen
 			StartCoroutine(Animator("hintsAlpha", 0.0f, 1.0f, animDuration * 0.5f));
 		}
 
-		Rect hintsRect = new Rect(0f * rightAlign + halfMargin + rightAlign * 0.5f - controlHintsStyle.style.fixedWidth * 0.5f, GUIPositions.Pos(8), controlHintsStyle.style.fixedWidth, 120.0f);
+		Rect hintsRect = new Rect(halfMargin + backgroundWidth * 0.5f - controlHintsStyle.style.fixedWidth * 0.5f, GUIPositions.Pos(8), controlHintsStyle.style.fixedWidth, 120.0f);
 
 		GUIPositions.Draw(32, moveIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
 		hintsRect.x += controlHintsStyle.style.fixedWidth * 0.5f;
 		GUIPositions.Draw(32, attackIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
 
 		// The current game hint, faded with the hints.
-		if (gameHints.Count > 0) { GUIPositions.Label(new Rect(halfMargin + rightAlign * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), gameHints[ currentHint ], gameHintsStyle.style, true, hintsAlpha); }
+		if (gameHints.Count > 0) { GUIPositions.Label(new Rect(halfMargin + backgroundWidth * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), gameHints[ currentHint ], gameHintsStyle.style, true, hintsAlpha); }
 
 		if (!showHints)
 		{

@@ -17,7 +17,7 @@ public partial class NewMainMenuScreen : InterfaceScreen
 	// The logo's intro animation is run under this name.
 	private float mainmenuLogoAnim { set { logoAlpha = value; } }
 	private float introAnimDuration;
-	private float rightAlign;
+	private float backgroundWidth;
 
 	public override void Activate()
 	{
@@ -46,9 +46,9 @@ public partial class NewMainMenuScreen : InterfaceScreen
 		// Needs a "mainmenulogo" key in localizedImages; it is set up in Activate.
 		GUIPositions.Draw(32, localizedImages.localizedImages[ "mainmenulogo"], 1920f, 350f, new Rect((Screen.width - 500f) / 2f , 100f, 500f, 300f), logoAlpha, false);
 
-		rightAlign = width;
-		var halfMargin = (Screen.width - rightAlign) * 0.5f;
-		Rect r = new Rect(0f * rightAlign + halfMargin + rightAlign * 0.5f - buttonStyle.style.fixedWidth * 0.5f, GUIPositions.Pos(10), buttonStyle.style.fixedWidth, buttonStyle.style.fixedHeight);
+		backgroundWidth = width;
+		var halfMargin = (Screen.width - backgroundWidth) * 0.5f;
+		Rect r = new Rect(halfMargin + backgroundWidth * 0.5f - buttonStyle.style.fixedWidth * 0.5f, GUIPositions.Pos(10), buttonStyle.style.fixedWidth, buttonStyle.style.fixedHeight);
 
 		float prevScale = buttonScale;
 		buttonScale = Helpers.GetButtonScale(r);

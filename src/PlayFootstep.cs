@@ -3,14 +3,14 @@ using UnityEngine;
 public class PlayFootstep : MonoBehaviour {
 	
 	PlayRandom[] oneShots;
-	int i;
+	int stepIndex;
 	
 	// Use this for initialization
 	public void Start () {
 		oneShots = this.GetComponents<PlayRandom>();
 		// Picks the first PlayRandom whose delay is exactly 0.4.
-		for(i = 0;i<oneShots.Length;i++){
-		if(oneShots[i].delay == 0.4f ){
+		for(stepIndex = 0;stepIndex<oneShots.Length;stepIndex++){
+		if(oneShots[stepIndex].delay == 0.4f ){
 			break;
 			}
 			else{
@@ -20,6 +20,6 @@ public class PlayFootstep : MonoBehaviour {
 	}
 
 	public void PlayStepAudio(){
-		oneShots[i].Play();
+		oneShots[stepIndex].Play();
 	}
 }

@@ -6,7 +6,7 @@ public class PlayRandomGiantGrunts: MonoBehaviour {
 	public float minInterval;
 	public float maxInterval;
 	
-	PlayGrunt giant;
+	PlayGrunt giantGrunt;
 	
 	void Start()
 	{
@@ -26,7 +26,7 @@ public class PlayRandomGiantGrunts: MonoBehaviour {
 	
 	void OnGiantSpawned(GameObject giant)
 	{
-		this.giant = giant.GetComponentInChildren<PlayGrunt>();
+		giantGrunt = giant.GetComponentInChildren<PlayGrunt>();
 		// Restarting keeps only one grunt loop running.
 		StopCoroutine("Grunt");
 		StartCoroutine("Grunt");
@@ -48,13 +48,13 @@ public class PlayRandomGiantGrunts: MonoBehaviour {
 		while(true)
 		{
 			yield return new WaitForSeconds(Random.Range(minInterval,maxInterval)); 
-			giant.PlayGruntAudio();
+			giantGrunt.PlayGruntAudio();
 		}
 		
 	}
 	IEnumerator PushbackGrunt()
 	{
-		giant.PlayGruntAudio();
+		giantGrunt.PlayGruntAudio();
 		yield return new WaitForSeconds(0.5f);
 		StartCoroutine("Grunt");
 	}

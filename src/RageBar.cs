@@ -106,11 +106,11 @@ public class RageBar : MonoBehaviour {
 		glow = Mathf.Lerp(glow,0,Time.deltaTime*2.0f);
 		
 		if(rage != null) {
-			UpdateProgres();
+			UpdateProgress();
 		}
 	}
 	
-	void UpdateProgres () {	
+	void UpdateProgress () {	
 		// Fill fraction: rage 30 of max 60 gives 0.5.
 		progress = rage.rage/rage.max;
 	}

@@ -343,7 +343,7 @@ public partial class ResultScreen : InterfaceScreen
 		}, postBtnScale);
 	}
 
-	private void AutheticateAndViewLeaderboard()
+	private void AuthenticateAndViewLeaderboard()
 	{
 		if (Social.localUser.authenticated)
 		{
