@@ -78,9 +78,9 @@ public partial class LoadingScreen : InterfaceScreen
 	public override void Draw()
 	{
 		GUIPositions.Draw(Screen.width, backgroundImage, 1024, 1920, new Rect(0.0f, 0.0f, 1080.0f, 1920.0f), backgroundAlpha);
-		GUIPositions.Draw(32, vinesImage, 896f, 1150f, new Rect(0.0f, 1920 - 1150, 896.0f, 1150.0f), 1.0f, false);
+		GUIPositions.Draw(Alignment.Center, vinesImage, 896f, 1150f, new Rect(0.0f, 1920 - 1150, 896.0f, 1150.0f), 1.0f, false);
 
-		GUIPositions.Draw(32, vinesImage, vinesImage.width, vinesImage.height, new Rect(1080.0f - vinesImage.width, 0.0f, vinesImage.width, vinesImage.height), 1.0f, false);
+		GUIPositions.Draw(Alignment.Center, vinesImage, vinesImage.width, vinesImage.height, new Rect(1080.0f - vinesImage.width, 0.0f, vinesImage.width, vinesImage.height), 1.0f, false);
 
 		GUIPositions.Label(new Rect(Screen.width * 0.5f, GUIPositions.Pos(10), 0.0f, 0.0f), buttonStyle.text, buttonStyle.style, true);
 
@@ -93,9 +93,9 @@ public partial class LoadingScreen : InterfaceScreen
 
 		Rect hintsRect = new Rect((Screen.width - controlHintsStyle.style.fixedWidth) * 0.5f, GUIPositions.Pos(4), controlHintsStyle.style.fixedWidth, 64.0f); 
 
-		GUIPositions.Draw(32, moveIcon, 256.0f, 64.0f, hintsRect, controlsAlpha);
+		GUIPositions.Draw(Alignment.Center, moveIcon, 256.0f, 64.0f, hintsRect, controlsAlpha);
 		hintsRect.x += 350.0f;
-		GUIPositions.Draw(32, attackIcon, 256.0f, 64.0f, hintsRect, controlsAlpha);
+		GUIPositions.Draw(Alignment.Center, attackIcon, 256.0f, 64.0f, hintsRect, controlsAlpha);
 
 		// The current game hint, shown with the button.
 		if (gameHints.Count > 0) { GUIPositions.Label(new Rect(Screen.width * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), gameHints[ currentHint ], gameHintsStyle.style, true, buttonAlpha); }

@@ -43,7 +43,7 @@ public partial class MainMenuScreen : InterfaceScreen
 			buttonAlpha);
 
 		GUIPositions.Draw(
-			32, 
+			Alignment.Center, 
 			vinesImage, 
 			896f, 
 			1150f, 
@@ -52,7 +52,7 @@ public partial class MainMenuScreen : InterfaceScreen
 			false);
 
 		GUIPositions.Draw(
-			32,
+			Alignment.Center,
 			vinesImage,
 			vinesImage.width,
 			vinesImage.height, 
@@ -70,7 +70,7 @@ public partial class MainMenuScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		GUIPositions.LabelButton(32, r, buttonAlpha, buttonStyle.text, buttonStyle.style, () =>
+		GUIPositions.LabelButton(Alignment.Center, r, buttonAlpha, buttonStyle.text, buttonStyle.style, () =>
 		{
 			// The subscription unhooks itself in StopMusic, so the music stops once, on the first
 			// scene load.

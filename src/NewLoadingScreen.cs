@@ -109,9 +109,9 @@ public partial class NewLoadingScreen : InterfaceScreen
 
 		Rect hintsRect = new Rect(halfMargin + backgroundWidth * 0.5f - controlHintsStyle.style.fixedWidth * 0.5f, GUIPositions.Pos(8), controlHintsStyle.style.fixedWidth, 120.0f);
 
-		GUIPositions.Draw(32, moveIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
+		GUIPositions.Draw(Alignment.Center, moveIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
 		hintsRect.x += controlHintsStyle.style.fixedWidth * 0.5f;
-		GUIPositions.Draw(32, attackIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
+		GUIPositions.Draw(Alignment.Center, attackIcon, 128.0f, 128.0f, hintsRect, hintsAlpha);
 
 		// The current game hint, faded with the hints.
 		if (gameHints.Count > 0) { GUIPositions.Label(new Rect(halfMargin + backgroundWidth * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), gameHints[ currentHint ], gameHintsStyle.style, true, hintsAlpha); }

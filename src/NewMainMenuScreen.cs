@@ -44,7 +44,7 @@ public partial class NewMainMenuScreen : InterfaceScreen
 		GUIPositions.Draw(Screen.width, backgroundImage, width, Screen.height, new Rect((Screen.width - width) / 2, 0, width, Screen.height), 1f);
 
 		// Needs a "mainmenulogo" key in localizedImages; it is set up in Activate.
-		GUIPositions.Draw(32, localizedImages.localizedImages[ "mainmenulogo"], 1920f, 350f, new Rect((Screen.width - 500f) / 2f , 100f, 500f, 300f), logoAlpha, false);
+		GUIPositions.Draw(Alignment.Center, localizedImages.localizedImages[ "mainmenulogo"], 1920f, 350f, new Rect((Screen.width - 500f) / 2f , 100f, 500f, 300f), logoAlpha, false);
 
 		backgroundWidth = width;
 		var halfMargin = (Screen.width - backgroundWidth) * 0.5f;
@@ -58,7 +58,7 @@ public partial class NewMainMenuScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		GUIPositions.LabelButton(32, r, buttonAlpha, buttonStyle.text, buttonStyle.style, () =>
+		GUIPositions.LabelButton(Alignment.Center, r, buttonAlpha, buttonStyle.text, buttonStyle.style, () =>
 		{
 			SceneManager.sceneLoaded += StopMusic;
 			Loader.ActivateScene();

@@ -27,7 +27,7 @@ public partial class PauseScreen : InterfaceScreen
 	public override void Draw()
 	{			
 		Rect controlsDialogRect = new Rect((Screen.width - 1080.0f) * 0.5f, GUIPositions.Pos(4), 1080.0f, 400.0f);		
-		GUIPositions.Draw(32, dialogBackground, 1080.0f, 400.0f, controlsDialogRect, frameAlpha);
+		GUIPositions.Draw(Alignment.Center, dialogBackground, 1080.0f, 400.0f, controlsDialogRect, frameAlpha);
 
 		// New Pause Text
 		frameAlpha = 1.0f;
@@ -44,7 +44,7 @@ public partial class PauseScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		GUIPositions.LabelButton(32, continueRect, frameAlpha, "Continue playing", buttonsStyle.style, () =>
+		GUIPositions.LabelButton(Alignment.Center, continueRect, frameAlpha, "Continue playing", buttonsStyle.style, () =>
 		{
 			// Returns to the screen that opened the pause and restores normal time.
 			ScreenManager.currentScreenType = ScreenManager.lastScreenType;
@@ -61,7 +61,7 @@ public partial class PauseScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		GUIPositions.LabelButton(32, quitRect, frameAlpha, "Quit Game", buttonsStyle.style, () =>
+		GUIPositions.LabelButton(Alignment.Center, quitRect, frameAlpha, "Quit Game", buttonsStyle.style, () =>
 		{
 			// From game over, the main menu is loaded with time still stopped; otherwise quitting
 			// goes to results.

@@ -94,7 +94,7 @@ public partial class ResultScreen : InterfaceScreen
 		if (currentScore < scoreToAdd) { currentScore = Mathf.Min(scoreToAdd, currentScore + Mathf.CeilToInt(scoreToAdd * Time.unscaledDeltaTime / scoreRollingSound.source.clip.length)); }
 
 		Rect scoreFrameRect = new Rect((Screen.width - 1080.0f) * 0.5f, GUIPositions.Pos(8), 1080.0f, 400.0f);
-		GUIPositions.Draw(32, dialogBackground, 1080.0f, 400.0f, scoreFrameRect, dialogBackground.GetAlphaOfPixel(540, Mathf.RoundToInt(GUIPositions.Pos(12)) + 52));
+		GUIPositions.Draw(Alignment.Center, dialogBackground, 1080.0f, 400.0f, scoreFrameRect, dialogBackground.GetAlphaOfPixel(540, Mathf.RoundToInt(GUIPositions.Pos(12)) + 52));
 
 		GUIPositions.Label(new Rect(Screen.width * 0.5f, GUIPositions.Pos(12), 0.0f, 0.0f), "SCORE: " + currentScore.ToString(), scoreStyle.style, true, dialogBackground.GetAlphaOfPixel(540, Mathf.RoundToInt(GUIPositions.Pos(12)) + 52));
 
@@ -197,7 +197,7 @@ public partial class ResultScreen : InterfaceScreen
 						currentScore += gameResult.footprintsPlayed && ResultManagerInstance.footprintsBonus ? 1500 : 0;
 						audioPlayer.PlayDelayed(achievedSound, AudioAsset.Channel.UI, 1.3f);
 					}
-					GUIPositions.Draw(32, GUIPositions.footprintTex.Texture, 80.0f * Screen.width / 1080.0f, 80.0f,
+					GUIPositions.Draw(Alignment.Center, GUIPositions.footprintTex.Texture, 80.0f * Screen.width / 1080.0f, 80.0f,
 						new Rect(
 							Screen.width * 0.5f - 480.0f,
 							lineHeight - rect.height,
@@ -217,12 +217,12 @@ public partial class ResultScreen : InterfaceScreen
 						Rect starRect = new Rect(100 + (1.0f - statsAlphas[ i ]) * margin * Time.deltaTime, lineHeight + rect.height - 5.0f, 60 + (statsScales[ i ] - 1.0f) * 80.0f, 60 * statsScales[ i ]);
 
 						if (ResultManagerInstance.footprintsBonus)
-							GUIPositions.Draw(32,
+							GUIPositions.Draw(Alignment.Center,
 							GUIPositions.gotFpPointsTex.Texture,
 							60.0f + 2f * rect.width, 60.0f, new Rect(starRect.x - rect.width, starRect.y, 60.0f + 2f * rect.width, 60), 1f - statsAlphas[ i ]);
 
 						else
-							GUIPositions.Draw(32,
+							GUIPositions.Draw(Alignment.Center,
 							GUIPositions.gotFootprintsTex.Texture,
 							60.0f + 2f * rect.width, 60.0f, new Rect(starRect.x - rect.width, starRect.y, 60.0f + 2f * rect.width, 60), 1f - statsAlphas[ i ]);
 
@@ -316,7 +316,7 @@ public partial class ResultScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		GUIPositions.LabelButton(32, mainMenuRect, buttonsAlpha, "Restart", buttonsStyle.style, () =>
+		GUIPositions.LabelButton(Alignment.Center, mainMenuRect, buttonsAlpha, "Restart", buttonsStyle.style, () =>
 		{
 			// Resets the game-over state and revival flag as the game scene reloads.
 			SceneManager.LoadScene(Scene.Game.ToString());
@@ -333,7 +333,7 @@ public partial class ResultScreen : InterfaceScreen
 			clickSound.Play(AudioAsset.Channel.UI);
 		}
 
-		GUIPositions.LabelButton(32, postScoreRect, buttonsAlpha, postBtnLabel, buttonsStyle.style, () =>
+		GUIPositions.LabelButton(Alignment.Center, postScoreRect, buttonsAlpha, postBtnLabel, buttonsStyle.style, () =>
 		{
 			postScoreRect = new Rect(Screen.width * 0.5f - 150.0f, GUIPositions.Pos(58), 0.0f, 0.0f);
 			AuthenticateAndPostScore();
