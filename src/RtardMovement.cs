@@ -37,8 +37,7 @@ public class RtardMovement : MonoBehaviour {
         }
 
 		Vector3 trailerPosition = trans.position;
-		// Subtracting the negated axis is the same as adding it.
-		trailerPosition.x -= -Input.GetAxis("Horizontal") * 140f;
+		trailerPosition.x += Input.GetAxis("Horizontal") * 140f;
 		trailerPosition.z += Input.GetAxis("Vertical") * 140;
 		transform.position = trailerPosition;
 

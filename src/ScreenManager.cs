@@ -13,9 +13,9 @@ public class ScreenManager : MonoBehaviour
 	public InterfaceScreen[] screens;
 
 	private static ScreenManager instance;
-	private bool isChangingScenes;
+	private bool isChangingScreens;
 
-	private bool changingScenes { set { isChangingScenes = value; } }
+	private bool changingScreens { set { isChangingScreens = value; } }
 	// The scene starts on its first screen.
 	private void Awake() { instance = this; currentScreen = screens[0]; currentScreenType = currentScreen.screen; }
 
@@ -53,11 +53,11 @@ public class ScreenManager : MonoBehaviour
 
 	void OnGUI()
 	{
-		// The screen changes when currentScreenType is set elsewhere. isChangingScenes is set as
+		// The screen changes when currentScreenType is set elsewhere. isChangingScreens is set as
 		// the change starts, so the change coroutine is started once.
-		if (currentScreen.screen != currentScreenType && isChangingScenes == false) 
+		if (currentScreen.screen != currentScreenType && isChangingScreens == false) 
 		{
-			changingScenes = true;
+			changingScreens = true;
 			StartCoroutine(ChangeScreen(currentScreen, currentScreenType, 
 				currentScreen.transition.onDeactivate));
 		}
@@ -73,7 +73,7 @@ public class ScreenManager : MonoBehaviour
 		lastScreenType = screen.screen;
 		currentScreenType = type;
 
-		changingScenes = true;
+		changingScreens = true;
 
 		screen.Deactivate();
 
@@ -93,7 +93,7 @@ public class ScreenManager : MonoBehaviour
 				}
 
 				currentScreen = iScreen;
-				changingScenes = false;
+				changingScreens = false;
 			}
 		}
 	}

@@ -66,14 +66,14 @@ public class SimpleFloater : MonoBehaviour {
 		
 		Vector2 textSize = sizeStyle.CalcSize(new GUIContent(text));
 		UI2DTools.PushStyle(sizeStyle);
-		Rect InScreenText = new Rect(Mathf.Clamp(GetComponent<GUITexture>().pixelInset.xMin, 0, Screen.width - textSize.x), Mathf.Clamp(yOffset, 0, Screen.height - textSize.y), textSize.x, textSize.y);
+		Rect textRect = new Rect(Mathf.Clamp(GetComponent<GUITexture>().pixelInset.xMin, 0, Screen.width - textSize.x), Mathf.Clamp(yOffset, 0, Screen.height - textSize.y), textSize.x, textSize.y);
 		
 		Color orig = GUI.color;
 		// Transparency is applied through the text color; GUI.color is saved and restored around
 		// the label.
 		style.normal.textColor = new Color(style.normal.textColor.r, style.normal.textColor.g, style.normal.textColor.b, alpha);
 		
-		GUI.Label(InScreenText, text, style);
+		GUI.Label(textRect, text, style);
 		GUI.color = orig;
 		
 		UI2DTools.PopStyle();
