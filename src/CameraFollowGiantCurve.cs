@@ -35,29 +35,29 @@ public class CameraFollowGiantCurve : CameraScript
     /// </summary>
     IEnumerator SetCameraSettingsCor(CameraSettings newSettings, float time)
     {
-        CameraSettings s = new CameraSettings();
-        s.upOffset = settings.upOffset;
-        s.lookAhead = settings.lookAhead;
-        s.distFromGiant = settings.distFromGiant;
-        s.fieldOfView = settings.fieldOfView;
+        CameraSettings startSettings = new CameraSettings();
+        startSettings.upOffset = settings.upOffset;
+        startSettings.lookAhead = settings.lookAhead;
+        startSettings.distFromGiant = settings.distFromGiant;
+        startSettings.fieldOfView = settings.fieldOfView;
 
-        float a = 0;
+        float blend = 0;
         float sp = 1/time;
 
         Timer t = new Timer(true, time);
 
         while (t.isNotFinished)
         {
-            // The eased value comes from the timer alone, so the increment of a at the end of the
+            // The eased value comes from the timer alone, so the increment of blend at the end of the
             // loop has no effect.
-            a = Easing.Apply(EasingType.SlowInOut, t.time, 0, 1, 1);
+            blend = Easing.Apply(EasingType.SlowInOut, t.time, 0, 1, 1);
 
-            settings.upOffset = Mathf.Lerp(s.upOffset, newSettings.upOffset, a);
-            settings.lookAhead = Mathf.Lerp(s.lookAhead, newSettings.lookAhead, a);
-            settings.distFromGiant = Mathf.Lerp(s.distFromGiant, newSettings.distFromGiant, a);
-            settings.fieldOfView = Mathf.Lerp(s.fieldOfView, newSettings.fieldOfView, a);
+            settings.upOffset = Mathf.Lerp(startSettings.upOffset, newSettings.upOffset, blend);
+            settings.lookAhead = Mathf.Lerp(startSettings.lookAhead, newSettings.lookAhead, blend);
+            settings.distFromGiant = Mathf.Lerp(startSettings.distFromGiant, newSettings.distFromGiant, blend);
+            settings.fieldOfView = Mathf.Lerp(startSettings.fieldOfView, newSettings.fieldOfView, blend);
 
-            a += Time.deltaTime * sp;
+            blend += Time.deltaTime * sp;
             yield return null;
         }
         yield break;

@@ -116,7 +116,7 @@ public class FpsCounter : MonoBehaviour
         
         GUILayout.BeginVertical();
         GUILayout.Label("Avg FPS:\nMin FPS\nMax FPS", textStyle, GUILayout.Width(64), GUILayout.Height(74));
-        GUILayout.Label(((int)avg).ToString() + "\n" + ((int)min).ToString() + "\n" + ((int)max).ToString() + "", resultStyle, GUILayout.Width(64), GUILayout.Height(74));
+        GUILayout.Label(((int)avg).ToString() + "\n" + ((int)min).ToString() + "\n" + ((int)max).ToString(), resultStyle, GUILayout.Width(64), GUILayout.Height(74));
         GUILayout.EndVertical();
         
         GUILayout.Space(84);

@@ -16,7 +16,7 @@ public partial class HorseBehaviour : GridBehaviour
 	{
 		// A horse attacks when the random value is above attackChange, so 0.5 makes it a coin
 		// toss.
-		attacker = (Random.value > attackChange) ? true: false;
+		attacker = Random.value > attackChange;
 	}
 
 	/// <summary>
