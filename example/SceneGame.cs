@@ -265,7 +265,10 @@ static partial class Scenes
 		floater.AddComponent<SimpleFloater>().textStyle = Style("floater", "");
 		Floaters floaters = fx.AddComponent<Floaters>();
 		floaters.textFloaterPrefab = floaters.titleFloaterPrefab = floater;
-		fx.AddComponent<AudioNotifications>();
+		AudioNotifications notifications = fx.AddComponent<AudioNotifications>();
+		notifications.audioPlayer = fx.AddComponent<AudioPlayer>();
+		notifications.powerUpAsset = Sound("powerUp", 0.5f);
+		notifications.powerDownAsset = Sound("powerDown", 0.5f);
 
 		GameObject sweep = new GameObject("Sweep");
 		sweep.SetActive(false);

@@ -12,6 +12,7 @@ public abstract class GiantTest : EngineTest
 	protected Scoring scoring;
 	protected Rage rage;
 	protected GiantHealth health;
+	protected AudioNotifications notifications;
 
 	protected void Giant(float maxRage = 100f)
 	{
@@ -68,7 +69,12 @@ public abstract class GiantTest : EngineTest
 		floater.AddComponent<SimpleFloater>().textStyle = Resources.Load<GUIStyleAsset>("Floater");
 		Floaters floaters = fx.AddComponent<Floaters>();
 		floaters.textFloaterPrefab = floaters.titleFloaterPrefab = floater;
-		fx.AddComponent<AudioNotifications>();
+		notifications = fx.AddComponent<AudioNotifications>();
+		notifications.audioPlayer = fx.AddComponent<AudioPlayer>();
+		notifications.powerUpAsset = Resources.Load<AudioAsset>("PowerUp");
+		notifications.powerUpAsset.clip = Resources.Load<AudioClip>("PowerUp");
+		notifications.powerDownAsset = Resources.Load<AudioAsset>("PowerDown");
+		notifications.powerDownAsset.clip = Resources.Load<AudioClip>("PowerDown");
 
 		GameObject sweep = new GameObject("Sweep");
 		sweep.SetActive(false);

@@ -24,6 +24,23 @@ public class ScoreTests : GiantTest
 	}
 
 	[Fact]
+	public void HittingASoldierScoresItsHitScoreAndPlaysThePowerUpCue()
+	{
+		Giant();
+		giant.GetComponent<ScoringInfo>().scoresPerObject.Add(new ScoringInfo.ObjectScore { type = UnitDescriptor.UnitType.HorseSoldier, hitScore = 40 });
+		Unit(new Vector3(2.5f, 0, 0), UnitDescriptor.UnitType.HorseSoldier, Interactible.Interaction.Smashable);
+		Host.Step(2);
+
+		Click(new Vector3(6, 0, 0.5f), 3);
+
+		Assert.Equal(40, scoring.score);
+		AudioSource cue = notifications.audioPlayer.GetComponent<AudioSource>();
+		Assert.True(cue.isPlaying);
+		Assert.Same(notifications.powerUpAsset.clip, cue.clip);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
 	public void FoodFillsRageUpToItsMaximumAndRageMultipliesScoresForItsDuration()
 	{
 		Giant();
